@@ -1,0 +1,15 @@
+using UnityEngine;
+using com.branevia.components;
+
+namespace com.branevia.display
+{
+	/// <summary>
+	/// Declares no members beyond an empty constructor.
+	/// </summary>
+	public class MonoObject : GameObject
+	{
+		public MonoObject()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[System.Serializable]
+public enum Axes
+{
+    MouseXandY,
+    MouseX,
+    MouseY
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class EnemyFakeCollider : MonoBehaviour
+{
+	public BasicEnemy basicEnemy;
+	public BodyPart bodyPart;
+}
