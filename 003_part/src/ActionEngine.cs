@@ -4,7 +4,6 @@ using com.branevia.motion.tween;
 using com.branevia.motion.tween.transition;
 using com.branevia.system;
 using con.aquiris;
-using com.branevia.gui.light;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.branevia.manager;
-using com.branevia.com.branevia.manager;
 
 public class FrameworkManager : MonoBehaviour 
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using AirRender;
 using com.branevia.events;
 using com.branevia.motion.tween;
 using com.branevia.motion.tween.transition;

@@ -1,6 +1,5 @@
 using com.branevia;
 using com.branevia.gui;
-using com.branevia.debug;
 using com.branevia.events;
 using com.branevia.manager;
 using com.branevia.motion.tween;
@@ -20,7 +19,7 @@ public class GUIButton : GUIContainer
 	private TransitionHandler _easeOut;
 	private float _transitionTime;
 	
-	public GUIButton(GUIInteractiveObject p_normalObject, GUIInteractiveObject p_overObject, GUIInteractiveObject p_activeObject, GUIInteractiveObject p_hitCollider)
+	public GUIButton(GUIInteractiveObject p_normalObject, GUIInteractiveObject p_overObject, GUIInteractiveObject p_activeObject = null, GUIInteractiveObject p_hitCollider = null)
 	{
 		_normalObject = p_normalObject;
 		_normalObject.mouseEnabled = false;

@@ -18,10 +18,10 @@ public class GUIManager : MonoBehaviour {
 
 	static GUIContainer _container;
 	static PainelCentral _painelCentral;
-	static TelaInicial _telaInicial;
-	static TelaInstructions _telaInstructions;
-	static TelaHistoria1 _history1;
-	static TelaGameOver _gameOver;
+	static MenuGUI _telaInicial;
+	static WindowInstructions _telaInstructions;
+	static MenuGUI _history1;
+	static WindowGameOver _gameOver;
 	static ComboUnlocked _comboUnlocked;
 	static GetReadyAgreggor _getReadyAgreggor;
 	static AgreggorDefeated _agreggorDefeated;
@@ -52,39 +52,39 @@ public class GUIManager : MonoBehaviour {
 			return _painelCentral;
 		}
 	}
-	public static TelaInicial telaInicial {
+	public static MenuGUI telaInicial {
 		get {
 			if(_telaInicial == null) {
-				_telaInicial = new TelaInicial();
+				_telaInicial = new MenuGUI();
 				container.AddChild(_telaInicial);
 			}
 			return _telaInicial;
 		}
 	}
-	public static TelaInstructions telaInstructions {
+	public static WindowInstructions telaInstructions {
 		get {
 			if(_telaInstructions == null) {
-				_telaInstructions = new TelaInstructions();
+				_telaInstructions = new WindowInstructions(WindowType.CONTROLS, WindowSection.INSTRUCTIONS);
 				container.AddChild(_telaInstructions);
 			}
 			return _telaInstructions;
 		}
 	}
 	
-	public static TelaHistoria1 history1 {
+	public static MenuGUI history1 {
 		get {
 			if(_history1 == null) {
-				_history1 = new TelaHistoria1();
+				_history1 = new MenuGUI();
 				container.AddChild(_history1);
 			}
 			return _history1;
 		}
 	}
 
-	public static TelaGameOver gameOver {
+	public static WindowGameOver gameOver {
 		get {
 			if(_gameOver == null) {
-				_gameOver = new TelaGameOver();
+				_gameOver = new WindowGameOver();
 				// Game over is added straight to the stage, outside the 900x500 container.
 				GUIStage.stage.AddChild(_gameOver);
 			}

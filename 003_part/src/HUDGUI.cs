@@ -81,57 +81,57 @@ public class HUDGUI : GUIContainer
 			Resize();
 		});
 		
-		_spHexagonos0 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("hexagonos_grupo1"));
+		_spHexagonos0 = new GUISprite(string.Empty, GUIManager.GetTexture("hexagonos_grupo1"));
 		_spHexagonos0.alpha = 0.5f;
 		AddChild(_spHexagonos0);
 		
-		_spHexagonos1 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("hexagonos_grupo2"));
+		_spHexagonos1 = new GUISprite(string.Empty, GUIManager.GetTexture("hexagonos_grupo2"));
 		_spHexagonos1.alpha = 0;
 		AddChild(_spHexagonos1);
 		
-		_spHexagonos2 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("hexagonos_grupo3"));
+		_spHexagonos2 = new GUISprite(string.Empty, GUIManager.GetTexture("hexagonos_grupo3"));
 		_spHexagonos2.alpha = 0.5f;
 		AddChild(_spHexagonos2);
 		
-		_spFundoFace = new GUISprite(string.Empty, GUIAssetManager.GetTexture("fundo_face"));
+		_spFundoFace = new GUISprite(string.Empty, GUIManager.GetTexture("fundo_face"));
 		_spFundoFace.position = new Vector2(12, 12);
 		AddChild(_spFundoFace);
 		
 		// A hero enum value of 0 shows the first face, and any other value shows the second. Show
 		// repeats this for when the hero changes later.
-		_spFaceHero = new GUISprite(string.Empty, GUIAssetManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face"));
+		_spFaceHero = new GUISprite(string.Empty, GUIManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face"));
 		_spFaceHero.position = new Vector2(32, 20);
 		AddChild(_spFaceHero);
 		
-		_spBackLifeBar = new GUISprite(string.Empty, GUIAssetManager.GetTexture("fundo_lifebar"));
+		_spBackLifeBar = new GUISprite(string.Empty, GUIManager.GetTexture("fundo_lifebar"));
 		_spBackLifeBar.position = new Vector2(100, 44);
 		AddChild(_spBackLifeBar);
 		
-		_spLifeBar = new GUISprite(string.Empty, GUIAssetManager.GetTexture("lifebar"));
+		_spLifeBar = new GUISprite(string.Empty, GUIManager.GetTexture("lifebar"));
 		_spLifeBar.position = new Vector2(105, 46);
 		AddChild(_spLifeBar);
 		
 		_tfieldLevel = new GUITextField(string.Empty, DictionaryHelper.GetExpression("level").ToUpper() + "00");
 		_tfieldLevel.position = new Vector2(17, 28);
-		_tfieldLevel.font = GUIAssetManager.GetFont("AlwynBold_14");
+		_tfieldLevel.font = GUIManager.GetFont("AlwynBold_14");
 		_tfieldLevel.autoSize = TextFieldAutoSize.SCALE_HEIGHT;
 		_spBackLifeBar.AddChild(_tfieldLevel);
 		
-		_spSpecialBar = new GUISprite(string.Empty, GUIAssetManager.GetTexture("specialbar"));
+		_spSpecialBar = new GUISprite(string.Empty, GUIManager.GetTexture("specialbar"));
 		_spSpecialBar.position = new Vector2(14, 19);
 		_spBackLifeBar.AddChild(_spSpecialBar);
 		
-		_spBallonSpecialReady = new GUISprite(string.Empty, GUIAssetManager.GetTexture("specialready"));
+		_spBallonSpecialReady = new GUISprite(string.Empty, GUIManager.GetTexture("specialready"));
 		_spBallonSpecialReady.position = new Vector2(176, -2);
 		_spBallonSpecialReady.visible = false;
 		_spBackLifeBar.AddChild(_spBallonSpecialReady);
 		
-		_spButtonHelp = new GUISprite(string.Empty, GUIAssetManager.GetTexture("help_none"));
+		_spButtonHelp = new GUISprite(string.Empty, GUIManager.GetTexture("help_none"));
 		_spButtonHelp.AddListener(GUIMouseEventType.MOUSE_OVER, (ev) =>
 		{
-			_spButtonHelp.texture = GUIAssetManager.GetTexture("help_over");
-			_spButtonFullScreen.texture = GUIAssetManager.GetTexture("maximize_none");
-			_spButtonSound.texture = GUIAssetManager.GetTexture(soundOn ? "sound_on_none" : "sound_off_none");
+			_spButtonHelp.texture = GUIManager.GetTexture("help_over");
+			_spButtonFullScreen.texture = GUIManager.GetTexture("maximize_none");
+			_spButtonSound.texture = GUIManager.GetTexture(soundOn ? "sound_on_none" : "sound_off_none");
 		});
 		_spButtonHelp.AddListener(GUIMouseEventType.MOUSE_OUT, (ev) =>
 		{
@@ -149,13 +149,13 @@ public class HUDGUI : GUIContainer
 		_spButtonHelp.y = 16;
 		AddChild(_spButtonHelp);
 		
-		_spButtonFullScreen = new GUISprite(string.Empty, GUIAssetManager.GetTexture("maximize_none"));
+		_spButtonFullScreen = new GUISprite(string.Empty, GUIManager.GetTexture("maximize_none"));
 		_spButtonFullScreen.y = 16;
 		_spButtonFullScreen.AddListener(GUIMouseEventType.MOUSE_OVER, (ev) =>
 		{
-			_spButtonHelp.texture = GUIAssetManager.GetTexture("help_none");
-			_spButtonFullScreen.texture = GUIAssetManager.GetTexture("maximize_over");
-			_spButtonSound.texture = GUIAssetManager.GetTexture(soundOn ? "sound_on_none" : "sound_off_none");
+			_spButtonHelp.texture = GUIManager.GetTexture("help_none");
+			_spButtonFullScreen.texture = GUIManager.GetTexture("maximize_over");
+			_spButtonSound.texture = GUIManager.GetTexture(soundOn ? "sound_on_none" : "sound_off_none");
 		});
 		_spButtonFullScreen.AddListener(GUIMouseEventType.MOUSE_OUT, (ev) =>
 		{
@@ -178,13 +178,13 @@ public class HUDGUI : GUIContainer
 		});
 		AddChild(_spButtonFullScreen);
 		
-		_spButtonSound = new GUISprite(string.Empty, GUIAssetManager.GetTexture("sound_on_over"));
+		_spButtonSound = new GUISprite(string.Empty, GUIManager.GetTexture("sound_on_over"));
 		_spButtonSound.y = 16;
 		_spButtonSound.AddListener(GUIMouseEventType.MOUSE_OVER, (ev) =>
 		{
-			_spButtonHelp.texture = GUIAssetManager.GetTexture("help_none");
-			_spButtonFullScreen.texture = GUIAssetManager.GetTexture("maximize_none");
-			_spButtonSound.texture = GUIAssetManager.GetTexture(soundOn ? "sound_on_over" : "sound_off_over");
+			_spButtonHelp.texture = GUIManager.GetTexture("help_none");
+			_spButtonFullScreen.texture = GUIManager.GetTexture("maximize_none");
+			_spButtonSound.texture = GUIManager.GetTexture(soundOn ? "sound_on_over" : "sound_off_over");
 		});
 		_spButtonSound.AddListener(GUIMouseEventType.MOUSE_OUT, (ev) =>
 		{
@@ -196,14 +196,14 @@ public class HUDGUI : GUIContainer
 			{
 				soundOn = false;
 				AudioListener.volume = 0;
-				_spButtonSound.texture = GUIAssetManager.GetTexture("sound_off_over");
+				_spButtonSound.texture = GUIManager.GetTexture("sound_off_over");
 			
 			}
 			else
 			{
 				soundOn = true;
 				AudioListener.volume = 1;
-				_spButtonSound.texture = GUIAssetManager.GetTexture("sound_on_over");
+				_spButtonSound.texture = GUIManager.GetTexture("sound_on_over");
 			}
 			GUIUpdate.PlayAudio(MenuAudios.CLICK);
 		});
@@ -213,39 +213,39 @@ public class HUDGUI : GUIContainer
 		// button's own MOUSE_OUT only plays a sound.
 		stage.AddListener(GUIMouseEventType.MOUSE_OVER, (ev) =>
 		{
-			_spButtonHelp.texture = GUIAssetManager.GetTexture("help_none");
-			_spButtonFullScreen.texture = GUIAssetManager.GetTexture("maximize_none");
-			_spButtonSound.texture = GUIAssetManager.GetTexture(soundOn ? "sound_on_none" : "sound_off_none");
+			_spButtonHelp.texture = GUIManager.GetTexture("help_none");
+			_spButtonFullScreen.texture = GUIManager.GetTexture("maximize_none");
+			_spButtonSound.texture = GUIManager.GetTexture(soundOn ? "sound_on_none" : "sound_off_none");
 		});
 		
 		_tfieldPoints = new GUITextField(string.Empty, "000000");
 		_tfieldPoints.relativePivotX = 0.5f;
 		_tfieldPoints.y = 13;
-		_tfieldPoints.font = GUIAssetManager.GetFont("AlwynBold_30");
+		_tfieldPoints.font = GUIManager.GetFont("AlwynBold_30");
 		_tfieldPoints.autoSize = TextFieldAutoSize.SCALE_HEIGHT;
 		AddChild(_tfieldPoints);
 		
-		_spLevelUpText = new GUISprite(string.Empty, GUIAssetManager.GetTexture("leveluo_texto"));
+		_spLevelUpText = new GUISprite(string.Empty, GUIManager.GetTexture("leveluo_texto"));
 		_spLevelUpText.relativePivot = new Vector2(0.5f, 0.5f);
 		_spLevelUpText.visible = false;
 		AddChild(_spLevelUpText);
 		
-		_spLevelUpArrow = new GUISprite(string.Empty, GUIAssetManager.GetTexture("levelup_seta"));
+		_spLevelUpArrow = new GUISprite(string.Empty, GUIManager.GetTexture("levelup_seta"));
 		_spLevelUpArrow.visible = false;
 		
-		_spBackHits = new GUISprite(string.Empty, GUIAssetManager.GetTexture("fundo_hits"));
+		_spBackHits = new GUISprite(string.Empty, GUIManager.GetTexture("fundo_hits"));
 		_spBackHits.visible = false;
 		_spBackHits.relativePivot = new Vector2(0.5f, 0.5f);
 		AddChild(_spBackHits);
 		
 		_tfieldHitsPoints = new GUITextField(string.Empty, "00");
 		_tfieldHitsPoints.relativePivot = new Vector2(0.5f, 0.5f);
-		_tfieldHitsPoints.font = GUIAssetManager.GetFont("AlwynBold_36");
+		_tfieldHitsPoints.font = GUIManager.GetFont("AlwynBold_36");
 		_tfieldHitsPoints.autoSize = TextFieldAutoSize.SCALE_HEIGHT;
 		_tfieldHitsPoints.alpha = 0;
 		AddChild(_tfieldHitsPoints);
 		
-		_spHitsStats = new GUISprite(string.Empty, GUIAssetManager.GetTexture("superlative_all_right"));
+		_spHitsStats = new GUISprite(string.Empty, GUIManager.GetTexture("superlative_all_right"));
 		_spHitsStats.relativePivot = new Vector2(0.5f, 0.5f);
 		_spHitsStats.visible = false;
 		AddChild(_spHitsStats);
@@ -276,26 +276,26 @@ public class HUDGUI : GUIContainer
 		};
 		AddChild(_windowCombos);
 		
-		_spTextComboUnlocked3 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("newcombo_texto"));
+		_spTextComboUnlocked3 = new GUISprite(string.Empty, GUIManager.GetTexture("newcombo_texto"));
 		_spTextComboUnlocked3.alpha = 0;
 		AddChild(_spTextComboUnlocked3);
 		
 		_spComboLetters3 = new GUISprite[3];
 		for (int i = 0; i < _spComboLetters3.Length; i++)
 		{
-			_spComboLetters3[i] = new GUISprite(string.Empty, GUIAssetManager.GetTexture("c"));
+			_spComboLetters3[i] = new GUISprite(string.Empty, GUIManager.GetTexture("c"));
 			_spComboLetters3[i].position = new Vector2(63 + 57 * i, 43);
 			_spTextComboUnlocked3.AddChild(_spComboLetters3[i]);
 		}
 		
-		_spTextComboUnlocked4 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("newcombo_texto_4"));
+		_spTextComboUnlocked4 = new GUISprite(string.Empty, GUIManager.GetTexture("newcombo_texto_4"));
 		_spTextComboUnlocked4.alpha = 0;
 		AddChild(_spTextComboUnlocked4);
 		
 		_spComboLetters4 = new GUISprite[4];
 		for (int i = 0; i < _spComboLetters4.Length; i++)
 		{
-			_spComboLetters4[i] = new GUISprite(string.Empty, GUIAssetManager.GetTexture("c"));
+			_spComboLetters4[i] = new GUISprite(string.Empty, GUIManager.GetTexture("c"));
 			_spComboLetters4[i].position = new Vector2(35 + 56 * i, 43);
 			_spTextComboUnlocked4.AddChild(_spComboLetters4[i]);
 		}
@@ -305,7 +305,7 @@ public class HUDGUI : GUIContainer
 		// A full-screen black cover, oversized at 9000x5000 so it covers any resolution without
 		// resizing. It starts opaque and ignores the mouse. FadeOut reveals the game and FadeIn
 		// covers it again.
-		_spMaskChange = new GUISprite(string.Empty, GUIAssetManager.GetTexture("blackdot"));
+		_spMaskChange = new GUISprite(string.Empty, GUIManager.GetTexture("blackdot"));
 		_spMaskChange.size = new Vector2(9000, 5000);
 		_spMaskChange.mouseEnabled = false;
 		AddChild(_spMaskChange);
@@ -333,7 +333,7 @@ public class HUDGUI : GUIContainer
 			break;
 		}
 		
-		_spMaskBlackDotHistory = new GUISprite(string.Empty, GUIAssetManager.GetTexture("blackdot"));
+		_spMaskBlackDotHistory = new GUISprite(string.Empty, GUIManager.GetTexture("blackdot"));
 		_spMaskBlackDotHistory.alpha = 0;
 		_spMaskBlackDotHistory.mouseEnabled = false;
 		AddChild(_spMaskBlackDotHistory);
@@ -539,27 +539,27 @@ public class HUDGUI : GUIContainer
 		// for it.
 		if(p_numberOfHits == 6)
 		{
-			_spHitsStats.texture = GUIAssetManager.GetTexture("superlative_all_right");
+			_spHitsStats.texture = GUIManager.GetTexture("superlative_all_right");
 			AnimateStats();
 		}
 		else if(p_numberOfHits == 11)
 		{
-			_spHitsStats.texture = GUIAssetManager.GetTexture("superlative_nice");
+			_spHitsStats.texture = GUIManager.GetTexture("superlative_nice");
 			AnimateStats();
 		}
 		else if(p_numberOfHits == 16)
 		{
-			_spHitsStats.texture = GUIAssetManager.GetTexture("superlative_good");
+			_spHitsStats.texture = GUIManager.GetTexture("superlative_good");
 			AnimateStats();
 		}
 		else if(p_numberOfHits == 22)
 		{
-			_spHitsStats.texture = GUIAssetManager.GetTexture("superlative_awesome");
+			_spHitsStats.texture = GUIManager.GetTexture("superlative_awesome");
 			AnimateStats();
 		}
 		else if(p_numberOfHits == 30)
 		{
-			_spHitsStats.texture = GUIAssetManager.GetTexture("superlative_perfect");
+			_spHitsStats.texture = GUIManager.GetTexture("superlative_perfect");
 			AnimateStats();
 		}
 	}
@@ -627,9 +627,9 @@ public class HUDGUI : GUIContainer
 				ByteTween.Add(_spTextComboUnlocked3, "alpha", 1, 0.4f, 0, CubicEase.Out);
 				ByteTween.Add(_spTextComboUnlocked3, "x", posX, 0.4f, 0, CubicEase.OutBack);
 				
-				_spComboLetters3[0].texture = GUIAssetManager.GetTexture(_combosLetras[_oldLevel - 1].letra0);
-				_spComboLetters3[1].texture = GUIAssetManager.GetTexture(_combosLetras[_oldLevel - 1].letra1);
-				_spComboLetters3[2].texture = GUIAssetManager.GetTexture(_combosLetras[_oldLevel - 1].letra2);
+				_spComboLetters3[0].texture = GUIManager.GetTexture(_combosLetras[_oldLevel - 1].letra0);
+				_spComboLetters3[1].texture = GUIManager.GetTexture(_combosLetras[_oldLevel - 1].letra1);
+				_spComboLetters3[2].texture = GUIManager.GetTexture(_combosLetras[_oldLevel - 1].letra2);
 				
 				ByteTween.Add(_spTextComboUnlocked3, "alpha", 0, 0.6f, 4, CubicEase.Out);
 				ByteTween.Add(_spTextComboUnlocked3, "x", posX + 100, 0.6f, 4, LinearEase.Ease);
@@ -640,10 +640,10 @@ public class HUDGUI : GUIContainer
 				ByteTween.Add(_spTextComboUnlocked4, "alpha", 1, 0.4f, 0, CubicEase.Out);
 				ByteTween.Add(_spTextComboUnlocked4, "x", posX, 0.4f, 0, CubicEase.OutBack);
 				
-				_spComboLetters4[0].texture = GUIAssetManager.GetTexture(_combosLetras[_oldLevel - 1].letra0);
-				_spComboLetters4[1].texture = GUIAssetManager.GetTexture(_combosLetras[_oldLevel - 1].letra1);
-				_spComboLetters4[2].texture = GUIAssetManager.GetTexture(_combosLetras[_oldLevel - 1].letra2);
-				_spComboLetters4[3].texture = GUIAssetManager.GetTexture(_combosLetras[_oldLevel - 1].letra3);
+				_spComboLetters4[0].texture = GUIManager.GetTexture(_combosLetras[_oldLevel - 1].letra0);
+				_spComboLetters4[1].texture = GUIManager.GetTexture(_combosLetras[_oldLevel - 1].letra1);
+				_spComboLetters4[2].texture = GUIManager.GetTexture(_combosLetras[_oldLevel - 1].letra2);
+				_spComboLetters4[3].texture = GUIManager.GetTexture(_combosLetras[_oldLevel - 1].letra3);
 				
 				ByteTween.Add(_spTextComboUnlocked4, "alpha", 0, 0.3f, 4, CubicEase.Out);
 				ByteTween.Add(_spTextComboUnlocked4, "x", posX + 300, 0.3f, 4, CubicEase.In);
@@ -680,8 +680,8 @@ public class HUDGUI : GUIContainer
 	
 	public void Show()
 	{
-		_spFaceHero.texture = GUIAssetManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face");
-		_windowControls._spFaceHero.texture = GUIAssetManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face");
+		_spFaceHero.texture = GUIManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face");
+		_windowControls._spFaceHero.texture = GUIManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face");
 		_windowCombos.Show();
 		_windowControls.Show();
 		_windowGameOver.SetVariables();

@@ -1,12 +1,6 @@
 using com.branevia.motion.tween;
 using com.branevia.motion.tween.transition;
 using com.branevia.system;
-using com.branevia.targetcontrol.pixelescope.keyboard;
-using com.branevia.targetcontrol.pixelescope.touch;
-using com.branevia.targetcontrol.twojoysticks.keyboard;
-using com.branevia.targetcontrol.twojoysticks.touch;
-using com.branevia.targetcontrol.twojoysticks.ui;
-using com.branevia.targetcontrol.unitycontroller.keyboard;
 using UnityEngine;
 
 /// <summary>

@@ -2,12 +2,6 @@ using UnityEngine;
 using com.branevia.motion.tween;
 using com.branevia.motion.tween.transition;
 using com.branevia.events;
-using com.branevia.targetcontrol.pixelescope.keyboard;
-using com.branevia.targetcontrol.pixelescope.touch;
-using com.branevia.targetcontrol.twojoysticks.keyboard;
-using com.branevia.targetcontrol.twojoysticks.touch;
-using com.branevia.targetcontrol.twojoysticks.ui;
-using com.branevia.targetcontrol.unitycontroller.keyboard;
 using com.branevia.system;
 
 /// <summary>

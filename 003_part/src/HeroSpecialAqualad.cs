@@ -1,7 +1,5 @@
 using UnityEngine;
 using com.branevia.motion.tween;
-using com.branevia.motion.tween.engine;
-using com.branevia.motion.tween.handler;
 using com.branevia.motion.tween.transition;
 using com.branevia.system;
 
@@ -14,6 +12,18 @@ public class HeroSpecialAqualad : MonoBehaviour {
     public GameObject buracoSpecial;
     public AudioSource audioSource;
     public GameObject parentEspecial;
+    
+    /// <summary>
+    /// Exposes Time.timeScale as a property so ByteTween can tween it by name.
+    /// </summary>
+    public float timeScale {
+        get {
+            return Time.timeScale;
+        }
+        set {
+            Time.timeScale = value;
+        }
+    }
     
     public void RunSpecial() 
     {

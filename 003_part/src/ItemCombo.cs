@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using com.branevia.gui;
-using com.branevia.core;
 using com.branevia.math;
 using com.branevia.events;
 
@@ -26,23 +25,23 @@ public class ItemCombo : GUIContainer
 	public ItemCombo (String p_comboName, String p_comboDescription, LetrasCombo p_letra0, LetrasCombo p_letra1, LetrasCombo p_letra2,LetrasCombo p_letra3) :base()
 	{
 		//Background GUISprite
-		_spBackground = new GUISprite (String.Empty, GUIAssetManager.GetTexture("fundo_combos_listras"));
+		_spBackground = new GUISprite (String.Empty, GUIManager.GetTexture("fundo_combos_listras"));
 		AddChild(_spBackground);
 		
 		_tfieldName = new GUITextField(String.Empty,p_comboName);
 		_tfieldName.position = new Vector2(52f,6f);
-		_tfieldName.font = GUIAssetManager.GetFont("AlwynMOb_22");
+		_tfieldName.font = GUIManager.GetFont("AlwynMOb_22");
 		_tfieldName.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		AddChild(_tfieldName);
 
 		_tfieldDescription = new GUITextField(String.Empty,p_comboDescription);
 		_tfieldDescription.position = new Vector2(52f,30f);
-		_tfieldDescription.font = GUIAssetManager.GetFont("AlwynMOb_12");
+		_tfieldDescription.font = GUIManager.GetFont("AlwynMOb_12");
 		_tfieldDescription.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		_tfieldDescription.color = new XColor(0xFF25AEE2);
 		AddChild(_tfieldDescription);
 		
-		_spFundoBotoes = new GUISprite (String.Empty, GUIAssetManager.GetTexture("fundo_combos_botoes"));
+		_spFundoBotoes = new GUISprite (String.Empty, GUIManager.GetTexture("fundo_combos_botoes"));
 		_spFundoBotoes.position = new Vector2(283f,3f);
 		AddChild(_spFundoBotoes);
 	
@@ -65,7 +64,7 @@ public class ItemCombo : GUIContainer
 		AddChild(_spLetra3);
 		
 		// The overlay is added last so that it draws above the letters it covers.
-		_spDisableBotoes = new GUISprite (String.Empty, GUIAssetManager.GetTexture("disable_combos_botoes"));
+		_spDisableBotoes = new GUISprite (String.Empty, GUIManager.GetTexture("disable_combos_botoes"));
 		_spDisableBotoes.position = new Vector2(283f,3f);
 		_spDisableBotoes.visible = false;
 		AddChild(_spDisableBotoes);
@@ -95,16 +94,16 @@ public class ItemCombo : GUIContainer
 	{
 		switch (p_letra) {
 		case LetrasCombo.Z:
-			return GUIAssetManager.GetTexture("z");
+			return GUIManager.GetTexture("z");
 		case LetrasCombo.X:
-			return GUIAssetManager.GetTexture("x");
+			return GUIManager.GetTexture("x");
 		case LetrasCombo.C:
-			return GUIAssetManager.GetTexture("c");
+			return GUIManager.GetTexture("c");
 		// The NULL slot uses the "alpha" texture so that unused slots still hold a sprite in the
 		// same position.
 		case LetrasCombo.NULL:
-			return GUIAssetManager.GetTexture("alpha");
+			return GUIManager.GetTexture("alpha");
 		}
-		return GUIAssetManager.GetTexture(string.Empty);
+		return GUIManager.GetTexture(string.Empty);
 	}
 }

@@ -15,15 +15,15 @@ public class ItemStats : GUIContainer {
 	
 	public ItemStats(string p_name){
 		_tfieldName = new GUITextField(string.Empty, p_name);
-		_tfieldName.font = GUIAssetManager.GetFont("AlwynBold_11");
+		_tfieldName.font = GUIManager.GetFont("AlwynBold_11");
 		_tfieldName.autoSize = TextFieldAutoSize.VERTICAL;
 		AddChild(_tfieldName);
 		
-		_spBackgroundBar = new GUISprite(string.Empty, GUIAssetManager.GetTexture("barra_fundo"));
+		_spBackgroundBar = new GUISprite(string.Empty, GUIManager.GetTexture("barra_fundo"));
 		_spBackgroundBar.position = new Vector2(-1, 17);	
 		AddChild(_spBackgroundBar);
 		
-		_spBar = new GUIBitmap(string.Empty, GUIAssetManager.GetTexture("barra_preenchimento"));
+		_spBar = new GUIBitmap(string.Empty, GUIManager.GetTexture("barra_preenchimento"));
 		_spBar.position = new Vector2(3, 2);
 		_spBar.scaleMode = BitmapScaleMode.HORIZONTAL;	
 		// The fill is a child of the background, so its (3, 2) offset is inside the bar frame.

@@ -3,8 +3,6 @@ using com.branevia.gui;
 using com.branevia.events;
 using com.branevia.motion.tween;
 using com.branevia.motion.tween.transition;
-using com.branevia.gui.fx;
-using com.branevia.data;
 using com.branevia.system;
 
 /// <summary>
@@ -66,10 +64,10 @@ public class MenuGUI : GUIContainer
 		_ctnrScreenInicial = new GUIContainer();
 		AddChild(_ctnrScreenInicial);
 		
-		_spBackgroundInicial = new GUISprite(string.Empty, GUIAssetManager.GetTexture("tela_inicial"));
+		_spBackgroundInicial = new GUISprite(string.Empty, GUIManager.GetTexture("tela_inicial"));
 		_ctnrScreenInicial.AddChild(_spBackgroundInicial);
 		
-		_spGlow1 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("glow_capsules"));
+		_spGlow1 = new GUISprite(string.Empty, GUIManager.GetTexture("glow_capsules"));
 		_spGlow1.scale = new Vector2(0.5f, 0.5f);
 		// The glow sprites share one texture and are placed over the capsules in the title art;
 		// all start fully transparent so only the pulse tweens make them visible.
@@ -77,35 +75,35 @@ public class MenuGUI : GUIContainer
 		_spGlow1.alpha = 0;
 		_ctnrScreenInicial.AddChild(_spGlow1);
 		
-		_spGlow2 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("glow_capsules"));
+		_spGlow2 = new GUISprite(string.Empty, GUIManager.GetTexture("glow_capsules"));
 		_spGlow2.scale = new Vector2(0.7f, 0.7f);
 		_spGlow2.position = new Vector2(311 + 9, 7 + 9);
 		_spGlow2.alpha = 0;
 		_ctnrScreenInicial.AddChild(_spGlow2);
 		
-		_spGlow3 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("glow_capsules"));
+		_spGlow3 = new GUISprite(string.Empty, GUIManager.GetTexture("glow_capsules"));
 		_spGlow3.position = new Vector2(374, -4);
 		_spGlow3.alpha = 0;
 		_ctnrScreenInicial.AddChild(_spGlow3);
 		
-		_spGlow4 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("glow_capsules"));
+		_spGlow4 = new GUISprite(string.Empty, GUIManager.GetTexture("glow_capsules"));
 		_spGlow4.scale = new Vector2(0.7f, 0.7f);
 		_spGlow4.position = new Vector2(466 + 9, 7 + 9);
 		_spGlow4.alpha = 0;
 		_ctnrScreenInicial.AddChild(_spGlow4);
 		
-		_spGlow5 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("glow_capsules"));
+		_spGlow5 = new GUISprite(string.Empty, GUIManager.GetTexture("glow_capsules"));
 		_spGlow5.scale = new Vector2(0.5f, 0.5f);
 		_spGlow5.position = new Vector2(534 + 9, 76 + 12);
 		_spGlow5.alpha = 0;
 		_ctnrScreenInicial.AddChild(_spGlow5);	
 		
-		_spHeroesInicial = new GUISprite(string.Empty, GUIAssetManager.GetTexture("story_players"));
+		_spHeroesInicial = new GUISprite(string.Empty, GUIManager.GetTexture("story_players"));
 		_spHeroesInicial.position = new Vector2(202, 45);
 		_ctnrScreenInicial.AddChild(_spHeroesInicial);
 
-		_spButtonStart = new GUIButton(new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_playInit_none")),
-		                          new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_playInit_over")));
+		_spButtonStart = new GUIButton(new GUISprite(string.Empty, GUIManager.GetTexture("botao_playInit_none")),
+		                          new GUISprite(string.Empty, GUIManager.GetTexture("botao_playInit_over")));
 		_spButtonStart.AddListener(GUIMouseEventType.CLICK,
 		(GUIBaseEvent ev) =>
 		{
@@ -119,19 +117,19 @@ public class MenuGUI : GUIContainer
 		_ctnrHistory = new GUIContainer();
 		AddChild(_ctnrHistory);
 
-		_spBackgroundHistory = new GUISprite(string.Empty, GUIAssetManager.GetTexture("tela_story_background"));
+		_spBackgroundHistory = new GUISprite(string.Empty, GUIManager.GetTexture("tela_story_background"));
 		_ctnrHistory.AddChild(_spBackgroundHistory);
 
-		_spMaskBlackDotHistory = new GUISprite(string.Empty, GUIAssetManager.GetTexture("blackdot"));
+		_spMaskBlackDotHistory = new GUISprite(string.Empty, GUIManager.GetTexture("blackdot"));
 		_spMaskBlackDotHistory.size = new Vector2(900, 500);
 		_spMaskBlackDotHistory.alpha = 0;
 		_ctnrHistory.AddChild(_spMaskBlackDotHistory);
 
-		_spGlowHologramHistory = new GUISprite(string.Empty, GUIAssetManager.GetTexture("glow_hologram"));
+		_spGlowHologramHistory = new GUISprite(string.Empty, GUIManager.GetTexture("glow_hologram"));
 		_spGlowHologramHistory.position = new Vector2(263, 140);
 		_ctnrHistory.AddChild(_spGlowHologramHistory);
 
-		_spCirculoMenorHistory = new GUISprite(string.Empty, GUIAssetManager.GetTexture("circulo_menor"));
+		_spCirculoMenorHistory = new GUISprite(string.Empty, GUIManager.GetTexture("circulo_menor"));
 		// Position is offset by half the texture size because the pivot below is moved to the
 		// centre; together they keep the top-left corner at (231, 22) while letting the ring
 		// rotate and scale about its middle.
@@ -139,18 +137,18 @@ public class MenuGUI : GUIContainer
 		_spCirculoMenorHistory.relativePivot = new Vector2(0.5f, 0.5f);
 		_ctnrHistory.AddChild(_spCirculoMenorHistory);
 		
-		_spCirculoMaiorHistory = new GUISprite(string.Empty, GUIAssetManager.GetTexture("circulo_maior"));
+		_spCirculoMaiorHistory = new GUISprite(string.Empty, GUIManager.GetTexture("circulo_maior"));
 		_spCirculoMaiorHistory.position = new Vector2(161+_spCirculoMaiorHistory.width*0.5f, 28+_spCirculoMaiorHistory.height*0.5f);
 		_spCirculoMaiorHistory.relativePivot = new Vector2(0.5f, 0.5f);
 		_ctnrHistory.AddChild(_spCirculoMaiorHistory);
 
-		_spPainelHistory = new GUISprite(string.Empty, GUIAssetManager.GetTexture("painel_fundo"));
+		_spPainelHistory = new GUISprite(string.Empty, GUIManager.GetTexture("painel_fundo"));
 		_spPainelHistory.relativePivot = new Vector2(0.5f, 0.5f);
 		_spPainelHistory.position = new Vector2(137 + _spPainelHistory.width*0.5f, -17 + _spPainelHistory.height*0.5f);
 		_ctnrHistory.AddChild(_spPainelHistory);
 
-		_btNextHistory = new GUIButton(	new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_nextHist_none")),
-		                               	new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_nextHist_over")));
+		_btNextHistory = new GUIButton(	new GUISprite(string.Empty, GUIManager.GetTexture("botao_nextHist_none")),
+		                               	new GUISprite(string.Empty, GUIManager.GetTexture("botao_nextHist_over")));
 		_btNextHistory.AddListener(GUIMouseEventType.CLICK,
 		(GUIBaseEvent ev) =>
 		{
@@ -186,15 +184,15 @@ public class MenuGUI : GUIContainer
 		_ctnrScreenInstructions1 = new GUIContainer();
 		AddChild(_ctnrScreenInstructions1);
 
-		_spBackgroundInstructions1 = new GUISprite(string.Empty, GUIAssetManager.GetTexture("background_menu_YJ"));
+		_spBackgroundInstructions1 = new GUISprite(string.Empty, GUIManager.GetTexture("background_menu_YJ"));
 		_spBackgroundInstructions1.mouseEnabled = false;
 		_ctnrScreenInstructions1.AddChild(_spBackgroundInstructions1);	
 
 		_windowControls = new WindowInstructions(WindowType.CONTROLS, WindowSection.INSTRUCTIONS);
 		_ctnrScreenInstructions1.AddChild(_windowControls);
 		
-		_btBackInstructions1 = new GUIButton(	new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_back_none")),
-		                            	  		new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_back_over")));
+		_btBackInstructions1 = new GUIButton(	new GUISprite(string.Empty, GUIManager.GetTexture("botao_back_none")),
+		                            	  		new GUISprite(string.Empty, GUIManager.GetTexture("botao_back_over")));
 		_btBackInstructions1.AddListener(GUIMouseEventType.CLICK,
 		(GUIBaseEvent ev) =>
 		{
@@ -203,8 +201,8 @@ public class MenuGUI : GUIContainer
 		});
 		_ctnrScreenInstructions1.AddChild(_btBackInstructions1);
 
-		_btPlayInstructions1 = new GUIButton(	new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_play_none")),
-		                                   	  	new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_play_over")));
+		_btPlayInstructions1 = new GUIButton(	new GUISprite(string.Empty, GUIManager.GetTexture("botao_play_none")),
+		                                   	  	new GUISprite(string.Empty, GUIManager.GetTexture("botao_play_over")));
 		_btPlayInstructions1.AddListener(GUIMouseEventType.CLICK,
 		(GUIBaseEvent ev) =>
 		{
@@ -222,7 +220,7 @@ public class MenuGUI : GUIContainer
 		
 		//
 		// Screen Change
-		_spMaskChange = new GUISprite(string.Empty, GUIAssetManager.GetTexture("blackdot"));
+		_spMaskChange = new GUISprite(string.Empty, GUIManager.GetTexture("blackdot"));
 		_spMaskChange.size = new Vector2(900, 500);
 		_spMaskChange.alpha = 0;
 		_spMaskChange.mouseEnabled = false;
@@ -356,7 +354,7 @@ public class MenuGUI : GUIContainer
 				case MenuScreens.INSTRUCTIONS_1:
 					_ctnrScreenInstructions1.visible = true;
 					// Hero index 0 shows one face; any other value shows the other.
-					_windowControls._spFaceHero.texture = (ActionEngine.instance.heroChoosed == 0? GUIAssetManager.GetTexture("superboy_face_small") : GUIAssetManager.GetTexture("aqualad_face_small"));
+					_windowControls._spFaceHero.texture = (ActionEngine.instance.heroChoosed == 0? GUIManager.GetTexture("superboy_face_small") : GUIManager.GetTexture("aqualad_face_small"));
 					break;
 			}
 		});

@@ -1,6 +1,5 @@
 using System;
 using com.branevia.gui;
-using com.branevia.core;
 using com.branevia.math;
 using UnityEngine;
 using com.branevia.events;
@@ -74,18 +73,18 @@ public class SelectCharacterGUI : GUIContainer
 		});
 		
 		//All
-		this._spBackground = new GUISprite (string.Empty, GUIAssetManager.GetTexture ("background_menu_YJ"));
+		this._spBackground = new GUISprite (string.Empty, GUIManager.GetTexture ("background_menu_YJ"));
 		this.AddChild(this._spBackground);
 		
 		//Titulo
-		_spTitle = new GUISprite(string.Empty, GUIAssetManager.GetTexture("character_selec"));
+		_spTitle = new GUISprite(string.Empty, GUIManager.GetTexture("character_selec"));
 		_spTitle.position = new Vector2(25f,25f);
 		AddChild(_spTitle);
 	
 		//Botão Next
 		this._btNext = new GUIButton(
-			new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_next0_none")),
-			new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_next0_over"))
+			new GUISprite(string.Empty, GUIManager.GetTexture("botao_next0_none")),
+			new GUISprite(string.Empty, GUIManager.GetTexture("botao_next0_over"))
 		);
 		this._btNext.relativePivotY = 0.5f;
 		this._btNext.AddListener(GUIMouseEventType.MOUSE_UP, delegate(GUIBaseEvent ev){
@@ -99,20 +98,20 @@ public class SelectCharacterGUI : GUIContainer
 		this.AddChild(this._btNext);
 		
 		//Personagens
-		_spSuperboy = new GUISprite(string.Empty, GUIAssetManager.GetTexture("superboy_sc"));
+		_spSuperboy = new GUISprite(string.Empty, GUIManager.GetTexture("superboy_sc"));
 		AddChild(_spSuperboy);
-		_spMaskSuperBoy = new GUISprite(String.Empty, GUIAssetManager.GetTexture("mascara_superboy"));
+		_spMaskSuperBoy = new GUISprite(String.Empty, GUIManager.GetTexture("mascara_superboy"));
 		_spMaskSuperBoy.color = XColor.black;
 		_spSuperboy.AddChild(_spMaskSuperBoy);
-		_spAquaman = new GUISprite(string.Empty, GUIAssetManager.GetTexture("aqualad_sc"));
+		_spAquaman = new GUISprite(string.Empty, GUIManager.GetTexture("aqualad_sc"));
 		_spAquaman.scale = new Vector2(0.86f,0.86f);
 		AddChild(_spAquaman);
-		_spMaskAquaman = new GUISprite(String.Empty, GUIAssetManager.GetTexture("mascara_aqualad"));
+		_spMaskAquaman = new GUISprite(String.Empty, GUIManager.GetTexture("mascara_aqualad"));
 		_spMaskAquaman.color = XColor.black;
 		_spAquaman.AddChild(_spMaskAquaman);
 		
 		//AquaLad Coming Soon
-		_spComingoSoonAquaman = new GUISprite(String.Empty, GUIAssetManager.GetTexture("coming_soon"));
+		_spComingoSoonAquaman = new GUISprite(String.Empty, GUIManager.GetTexture("coming_soon"));
 		_spComingoSoonAquaman.relativePivot = new Vector2(0.5f,0.5f);
 		// This sprite is never added as a child here, so the tweens in ChangeHero only change its
 		// properties and do not put it on screen by themselves.
@@ -120,14 +119,14 @@ public class SelectCharacterGUI : GUIContainer
 
 		
 		//Box
-		this._spBackBox = new GUISprite (GUIAssetManager.GetTexture("fundo_box"));
+		this._spBackBox = new GUISprite (GUIManager.GetTexture("fundo_box"));
 		this._spBackBox.position = new Vector2(500f,23f);
 		this.AddChild(this._spBackBox);
 		
 		_tfieldNameHero = new GUITextField(string.Empty, "SUPER BOY");
 		_tfieldNameHero.relativePivot = new Vector2(0.5f,0.5f);
 		_tfieldNameHero.position = new Vector2(142,70);
-		_tfieldNameHero.font = GUIAssetManager.GetFont("AlwynBold_26");
+		_tfieldNameHero.font = GUIManager.GetFont("AlwynBold_26");
 		_tfieldNameHero.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		_spBackBox.AddChild(_tfieldNameHero);
 		
@@ -135,7 +134,7 @@ public class SelectCharacterGUI : GUIContainer
 		_tfieldRealName.relativePivotY = 0.5f;
 		_tfieldRealName.position = new Vector2(51,107);
 		_tfieldRealName.color = new XColor(0xFF16CDFF);
-		_tfieldRealName.font = GUIAssetManager.GetFont("AlwynBold_11");
+		_tfieldRealName.font = GUIManager.GetFont("AlwynBold_11");
 		_tfieldRealName.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		_spBackBox.AddChild(_tfieldRealName);
 		
@@ -143,32 +142,32 @@ public class SelectCharacterGUI : GUIContainer
 		_tfieldAge.relativePivot = new Vector2(0.5f,0.5f);
 		_tfieldAge.position = new Vector2(218,107);
 			_tfieldAge.color = new XColor(0xFF16CDFF);
-		_tfieldAge.font = GUIAssetManager.GetFont("AlwynBold_11");
+		_tfieldAge.font = GUIManager.GetFont("AlwynBold_11");
 		_tfieldAge.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		_spBackBox.AddChild(_tfieldAge);
 		
 		_tfieldHeroAge = new GUITextField(string.Empty, "14");
 		_tfieldHeroAge.position = new Vector2(213,120);
-		_tfieldHeroAge.font = GUIAssetManager.GetFont("AlwynBold_11");
+		_tfieldHeroAge.font = GUIManager.GetFont("AlwynBold_11");
 		_tfieldHeroAge.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		_spBackBox.AddChild(_tfieldHeroAge);
 		
 		_tfieldHeroName = new GUITextField(string.Empty, "KON-EL (CONNER KENT)");
 		_tfieldHeroName.position = new Vector2(65,120);
-		_tfieldHeroName.font = GUIAssetManager.GetFont("AlwynBold_11");
+		_tfieldHeroName.font = GUIManager.GetFont("AlwynBold_11");
 		_tfieldHeroName.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		_spBackBox.AddChild(_tfieldHeroName);
 		
 		_tfieldPowerAbilities = new GUITextField(string.Empty, DictionaryHelper.GetExpression("notes"));
 		_tfieldPowerAbilities.position = new Vector2(51,170);
 		_tfieldPowerAbilities.color = new XColor(0xFF16CDFF);
-		_tfieldPowerAbilities.font = GUIAssetManager.GetFont("AlwynBold_11");
+		_tfieldPowerAbilities.font = GUIManager.GetFont("AlwynBold_11");
 		_tfieldPowerAbilities.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		_spBackBox.AddChild(_tfieldPowerAbilities);
 		
 		_tfieldPowerText = new GUITextField(string.Empty, string.Empty);
 		_tfieldPowerText.position = new Vector2(65,189);
-		_tfieldPowerText.font = GUIAssetManager.GetFont("AlwynBold_11");
+		_tfieldPowerText.font = GUIManager.GetFont("AlwynBold_11");
 		_tfieldPowerText.autoSize = TextFieldAutoSize.WIDTH;
 		_tfieldPowerText.width = 170f;
 		_spBackBox.AddChild(_tfieldPowerText);
@@ -177,24 +176,24 @@ public class SelectCharacterGUI : GUIContainer
 		// here. ChangeValues still writes to all of them, so none of them can be null.
 		this._tfieldPower0 = new GUITextField(string.Empty, "SUPERHUMAN STRENGTH");
 		this._tfieldPower0.position = new Vector2(65,169);
-		this._tfieldPower0.font = GUIAssetManager.GetFont("AlwynBold_11");
+		this._tfieldPower0.font = GUIManager.GetFont("AlwynBold_11");
 		this._tfieldPower0.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		
 		this._tfieldPower1 = new GUITextField(string.Empty, "INVULNERABILITY");
 		this._tfieldPower1.position = new Vector2(65,184);
-		this._tfieldPower1.font = GUIAssetManager.GetFont("AlwynBold_11");
+		this._tfieldPower1.font = GUIManager.GetFont("AlwynBold_11");
 		this._tfieldPower1.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		
 		this._tfieldPower2 = new GUITextField(string.Empty, "SUPER HEARING");
 		this._tfieldPower2.position = new Vector2(65,199);
-		this._tfieldPower2.font = GUIAssetManager.GetFont("AlwynBold_11");
+		this._tfieldPower2.font = GUIManager.GetFont("AlwynBold_11");
 		this._tfieldPower2.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		
 		
 		this._tfieldStats = new GUITextField(string.Empty, "STATS");
 		this._tfieldStats.position = new Vector2(51,225);
 		this._tfieldStats.color = new XColor(0xFF16CDFF);
-		this._tfieldStats.font = GUIAssetManager.GetFont("AlwynBold_11");
+		this._tfieldStats.font = GUIManager.GetFont("AlwynBold_11");
 		this._tfieldStats.autoSize = TextFieldAutoSize.WIDTH_AND_HEIGHT;
 		
 		_itemStrenght = new ItemStats("STRENGHT");
@@ -208,8 +207,8 @@ public class SelectCharacterGUI : GUIContainer
 		_itemAgitility.position = new Vector2(65f,316f);
 		
 		_btSetaRight = new GUIButton(
-			new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_seta_none")),
-			new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_seta_over"))
+			new GUISprite(string.Empty, GUIManager.GetTexture("botao_seta_none")),
+			new GUISprite(string.Empty, GUIManager.GetTexture("botao_seta_over"))
 		);
 		_btSetaRight.relativePivot = new Vector2(0.5f, 0.5f);
 		_btSetaRight.position = new Vector2(380f,234f);
@@ -235,8 +234,8 @@ public class SelectCharacterGUI : GUIContainer
 		AddChild(_btSetaRight);
 		
 		_btSetaLeft = new GUIButton(
-			new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_seta_none")),
-			new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_seta_over"))
+			new GUISprite(string.Empty, GUIManager.GetTexture("botao_seta_none")),
+			new GUISprite(string.Empty, GUIManager.GetTexture("botao_seta_over"))
 		);
 		_btSetaLeft.relativePivot = new Vector2(0.5f, 0.5f);
 		_btSetaLeft.position = new Vector2(105f,234f);
@@ -304,8 +303,8 @@ public class SelectCharacterGUI : GUIContainer
 				ByteTween.Cancel(_spComingoSoonAquaman);		
 				ByteTween.Add(_spComingoSoonAquaman,"alpha",0f,0.3f,0f,LinearEase.Ease);
 				
-				this._btNext.normalObject.texture = GUIAssetManager.GetTexture("botao_next0_none");
-				this._btNext.overObject.texture = GUIAssetManager.GetTexture("botao_next0_over");
+				this._btNext.normalObject.texture = GUIManager.GetTexture("botao_next0_none");
+				this._btNext.overObject.texture = GUIManager.GetTexture("botao_next0_over");
 				this._btNext.enabled = true;
 			
 				ChangeValues(heroDataSuperboy);
@@ -331,8 +330,8 @@ public class SelectCharacterGUI : GUIContainer
 				ByteTween.Add(_spComingoSoonAquaman,"scale",Vector2.one,0.3f,0.3f,LinearEase.Ease);
 				ByteTween.Add(_spComingoSoonAquaman, "alpha", 1f, 0.3f, 0.3f, LinearEase.Ease);
 			
-				this._btNext.normalObject.texture = GUIAssetManager.GetTexture("botao_next0_none");
-				this._btNext.overObject.texture = GUIAssetManager.GetTexture("botao_next0_over");
+				this._btNext.normalObject.texture = GUIManager.GetTexture("botao_next0_none");
+				this._btNext.overObject.texture = GUIManager.GetTexture("botao_next0_over");
 				this._btNext.enabled = true;
 				
 				ChangeValues(heroDataAquaman);

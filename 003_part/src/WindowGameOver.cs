@@ -3,7 +3,6 @@ using com.branevia.events;
 using com.branevia.gui;
 using com.branevia.motion.tween;
 using com.branevia.math;
-using AirRender;
 
 public class WindowGameOver : com.branevia.gui.GUIContainer
 {
@@ -30,15 +29,15 @@ public class WindowGameOver : com.branevia.gui.GUIContainer
 			Resize();
 		});
 
-		_spBackground = new GUISprite(string.Empty, GUIAssetManager.GetTexture("window_fundo_fim_jogo"));
+		_spBackground = new GUISprite(string.Empty, GUIManager.GetTexture("window_fundo_fim_jogo"));
 		_spBackground.relativePivot = new Vector2(0.5f, 0.5f);
 		AddChild(_spBackground);
 
-		_spTitle = new GUISprite(string.Empty, GUIAssetManager.GetTexture("mission_complete"));
+		_spTitle = new GUISprite(string.Empty, GUIManager.GetTexture("mission_complete"));
 		_spTitle.position = new Vector2(86, 125);
 		_spBackground.AddChild(_spTitle);
 
-		_spFaceHero = new GUISprite(string.Empty, GUIAssetManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face_small" : "aqualad_face_small"));
+		_spFaceHero = new GUISprite(string.Empty, GUIManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face_small" : "aqualad_face_small"));
 		_spFaceHero.position = new Vector2(94, 57);
 		_spBackground.AddChild(_spFaceHero);
 
@@ -48,48 +47,48 @@ public class WindowGameOver : com.branevia.gui.GUIContainer
 		_spStarSelected = new GUISprite[5];
 		for(int i = 0; i < _spStarNormal.Length; ++i)
 		{
-			_spStarNormal[i] = new GUISprite(string.Empty, GUIAssetManager.GetTexture("star_none"));
+			_spStarNormal[i] = new GUISprite(string.Empty, GUIManager.GetTexture("star_none"));
 			_spStarNormal[i].position = new Vector2(175 + i*32, 321);
-			_spStarSelected[i] = new GUISprite(string.Empty, GUIAssetManager.GetTexture("star_color"));
+			_spStarSelected[i] = new GUISprite(string.Empty, GUIManager.GetTexture("star_color"));
 			_spStarSelected[i].position = new Vector2(175 + i*32, 321);
 			_spStarSelected[i].visible = false;
 		}
 
 		_tfieldEnemiesDefeated = new GUITextField(string.Empty, "ENEMIES DEFEATED");
-		_tfieldEnemiesDefeated.font = GUIAssetManager.GetFont("AlwynBold_17");
+		_tfieldEnemiesDefeated.font = GUIManager.GetFont("AlwynBold_17");
 		_tfieldEnemiesDefeated.autoSize = TextFieldAutoSize.LEFT;
 		_tfieldEnemiesDefeated.position = new Vector2(117, 197);
 
 		_tfieldPointsEnemiesDefeated = new GUITextField(string.Empty, "544");
-		_tfieldPointsEnemiesDefeated.font = GUIAssetManager.GetFont("AlwynBold_21");
+		_tfieldPointsEnemiesDefeated.font = GUIManager.GetFont("AlwynBold_21");
 		_tfieldPointsEnemiesDefeated.position = new Vector2(316, 196);
 		_tfieldPointsEnemiesDefeated.autoSize = TextFieldAutoSize.LEFT;
 
 		_tfieldBossBonus = new GUITextField(string.Empty, "BOSS BONUS");
-		_tfieldBossBonus.font = GUIAssetManager.GetFont("AlwynBold_17");
+		_tfieldBossBonus.font = GUIManager.GetFont("AlwynBold_17");
 		_tfieldBossBonus.position = new Vector2(175, 230);
 		_tfieldBossBonus.autoSize = TextFieldAutoSize.LEFT;
 
 		_tfieldPointsBossBonus = new GUITextField(string.Empty, "X2");
-		_tfieldPointsBossBonus.font = GUIAssetManager.GetFont("AlwynBold_21");
+		_tfieldPointsBossBonus.font = GUIManager.GetFont("AlwynBold_21");
 		_tfieldPointsBossBonus.position = new Vector2(316, 229);
 		_tfieldPointsBossBonus.autoSize = TextFieldAutoSize.LEFT;
 
 		_tfieldTotal = new GUITextField(string.Empty, "SCORE     4952");
-		_tfieldTotal.font = GUIAssetManager.GetFont("AlwynBold_29");
+		_tfieldTotal.font = GUIManager.GetFont("AlwynBold_29");
 		_tfieldTotal.autoSize = TextFieldAutoSize.LEFT;
 		_tfieldTotal.position = new Vector2(306, 243);
 		_tfieldTotal.color = XColor.white;
 		_spBackground.AddChild(_tfieldTotal);
 
 		_tfieldAwesome = new GUITextField(string.Empty, "AWESOME!");
-		_tfieldAwesome.font = GUIAssetManager.GetFont("AlwynBold_26");
+		_tfieldAwesome.font = GUIManager.GetFont("AlwynBold_26");
 		_tfieldAwesome.autoSize = TextFieldAutoSize.LEFT;
 		_tfieldAwesome.position = new Vector2(499, 186);
 		_tfieldAwesome.color = new XColor(0xFF68BBFF);
 
 		_tfieldTextCongratulations = new GUITextField(string.Empty, "YOU SAVE THE DAY FROM\nTHE GENOMORPHS!\n\nBUT CAN YOU GO FARTHER\nNEXT TIME?");
-		_tfieldTextCongratulations.font = GUIAssetManager.GetFont("AlwynBold_16");
+		_tfieldTextCongratulations.font = GUIManager.GetFont("AlwynBold_16");
 		_tfieldTextCongratulations.autoSize = TextFieldAutoSize.CENTER;
 		_tfieldTextCongratulations.aligment = TextFieldAligment.MULTILINE;
 		_tfieldTextCongratulations.position = new Vector2(463, 208);
@@ -97,8 +96,8 @@ public class WindowGameOver : com.branevia.gui.GUIContainer
 
 		_btPlayAgain = new GUIButton
 					   (
-							new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_playagain_none")), 
-							new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_playagain_over")), 
+							new GUISprite(string.Empty, GUIManager.GetTexture("botao_playagain_none")), 
+							new GUISprite(string.Empty, GUIManager.GetTexture("botao_playagain_over")), 
 							null, 
 							null
 					   );
@@ -134,6 +133,6 @@ public class WindowGameOver : com.branevia.gui.GUIContainer
 	{
 		// Swaps the small face texture chosen in the constructor for the full-size face of the
 		// current hero.
-		_spFaceHero.texture = GUIAssetManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face" : "aqualad_face");
+		_spFaceHero.texture = GUIManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face" : "aqualad_face");
 	}
 }

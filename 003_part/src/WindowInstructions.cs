@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using com.branevia.events;
 using com.branevia.gui;
-using com.branevia.ui;
 using com.branevia.math;
 using com.branevia.system;
 using com.branevia.motion.tween;
@@ -42,12 +41,12 @@ public class WindowInstructions : GUIContainer
 
 	public WindowInstructions(WindowType p_type, WindowSection p_section)
 	{
-		_spBackground = new GUISprite(string.Empty, GUIAssetManager.GetTexture("window_fundo"));
+		_spBackground = new GUISprite(string.Empty, GUIManager.GetTexture("window_fundo"));
 		AddChild(_spBackground);
-		_spTitle = new GUISprite(string.Empty, GUIAssetManager.GetTexture("instructions_title"));
+		_spTitle = new GUISprite(string.Empty, GUIManager.GetTexture("instructions_title"));
 		_spTitle.position = new Vector2(147, 77);
 		_spBackground.AddChild(_spTitle);
-		_spFaceHero = new GUISprite(string.Empty, GUIAssetManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face_small" : "aqualad_face_small"));
+		_spFaceHero = new GUISprite(string.Empty, GUIManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face_small" : "aqualad_face_small"));
 		_spFaceHero.position = new Vector2(94, 57);
 		_spBackground.AddChild(_spFaceHero);
 
@@ -57,8 +56,8 @@ public class WindowInstructions : GUIContainer
 			{
 				_btControls = new GUIButton
 						   (
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_controls_none")), 
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_controls_over")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("botao_controls_none")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("botao_controls_over")), 
 								null, 
 								null
 						   );
@@ -75,8 +74,8 @@ public class WindowInstructions : GUIContainer
 			{
 				_btCombos = new GUIButton
 						   (
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_combos_none")), 
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("botao_combos_over")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("botao_combos_none")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("botao_combos_over")), 
 								null, 
 								null
 						   );
@@ -91,8 +90,8 @@ public class WindowInstructions : GUIContainer
 			}
 			_btExit = new GUIButton
 						   (
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("close1_none")), 
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("close1_over")),
+								new GUISprite(string.Empty, GUIManager.GetTexture("close1_none")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("close1_over")),
 								null, 
 								null
 						   );
@@ -111,7 +110,7 @@ public class WindowInstructions : GUIContainer
 		_tfieldCombos = new GUITextField(string.Empty, string.Empty);
 		_tfieldCombos.position = new Vector2(179, 141);
 		_tfieldCombos.autoSize = TextFieldAutoSize.LEFT;
-		_tfieldCombos.font = GUIAssetManager.GetFont("AlwynRegular_20");
+		_tfieldCombos.font = GUIManager.GetFont("AlwynRegular_20");
 		_spBackground.AddChild(_tfieldCombos);
 
 		if(p_type == WindowType.COMBOS)
@@ -134,8 +133,8 @@ public class WindowInstructions : GUIContainer
 
 			_spFlechaUp = new GUIButton
 						   (
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_seta_up_none")), 
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_seta_up_over")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("slider_seta_up_none")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("slider_seta_up_over")), 
 								null, 
 								null
 						   );
@@ -144,18 +143,18 @@ public class WindowInstructions : GUIContainer
 			_ctnrMask.AddChild(_spFlechaUp);
 			_spFlechaDown = new GUIButton
 						   (
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_seta_down_none")), 
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_seta_down_over")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("slider_seta_down_none")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("slider_seta_down_over")), 
 								null, 
 								null
 						   );
 			_spFlechaDown.position = new Vector2(551, 209);
 			_spFlechaDown.AddListener(GUIMouseEventType.PRESS, OnSpFlechaDownRelease);
 			_ctnrMask.AddChild(_spFlechaDown);
-			_spBarraSlider = new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_linha"));
+			_spBarraSlider = new GUISprite(string.Empty, GUIManager.GetTexture("slider_linha"));
 			_spBarraSlider.position = new Vector2(559, 23);
 			_ctnrMask.AddChild(_spBarraSlider);
-			_spBarraCollider = new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_linha_collider"));
+			_spBarraCollider = new GUISprite(string.Empty, GUIManager.GetTexture("slider_linha_collider"));
 			_spBarraCollider.position = new Vector2(550, 23);
 			// Nearly invisible rather than hidden, so the wider collider still takes presses while
 			// only the thin bar is seen.
@@ -164,8 +163,8 @@ public class WindowInstructions : GUIContainer
 			_ctnrMask.AddChild(_spBarraCollider);
 			_spBolinhaSlider = new GUIButton
 						   (
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_bullet_none")), 
-								new GUISprite(string.Empty, GUIAssetManager.GetTexture("slider_bullet")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("slider_bullet_none")), 
+								new GUISprite(string.Empty, GUIManager.GetTexture("slider_bullet")), 
 								null, 
 								null
 						   );
@@ -181,7 +180,7 @@ public class WindowInstructions : GUIContainer
 		else
 		{
 			_tfieldCombos.text = DictionaryHelper.GetExpression("controls");
-			_spConteudoControls = new GUISprite(string.Empty, GUIAssetManager.GetTexture("conteudo"));
+			_spConteudoControls = new GUISprite(string.Empty, GUIManager.GetTexture("conteudo"));
 			_spConteudoControls.position = new Vector2(81, 192);
 			_spBackground.AddChild(_spConteudoControls);
 		}
@@ -219,7 +218,7 @@ public class WindowInstructions : GUIContainer
 
 	public void Show()
 	{
-		_spFaceHero.texture = GUIAssetManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face_small" : "aqualad_face_small");
+		_spFaceHero.texture = GUIManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face_small" : "aqualad_face_small");
 
 		// _ctnrItens exists only for a combos window; a controls window has nothing to fill.
 		if(_ctnrItens != null)

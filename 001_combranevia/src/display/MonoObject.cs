@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.branevia.components;
 
 namespace com.branevia.display
 {

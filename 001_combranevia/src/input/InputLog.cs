@@ -1,5 +1,6 @@
 using UnityEngine;
 using com.branevia.events;
+using com.branevia.manager;
 
 namespace com.branevia.input
 {
@@ -35,6 +36,7 @@ namespace com.branevia.input
 
             this.elapsed = 0;
             this.state = InputLogEventType.IDLE;
+            InputLogManager.Add(Update);
         }
 
         public InputLog(T p_input)
@@ -42,6 +44,7 @@ namespace com.branevia.input
             this.input = p_input;
             this.elapsed = 0;
             this.state = InputLogEventType.IDLE;
+            InputLogManager.Add(Update);
         }
 
         /// <summary>
@@ -158,7 +161,7 @@ namespace com.branevia.input
             else if(_typeName == "Int32")UpdateMouse(p_dt);
         }
 
-        public string ToString()
+        public override string ToString()
         {
                  if( typeof(T) == typeof(string) )        return input.ToString()+"> " +log.ToString();
             else if( typeof(T) == typeof(KeyCode) )       return "Key["+input.ToString()+"]> " +log.ToString();

@@ -1,0 +1,5 @@
+public enum BehaviorResult
+{
+	SUCCESS,
+	FAIL
+}

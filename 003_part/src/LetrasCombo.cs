@@ -1,0 +1,10 @@
+/// <summary>
+/// The combo letters; NULL is an empty slot.
+/// </summary>
+public enum LetrasCombo
+{
+	Z,
+	X,
+	C,
+	NULL
+}

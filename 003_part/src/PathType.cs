@@ -1,0 +1,5 @@
+public enum PathType
+{
+	CATMULL_ROM,
+	LINEAR
+}
