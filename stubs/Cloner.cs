@@ -29,12 +29,52 @@ namespace UnityEngine
 				{
 					((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
 					CopyFields(from, to, remap);
+					Deserialize(to);
 				}
 			}
 			clone.transform.position = p_position;
 			clone.transform.rotation = p_rotation;
 			Engine.WakeTree(clone);
 			return p_original is GameObject ? clone : (Object)map[p_original];
+		}
+
+		/// <summary>
+		/// Fills what Unity's deserializer never leaves null: public arrays and lists become empty,
+		/// strings become "", and [Serializable] class fields get an instance (to a depth of 7).
+		/// </summary>
+		internal static void Deserialize(object p_target, int p_depth = 0)
+		{
+			if (p_depth > 7)
+				return;
+			Type stop = p_target is Object ? typeof(MonoBehaviour) : typeof(object);
+			for (Type t = p_target.GetType(); t != null && t != stop && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
+				{
+					if (field.IsInitOnly || field.IsNotSerialized)
+						continue;
+					Type type = field.FieldType;
+					object value = field.GetValue(p_target);
+					if (value == null)
+					{
+						if (type == typeof(string))
+							value = "";
+						else if (type.IsArray)
+							value = Array.CreateInstance(type.GetElementType(), 0);
+						else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+							value = Activator.CreateInstance(type);
+						else if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+							value = Activator.CreateInstance(type);
+						else
+							continue;
+						field.SetValue(p_target, value);
+					}
+					if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type))
+						Deserialize(value, p_depth + 1);
+					else if (type.IsArray && type.GetElementType().IsClass && type.GetElementType().IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type.GetElementType()))
+						foreach (object item in (Array)value)
+							if (item != null)
+								Deserialize(item, p_depth + 1);
+				}
 		}
 
 		static GameObject CloneTree(GameObject p_source, Transform p_parent, Dictionary<object, object> p_map)

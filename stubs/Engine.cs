@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly Dictionary<int, Action> _scenes = new Dictionary<int, Action>();
 		static readonly List<Object> _pendingDestroy = new List<Object>();
+		static readonly List<GameObject> _built = new List<GameObject>();
 		static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> _messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 		static bool _loading;
@@ -60,6 +61,8 @@ namespace UnityEngine
 		{
 			p_object.inScene = true;
 			objects.Add(p_object);
+			if (_loading)
+				_built.Add(p_object);
 		}
 
 		/// <summary>
@@ -99,6 +102,11 @@ namespace UnityEngine
 			{
 				_loading = false;
 			}
+			foreach (GameObject go in _built)
+				foreach (Component c in go.components)
+					if (c is MonoBehaviour)
+						Cloner.Deserialize(c);
+			_built.Clear();
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeSelf)
 					Wake(go);
@@ -476,6 +484,20 @@ namespace UnityEngine
 		/// GUI pixels from the top-left corner; Input.mousePosition counts y from the bottom.
 		/// </summary>
 		public static void SetMousePosition(float p_x, float p_y) { Input.mousePosition = new Vector3(p_x, Screen.height - p_y, 0f); }
+
+		/// <summary>
+		/// The components of that type on the scene's live objects, in creation order.
+		/// </summary>
+		public static List<T> FindAll<T>() where T : Component
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in objects)
+				if (!go.destroyed)
+					foreach (Component c in go.components)
+						if (c is T && !c.destroyed)
+							found.Add((T)c);
+			return found;
+		}
 
 		/// <summary>
 		/// What OnGUI drew in the last frame.

@@ -410,11 +410,6 @@ namespace UnityEngine
 			return s;
 		}
 
-		static bool Solid(Collider p_collider, Collider p_other)
-		{
-			return !p_other.isTrigger && p_other != p_collider && (p_other.body == null || p_other.body != p_collider.body);
-		}
-
 		/// <summary>
 		/// Pushes the body's solid colliders out of the solid colliders of everything else, and
 		/// reports which way it was pushed. p_share is the part of each push this body takes.
@@ -422,25 +417,36 @@ namespace UnityEngine
 		internal static CollisionFlags Resolve(Collider p_collider, float p_share)
 		{
 			CollisionFlags flags = CollisionFlags.None;
-			List<Collider> all = Colliders();
+			Component body = p_collider.body;
+			List<Collider> others = new List<Collider>();
+			List<Shape> shapes = new List<Shape>();
+			foreach (Collider other in Colliders())
+			{
+				if (other.isTrigger || other == p_collider)
+					continue;
+				Component otherBody = other.body;
+				if (otherBody != null && otherBody == body)
+					continue;
+				others.Add(other);
+				shapes.Add(other.shape);
+			}
+			Transform moved = (body ?? p_collider).transform;
+			Rigidbody own = body as Rigidbody;
 			for (int pass = 0; pass < 3; pass++)
-				foreach (Collider other in all)
+				for (int i = 0; i < others.Count; i++)
 				{
-					if (!Solid(p_collider, other))
-						continue;
 					Vector3 n, point;
-					float depth = Penetration(p_collider.shape, other.shape, out n, out point);
+					float depth = Penetration(p_collider.shape, shapes[i], out n, out point);
 					if (depth <= -Skin)
 						continue;
 					if (pass == 0)
-						_contactsNow.Add(Key(p_collider, other));
+						_contactsNow.Add(Key(p_collider, others[i]));
 					flags |= n.y > 0.7f ? CollisionFlags.Below : n.y < -0.7f ? CollisionFlags.Above : CollisionFlags.Sides;
 					if (depth <= 0f)
 						continue;
-					Rigidbody rb = other.body as Rigidbody;
+					Rigidbody rb = others[i].body as Rigidbody;
 					float share = rb != null && !rb.isKinematic && p_share < 1f ? p_share : 1f;
-					(p_collider.body ?? p_collider).transform.position += n * depth * share;
-					Rigidbody own = p_collider.body as Rigidbody;
+					moved.position += n * depth * share;
 					if (own != null && Vector3.Dot(own.velocity, n) < 0f)
 						own.velocity -= n * Vector3.Dot(own.velocity, n);
 				}
@@ -472,17 +478,24 @@ namespace UnityEngine
 			}
 
 			HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
+			Shape[] shapes = new Shape[all.Count];
+			Component[] bodies = new Component[all.Count];
+			for (int i = 0; i < all.Count; i++)
+			{
+				shapes[i] = all[i].shape;
+				bodies[i] = all[i].body;
+			}
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
 					if (!a.isTrigger && !b.isTrigger)
 						continue;
-					Component ba = a.body, bb = b.body;
+					Component ba = bodies[i], bb = bodies[j];
 					if ((ba == null && bb == null) || ba == bb)
 						continue;
 					Vector3 n, point;
-					if (Penetration(a.shape, b.shape, out n, out point) >= 0f)
+					if (Penetration(shapes[i], shapes[j], out n, out point) >= 0f)
 						triggers.Add(Key(a, b));
 				}
 			foreach ((Collider, Collider) pair in triggers)

@@ -67,11 +67,11 @@ namespace com.branevia.gui
 		{
 			if (hasMask)
 			{
-				GUI.matrix = worldMatrix;
+				GUI.matrix = drawMatrix;
 				GUI.BeginGroup(new Rect(0f, 0f, maskSize.x, maskSize.y));
 			}
 			foreach (GUIInteractiveObject child in _children.ToArray())
-				child.Render();
+				child.Render(drawMatrix, drawAlpha);
 			if (hasMask)
 				GUI.EndGroup();
 		}
@@ -80,23 +80,24 @@ namespace com.branevia.gui
 		/// Children first, topmost first; a container without a mouse-enabled flag hides its whole
 		/// subtree from the mouse.
 		/// </summary>
-		internal override GUIInteractiveObject HitTest(Vector2 p_point)
+		internal override GUIInteractiveObject HitTest(Vector2 p_point, Matrix4x4 p_parentMatrix)
 		{
 			if (!shown || !mouseEnabled)
 				return null;
+			Matrix4x4 world = p_parentMatrix * localMatrix;
 			if (hasMask)
 			{
-				Vector3 local = ToLocal(p_point);
+				Vector3 local = ToLocal(p_point, world);
 				if (local.x < 0f || local.y < 0f || local.x > maskSize.x || local.y > maskSize.y)
 					return null;
 			}
 			for (int i = _children.Count - 1; i >= 0; i--)
 			{
-				GUIInteractiveObject hit = _children[i].HitTest(p_point);
+				GUIInteractiveObject hit = _children[i].HitTest(p_point, world);
 				if (hit != null)
 					return hit;
 			}
-			return hitsSelf && Contains(p_point) ? this : null;
+			return hitsSelf && Contains(p_point, world) ? this : null;
 		}
 
 		/// <summary>

@@ -92,6 +92,8 @@ namespace com.branevia.gui
 			get
 			{
 				Matrix4x4 place = Matrix4x4.TRS(new Vector3(_position.x, _position.y, 0f), Quaternion.Euler(new Vector3(0f, 0f, _rotation)), new Vector3(_scale.x, _scale.y, 1f));
+				if (_relativePivot.x == 0f && _relativePivot.y == 0f)
+					return place;
 				return place * Matrix4x4.TRS(new Vector3(-_relativePivot.x * width, -_relativePivot.y * height, 0f), Quaternion.identity, Vector3.one);
 			}
 		}
@@ -99,16 +101,20 @@ namespace com.branevia.gui
 		internal Matrix4x4 worldMatrix { get { return parent == null ? localMatrix : parent.worldMatrix * localMatrix; } }
 
 		/// <summary>
-		/// Alpha multiplied down from the stage.
+		/// The transform and alpha of the pass being drawn, each multiplied down from the stage.
 		/// </summary>
-		internal float worldAlpha { get { return Mathf.Clamp01(_alpha) * (parent == null ? 1f : parent.worldAlpha); } }
+		internal Matrix4x4 drawMatrix;
+		internal float drawAlpha;
 
 		internal bool shown { get { return visible && _alpha >= 0f; } }
 
-		internal void Render()
+		internal void Render(Matrix4x4 p_parentMatrix, float p_parentAlpha)
 		{
-			if (shown)
-				Draw();
+			if (!shown)
+				return;
+			drawMatrix = p_parentMatrix * localMatrix;
+			drawAlpha = p_parentAlpha * Mathf.Clamp01(_alpha);
+			Draw();
 		}
 
 		protected virtual void Draw()
@@ -120,8 +126,8 @@ namespace com.branevia.gui
 		/// </summary>
 		internal void DrawImage(Texture2D p_texture, Color p_tint, Rect p_texCoords)
 		{
-			GUI.matrix = worldMatrix;
-			GUI.color = new Color(p_tint.r, p_tint.g, p_tint.b, p_tint.a * worldAlpha);
+			GUI.matrix = drawMatrix;
+			GUI.color = new Color(p_tint.r, p_tint.g, p_tint.b, p_tint.a * drawAlpha);
 			GUI.DrawTextureWithTexCoords(new Rect(0f, 0f, width, height), p_texture, p_texCoords);
 		}
 
@@ -130,24 +136,29 @@ namespace com.branevia.gui
 		/// </summary>
 		internal Vector3 ToLocal(Vector2 p_point)
 		{
-			return worldMatrix.inverse.MultiplyPoint3x4(new Vector3(p_point.x, p_point.y, 0f));
+			return ToLocal(p_point, worldMatrix);
+		}
+
+		internal static Vector3 ToLocal(Vector2 p_point, Matrix4x4 p_world)
+		{
+			return p_world.inverse.MultiplyPoint3x4(new Vector3(p_point.x, p_point.y, 0f));
 		}
 
 		/// <summary>
 		/// Whether a stage point falls in this object's own rectangle.
 		/// </summary>
-		internal bool Contains(Vector2 p_point)
+		internal bool Contains(Vector2 p_point, Matrix4x4 p_world)
 		{
-			Vector3 local = ToLocal(p_point);
+			Vector3 local = ToLocal(p_point, p_world);
 			return local.x >= 0f && local.y >= 0f && local.x <= width && local.y <= height;
 		}
 
 		/// <summary>
 		/// The topmost mouse-enabled object at the point, within this one.
 		/// </summary>
-		internal virtual GUIInteractiveObject HitTest(Vector2 p_point)
+		internal virtual GUIInteractiveObject HitTest(Vector2 p_point, Matrix4x4 p_parentMatrix)
 		{
-			return shown && mouseEnabled && Contains(p_point) ? this : null;
+			return shown && mouseEnabled && Contains(p_point, p_parentMatrix * localMatrix) ? this : null;
 		}
 	}
 }

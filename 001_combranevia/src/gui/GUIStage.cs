@@ -46,7 +46,7 @@ namespace com.branevia.gui
 		public static void Display()
 		{
 			stage.Frame();
-			stage.Render();
+			stage.Render(Matrix4x4.identity, 1f);
 			GUI.matrix = Matrix4x4.identity;
 			GUI.color = Color.white;
 		}
@@ -67,7 +67,7 @@ namespace com.branevia.gui
 			Dispatch((int)GUIEventType.UPDATE);
 
 			// The stage itself is under the mouse when no child is.
-			GUIInteractiveObject hit = HitTest(mouse) ?? this;
+			GUIInteractiveObject hit = HitTest(mouse, Matrix4x4.identity) ?? this;
 			if (hit != _over)
 			{
 				GUIInteractiveObject old = _over;

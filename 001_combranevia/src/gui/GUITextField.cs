@@ -97,8 +97,8 @@ namespace com.branevia.gui
 		protected override void Draw()
 		{
 			_style.wordWrap = wraps;
-			GUI.matrix = worldMatrix;
-			GUI.color = new Color(_color.r, _color.g, _color.b, _color.a * worldAlpha);
+			GUI.matrix = drawMatrix;
+			GUI.color = new Color(_color.r, _color.g, _color.b, _color.a * drawAlpha);
 			GUI.Label(new Rect(0f, 0f, width, height), _text, _style);
 		}
 	}
