@@ -8,7 +8,7 @@ using static Build;
 /// art, the floor and its navigation areas, the cameras, both heroes, the levels and spawn points,
 /// the enemy prefabs and the 3D buttons, with the inspector values their scripts read.
 /// </summary>
-static class Arena
+static partial class Arena
 {
 	public const int NavLayer = 8;
 	public const int StageLayer = 9;
@@ -62,10 +62,12 @@ static class Arena
 	};
 
 	/// <summary>
-	/// The project's layers and tags, as its settings would name them.
+	/// The project's settings: its layers, and a fixed step of one frame, so that rigid bodies move
+	/// on every frame (the boss's charge stops when a frame finds it unmoved).
 	/// </summary>
 	public static void Settings()
 	{
+		Time.fixedDeltaTime = 1f / 60f;
 		Engine.layerNames[NavLayer] = "nav";
 		Engine.layerNames[StageLayer] = "stage_colider";
 		Engine.layerNames[ObstacleLayer] = "obstacle";
@@ -104,7 +106,7 @@ static class Arena
 		GameObject cameraObject = Obj("gamePlayCamera", null, 0f, 12f, -17f);
 		cameraObject.tag = "MainCamera";
 		cameraObject.transform.rotation = Quaternion.Euler(new Vector3(40f, 0f, 0f));
-		cameraObject.Add<Camera>();
+		cameraObject.Add<Camera>().orthographicSize = 25f;
 		ArenaCamera arenaCamera = cameraObject.Add<ArenaCamera>();
 		arenaCamera.follow = true;
 		arenaCamera.space = Space.World;
@@ -135,14 +137,35 @@ static class Arena
 		actionEngine.renderFaixaAqualad = Obj("FaixaAqualad").Add<Renderer>();
 
 		GameObject effects = Effect("HitEffect", 0.5f);
+		AutoDestroy flash = effects.GetComponent<AutoDestroy>();
+		flash.pointLight = effects.Add<Light>();
+		flash.timeLight = 0.3f;
 		actionEngine.heroes = new[] { Hero("HeroSuperBoy", false, glow, effects), Hero("HeroAqualad", true, glow, effects) };
 
 		GameObject robot = Robot(effects);
-		GameObject[] prefabs = { robot, null, null };
+		GameObject[] prefabs = { robot, Troll(), null };
 		LevelManager levelManager = Obj("LevelManager").Add<LevelManager>();
-		levelManager.spawnPoints = new[] { SpawnPoint(-10f, 10f, prefabs), SpawnPoint(10f, 10f, prefabs), SpawnPoint(0f, 13f, prefabs) };
-		levelManager.levels = new[] { Level(levelManager, "Level1", 5, new EnemiesToSpawn { type = EnemyType.ROBOT1, number = 2 }) };
+		levelManager.spawnPoints = new[] { SpawnPoint(-10f, 10f, prefabs), SpawnPoint(10f, 10f, prefabs), SpawnPoint(-10f, -10f, prefabs) };
+		Doors bossDoor = BossDoor();
+		Agregor boss = Boss(arenaCamera.GetComponent<Camera>(), bossDoor, graph);
+		actionEngine.blockbuster = boss;
+		actionEngine.bossArrivePositions = new[] { Obj("BossArrive0", null, -5f, 0f, 5f).transform, Obj("BossArrive1", null, 5f, 0f, 5f).transform };
+		EnemiesToSpawn robots = new EnemiesToSpawn { type = EnemyType.ROBOT1, number = 2 };
+		levelManager.levels = new[]
+		{
+			Level(levelManager, "Level1", 3, robots),
+			Level(levelManager, "Level2", 3, robots),
+			Level(levelManager, "Level3", 3, new EnemiesToSpawn { type = EnemyType.TROLL, number = 1 }, new EnemiesToSpawn { type = EnemyType.ROBOT1, number = 1 }),
+			Level(levelManager, "Level4", 1000, new EnemiesToSpawn { type = EnemyType.ROBOT1, number = 3 })
+		};
+		levelManager.levels[1].cutSceneLaboratory = Laboratory(arenaCamera.GetComponent<Camera>());
+		levelManager.levels[3].cutSceneChefao = BossCutScene(arenaCamera.GetComponent<Camera>(), bossDoor, boss);
+		Entrance(arenaCamera.GetComponent<Camera>(), actionEngine.heroes[0]);
 
+		PowerUp potion = new PowerUp { powerUpPrefab = robot.GetComponent<Robot1>().lifePowerUp.GetComponent<LifePowerUp>(), location = Obj("PotionPlace", null, -12f, 0f, -12f).transform, timeToCreate = 10f };
+		powerUps.powerUps = new[] { potion };
+
+		Effects(arenaCamera, effects);
 		Buttons3D();
 	}
 
@@ -173,8 +196,16 @@ static class Arena
 				if (j < 2) connections.Add(areas[i, j + 1]);
 				areas[i, j].connections = connections;
 			}
-		float[,] walls = { { -15.5f, 0f, 1f, 32f }, { 15.5f, 0f, 1f, 32f }, { 0f, -15.5f, 32f, 1f }, { 0f, 15.5f, 32f, 1f } };
-		for (int i = 0; i < 4; i++)
+		GameObject corridor = Obj("Corridor", graphObject, 0f, 0f, 20.5f);
+		corridor.layer = NavLayer;
+		corridor.Box(6f, 1f, 11f).center = new Vector3(0f, -0.5f, 0f);
+		NavArea corridorArea = corridor.Add<NavArea>();
+		corridorArea.connections = new List<NavArea> { areas[1, 2] };
+		areas[1, 2].connections.Add(corridorArea);
+		// The north wall leaves a gap for the boss's door, into a walled corridor.
+		float[,] walls = { { -15.5f, 0f, 1f, 32f }, { 15.5f, 0f, 1f, 32f }, { 0f, -15.5f, 32f, 1f }, { -9f, 15.5f, 14f, 1f }, { 9f, 15.5f, 14f, 1f },
+			{ -3.5f, 21f, 1f, 10f }, { 3.5f, 21f, 1f, 10f }, { 0f, 26.5f, 8f, 1f } };
+		for (int i = 0; i < walls.GetLength(0); i++)
 		{
 			GameObject wall = Obj("Wall" + i, null, walls[i, 0], 2f, walls[i, 1]);
 			wall.layer = ObstacleLayer;
@@ -183,6 +214,9 @@ static class Arena
 		return graph;
 	}
 
+	/// <summary>
+	/// A spawn point with its door, which opens while something stands in it.
+	/// </summary>
 	static EnemySpawnPoint SpawnPoint(float p_x, float p_z, GameObject[] p_prefabs)
 	{
 		GameObject point = Obj("EnemySpawnPoint", null, p_x, 0f, p_z);
@@ -190,8 +224,25 @@ static class Arena
 		EnemySpawnPoint spawn = point.Add<EnemySpawnPoint>();
 		spawn.prefabs = p_prefabs;
 		spawn.spawnRate = 3f;
+		GameObject gate = Obj("SpawnDoor" + (p_x < 0f ? "West" : "East") + (p_z < 0f ? "South" : "North"), null, p_x, 0f, p_z);
+		gate.Box(3f, 3f, 3f, true).center = new Vector3(0f, 1.5f, 0f);
+		gate.Add<DoorsEnemys>().door = Door(gate, 1f, 1f);
 		return spawn;
 	}
+
+	/// <summary>
+	/// A door of two leaves that slide apart by p_open along x.
+	/// </summary>
+	static T Door<T>(GameObject p_object, float p_close, float p_open, float p_duration = 1f) where T : Doors
+	{
+		T door = p_object.Add<T>();
+		door.duration = p_duration;
+		door.doorA = new DoorData { transform = Obj("LeafA", p_object, -p_close, 2f, 0f).transform, closePosition = new Vector3(-p_close, 2f, 0f), openPosition = new Vector3(-p_close - p_open, 2f, 0f) };
+		door.doorB = new DoorData { transform = Obj("LeafB", p_object, p_close, 2f, 0f).transform, closePosition = new Vector3(p_close, 2f, 0f), openPosition = new Vector3(p_close + p_open, 2f, 0f) };
+		return door;
+	}
+
+	static Doors Door(GameObject p_object, float p_close, float p_open) { return Door<Doors>(p_object, p_close, p_open); }
 
 	static Level Level(LevelManager p_manager, string p_name, int p_kills, params EnemiesToSpawn[] p_enemies)
 	{
@@ -257,6 +308,7 @@ static class Arena
 		hero.targetCamera = Obj("CameraTarget", heroObject, 0f, 1f, 0f).transform;
 		hero.accelerationReferences = Obj("AccelerationReferences", heroObject);
 		Obj("Hero", heroObject).Sphere(0.5f, true, 1f);
+		Obj("Shadow", heroObject).Add<BlobShadow>().layer = 1 << NavLayer;
 		GameObject hand = Obj("Hand", heroObject, 0.4f, 1.2f, 0.6f);
 
 		GameObject behaviors = Obj("Behaviors", heroObject);
@@ -291,6 +343,7 @@ static class Arena
 		HeroAttack punch = Attack<HeroAttack>(attacks, "punch", animation, fist, p_effect);
 		HeroAttack punch2 = Attack<HeroAttack>(attacks, "punch2", animation, fist, p_effect);
 		punch.exitMoves = new[] { Node(Buttons.ATTACK_1, punch2) };
+		punch.visualEffects = new[] { new VisualEffect { frame = 15, effect = p_effect, offSet = new Vector3(0f, 1f, 1f), child = true } };
 
 		HeroWeaponAttack weapon = (HeroWeaponAttack)Attack<HeroWeaponAttack>(attacks, "weapon", animation, fist, p_effect);
 		GameObject weaponModel = Obj("Weapon", heroObject, 0f, 1f, 0.8f);
@@ -453,21 +506,21 @@ static class Arena
 		EnemyAttack slash = EnemyBehavior<EnemyAttack>(robot, behaviors, "Slash", "attack", EnemyActions.ATTACK);
 		slash.startHitFrame = 20;
 		slash.endHitFrame = 40;
-		slash.power = 0.2f;
-		slash.attackDelay = 1.5f;
+		slash.power = 0.1f;
+		slash.attackDelay = 2.5f;
 		slash.hitBoxes = new[] { claw };
 		EnemyMovingAttack lunge = EnemyBehavior<EnemyMovingAttack>(robot, behaviors, "Lunge", "lunge", EnemyActions.ATTACK);
 		lunge.startHitFrame = 20;
 		lunge.endHitFrame = 40;
-		lunge.power = 0.2f;
-		lunge.attackDelay = 1.5f;
+		lunge.power = 0.1f;
+		lunge.attackDelay = 2.5f;
 		lunge.hitBoxes = new[] { claw };
 		lunge.fwdSpeed = 2f;
 		lunge.frameStart = 5;
 		lunge.frameChange = 20;
 		ProjectileAttack throwing = EnemyBehavior<ProjectileAttack>(robot, behaviors, "Throw", "throw", EnemyActions.ATTACK);
-		throwing.power = 0.2f;
-		throwing.attackDelay = 1.5f;
+		throwing.power = 0.1f;
+		throwing.attackDelay = 2.5f;
 		throwing.grenade = new FireAttack { projectile = Grenade(), throwFrame = 30, startPoint = Obj("GrenadeStart", robotObject, 0f, 2.5f, 1.2f).transform };
 		robot.attacks = new EnemyBehavior[] { slash, lunge, throwing };
 
@@ -521,6 +574,19 @@ static class Arena
 		Button3D<ButtonSound>("ButtonSound", 75f).textureButtonOff = Texture("button_sound_off");
 		Button3D<ButtonExit>("ButtonExit", 120f);
 		Button3D<ButtonFullScreen>("ButtonFullScreen", 165f);
+
+		GameObject title = Obj("Title3D", null, 0f, 500f, 0f);
+		title.Add<TextMesh>();
+		GUI3DText text = title.Add<GUI3DText>();
+		text.textInitial = "ARENA";
+		text.alignHorizontal = GUI3DAlignmentHorizontal.MIDDLE;
+		text.alignVertical = GUI3DAlignmentVertical.BOTTOM;
+		text.initialPixelInset = new Vector3(450f, 480f, 0f);
+		GameObject logo = Obj("Logo3D", null, 0f, 500f, 0f);
+		logo.Add<Renderer>().material.SetTexture("_MainTex", Texture("logo"));
+		GUI3DSprite sprite = logo.Add<GUI3DSprite>();
+		sprite.alignVertical = GUI3DAlignmentVertical.BOTTOM;
+		sprite.initialPixelInset = new Vector3(40f, 470f, 0f);
 	}
 
 	static T Button3D<T>(string p_name, float p_x) where T : GUI3DButton

@@ -47,12 +47,12 @@ static class Commands
 				Engine.Step();
 				break;
 			case "state":
-				Console.WriteLine(State.Print());
+				Console.WriteLine(Engine.loadedLevel == 1 ? Demo.Print() : State.Print());
 				break;
 			case "screen":
 				foreach (GUI.Drawn drawn in Engine.screen)
-					Console.WriteLine(drawn.texture != null
-						? "texture " + drawn.texture + " " + drawn.rect + " alpha " + drawn.alpha.ToString("F2")
+					Console.WriteLine(drawn.text == null
+						? "texture " + (drawn.texture ?? "(unnamed)") + " " + drawn.rect + " alpha " + drawn.alpha.ToString("F2")
 						: "label \"" + drawn.text + "\" " + drawn.rect + " alpha " + drawn.alpha.ToString("F2"));
 				Console.WriteLine("end screen");
 				break;

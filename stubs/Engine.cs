@@ -85,7 +85,7 @@ namespace UnityEngine
 		public static void LoadScene(int p_index)
 		{
 			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parentTransform == null)
+				if (go.transform.parentTransform is null)
 					DestroyNow(go);
 			objects.Clear();
 			_coroutines.Clear();
@@ -126,7 +126,7 @@ namespace UnityEngine
 			StartPending();
 
 			_fixedAccumulator += Time.deltaTime;
-			while (_fixedAccumulator >= Time.fixedDeltaTime)
+			while (_fixedAccumulator >= Time.fixedDeltaTime - 1E-06f)
 			{
 				_fixedAccumulator -= Time.fixedDeltaTime;
 				Time.inFixedStep = true;
@@ -351,10 +351,12 @@ namespace UnityEngine
 			{
 				Object o = _pendingDestroy[0];
 				_pendingDestroy.RemoveAt(0);
+				if (o.destroyed)
+					continue;
 				GameObject go = o as GameObject;
-				if (go != null)
+				if (!ReferenceEquals(go, null))
 				{
-					if (go.transform.parentTransform != null)
+					if (!(go.transform.parentTransform is null))
 						go.transform.parentTransform.children.Remove(go.transform);
 					go.transform.parentTransform = null;
 					DestroyNow(go);

@@ -13,8 +13,8 @@ namespace UnityEngine
 
 		public string name
 		{
-			get { Component c = this as Component; return c != null ? (c.go != null ? c.go.name : null) : _name; }
-			set { Component c = this as Component; if (c != null) c.go.name = value; else _name = value; }
+			get { Component c = this as Component; return !(c is null) ? (!(c.go is null) ? c.go.name : null) : _name; }
+			set { Component c = this as Component; if (!(c is null)) c.go.name = value; else _name = value; }
 		}
 
 		/// <summary>
@@ -168,10 +168,10 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 
-		internal override bool dead { get { return destroyed || go == null || go.destroyed; } }
+		internal override bool dead { get { return destroyed || go is null || go.destroyed; } }
 
 		public GameObject gameObject { get { return go; } }
-		public Transform transform { get { return go == null ? null : go.transform; } }
+		public Transform transform { get { return go is null ? null : go.transform; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public Animation animation { get { return go.animation; } }
@@ -208,7 +208,7 @@ namespace UnityEngine
 					return;
 				isEnabled = value;
 				MonoBehaviour script = this as MonoBehaviour;
-				if (script != null && awoken && go.activeSelf && !destroyed)
+				if (!(script is null) && awoken && go.activeSelf && !destroyed)
 					Engine.Send(script, value ? "OnEnable" : "OnDisable");
 			}
 		}
@@ -260,17 +260,17 @@ namespace UnityEngine
 				// The world pose is kept, as Unity does.
 				Vector3 p = position;
 				Quaternion r = rotation;
-				if (parentTransform != null)
+				if (!(parentTransform is null))
 					parentTransform.children.Remove(this);
 				parentTransform = value;
-				if (value != null)
+				if (!(value is null))
 					value.children.Add(this);
 				position = p;
 				rotation = r;
 			}
 		}
 
-		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
+		public Transform root { get { Transform t = this; while (!(t.parentTransform is null)) t = t.parentTransform; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int p_index) { return children[p_index]; }
 
@@ -290,7 +290,7 @@ namespace UnityEngine
 			get
 			{
 				Matrix4x4 local = Matrix4x4.TRS(localPos, localRot, localScl);
-				return parentTransform == null ? local : parentTransform.localToWorldMatrix * local;
+				return parentTransform is null ? local : parentTransform.localToWorldMatrix * local;
 			}
 		}
 
@@ -299,7 +299,7 @@ namespace UnityEngine
 			get
 			{
 				Vector3 s = localScl;
-				for (Transform t = parentTransform; t != null; t = t.parentTransform)
+				for (Transform t = parentTransform; !(t is null); t = t.parentTransform)
 					s = Vector3.Scale(s, t.localScl);
 				return s;
 			}
@@ -311,14 +311,14 @@ namespace UnityEngine
 
 		public Vector3 position
 		{
-			get { return parentTransform == null ? localPos : parentTransform.TransformPoint(localPos); }
-			set { localPos = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
+			get { return parentTransform is null ? localPos : parentTransform.TransformPoint(localPos); }
+			set { localPos = parentTransform is null ? value : parentTransform.InverseTransformPoint(value); }
 		}
 
 		public Quaternion rotation
 		{
-			get { return parentTransform == null ? localRot : parentTransform.rotation * localRot; }
-			set { localRot = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
+			get { return parentTransform is null ? localRot : parentTransform.rotation * localRot; }
+			set { localRot = parentTransform is null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }

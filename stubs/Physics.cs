@@ -57,6 +57,17 @@ namespace UnityEngine
 		public Vector3 half;
 
 		/// <summary>
+		/// A sphere around the shape, for a quick test before the exact one.
+		/// </summary>
+		public Vector3 boundCenter { get { return box ? center : (a + b) * 0.5f; } }
+		public float boundRadius { get { return box ? half.magnitude : (b - a).magnitude * 0.5f + radius; } }
+
+		public static bool Near(Shape p_a, Shape p_b, float p_margin)
+		{
+			return (p_a.boundCenter - p_b.boundCenter).magnitude <= p_a.boundRadius + p_b.boundRadius + p_margin;
+		}
+
+		/// <summary>
 		/// The nearest point of the shape's solid to p (p itself when inside).
 		/// </summary>
 		public Vector3 Closest(Vector3 p_point)
@@ -94,7 +105,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				for (Transform t = transform; t != null; t = t.parentTransform)
+				for (Transform t = transform; !(t is null); t = t.parentTransform)
 				{
 					Component c = (Component)t.go.GetComponent<Rigidbody>() ?? t.go.GetComponent<CharacterController>();
 					if (c != null)
@@ -379,7 +390,8 @@ namespace UnityEngine
 			}
 			else
 			{
-				// The segment reaches inside the box: out through the nearest face.
+				// The segment reaches inside the box: out through the nearest face, though never
+				// downward, so that nothing is pushed through the ground.
 				Vector3 o = s - box.center;
 				float best = float.MaxValue;
 				n = Vector3.up;
@@ -389,10 +401,11 @@ namespace UnityEngine
 				{
 					float along = Vector3.Dot(o, axes[i]);
 					float gap = halves[i] - Math.Abs(along);
-					if (gap < best)
+					Vector3 face = along >= 0f ? axes[i] : -axes[i];
+					if (gap < best && face.y > -0.7f)
 					{
 						best = gap;
-						n = along >= 0f ? axes[i] : -axes[i];
+						n = face;
 					}
 				}
 				depth = cap.radius + best;
@@ -411,45 +424,65 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// The colliders of the scene's active objects, with their shapes and bodies as they are now.
+		/// </summary>
+		class World
+		{
+			public List<Collider> colliders = Colliders();
+			public List<Shape> shapes = new List<Shape>();
+			public List<Component> bodies = new List<Component>();
+
+			public World()
+			{
+				foreach (Collider c in colliders)
+				{
+					shapes.Add(c.shape);
+					bodies.Add(c.body);
+				}
+			}
+		}
+
+		internal static CollisionFlags Resolve(Collider p_collider, float p_share)
+		{
+			return Resolve(p_collider, p_share, new World());
+		}
+
+		/// <summary>
 		/// Pushes the body's solid colliders out of the solid colliders of everything else, and
 		/// reports which way it was pushed. p_share is the part of each push this body takes.
 		/// </summary>
-		internal static CollisionFlags Resolve(Collider p_collider, float p_share)
+		static CollisionFlags Resolve(Collider p_collider, float p_share, World p_world)
 		{
 			CollisionFlags flags = CollisionFlags.None;
 			Component body = p_collider.body;
-			List<Collider> others = new List<Collider>();
-			List<Shape> shapes = new List<Shape>();
-			foreach (Collider other in Colliders())
-			{
-				if (other.isTrigger || other == p_collider)
-					continue;
-				Component otherBody = other.body;
-				if (otherBody != null && otherBody == body)
-					continue;
-				others.Add(other);
-				shapes.Add(other.shape);
-			}
 			Transform moved = (body ?? p_collider).transform;
 			Rigidbody own = body as Rigidbody;
+			Shape shape = p_collider.shape;
 			for (int pass = 0; pass < 3; pass++)
-				for (int i = 0; i < others.Count; i++)
+				for (int i = 0; i < p_world.colliders.Count; i++)
 				{
+					Collider other = p_world.colliders[i];
+					if (other.isTrigger || other == p_collider || (p_world.bodies[i] != null && p_world.bodies[i] == body) || !Shape.Near(shape, p_world.shapes[i], Skin))
+						continue;
 					Vector3 n, point;
-					float depth = Penetration(p_collider.shape, shapes[i], out n, out point);
+					float depth = Penetration(shape, p_world.shapes[i], out n, out point);
 					if (depth <= -Skin)
 						continue;
 					if (pass == 0)
-						_contactsNow.Add(Key(p_collider, others[i]));
+						_contactsNow.Add(Key(p_collider, other));
 					flags |= n.y > 0.7f ? CollisionFlags.Below : n.y < -0.7f ? CollisionFlags.Above : CollisionFlags.Sides;
 					if (depth <= 0f)
 						continue;
-					Rigidbody rb = others[i].body as Rigidbody;
+					Rigidbody rb = p_world.bodies[i] as Rigidbody;
 					float share = rb != null && !rb.isKinematic && p_share < 1f ? p_share : 1f;
 					moved.position += n * depth * share;
+					shape = p_collider.shape;
 					if (own != null && Vector3.Dot(own.velocity, n) < 0f)
 						own.velocity -= n * Vector3.Dot(own.velocity, n);
 				}
+			int index = p_world.colliders.IndexOf(p_collider);
+			if (index >= 0)
+				p_world.shapes[index] = shape;
 			return flags;
 		}
 
@@ -465,37 +498,32 @@ namespace UnityEngine
 		internal static void Simulate(float p_deltaTime)
 		{
 			_contactsNow = new HashSet<(Collider, Collider)>();
-			List<Collider> all = Colliders();
-			foreach (Collider c in all)
+			World world = new World();
+			for (int i = 0; i < world.colliders.Count; i++)
 			{
-				Rigidbody rb = c.go.GetComponent<Rigidbody>();
-				if (rb == null || rb.isKinematic || c.isTrigger || c.body != rb)
+				Collider c = world.colliders[i];
+				Rigidbody rb = world.bodies[i] as Rigidbody;
+				if (rb == null || rb.isKinematic || c.isTrigger || rb.go != c.go)
 					continue;
 				if (rb.useGravity)
 					rb.velocity += gravity * p_deltaTime;
 				rb.transform.position += rb.velocity * p_deltaTime;
-				Resolve(c, 0.5f);
+				Resolve(c, 0.5f, world);
 			}
 
 			HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
-			Shape[] shapes = new Shape[all.Count];
-			Component[] bodies = new Component[all.Count];
-			for (int i = 0; i < all.Count; i++)
-			{
-				shapes[i] = all[i].shape;
-				bodies[i] = all[i].body;
-			}
+			List<Collider> all = world.colliders;
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider a = all[i], b = all[j];
 					if (!a.isTrigger && !b.isTrigger)
 						continue;
-					Component ba = bodies[i], bb = bodies[j];
-					if ((ba == null && bb == null) || ba == bb)
+					Component ba = world.bodies[i], bb = world.bodies[j];
+					if ((ba == null && bb == null) || ba == bb || !Shape.Near(world.shapes[i], world.shapes[j], 0f))
 						continue;
 					Vector3 n, point;
-					if (Penetration(shapes[i], shapes[j], out n, out point) >= 0f)
+					if (Penetration(world.shapes[i], world.shapes[j], out n, out point) >= 0f)
 						triggers.Add(Key(a, b));
 				}
 			foreach ((Collider, Collider) pair in triggers)
@@ -617,8 +645,13 @@ namespace UnityEngine
 			{
 				if ((p_layerMask & (1 << c.go.layer)) == 0)
 					continue;
+				Shape shape = c.shape;
+				Vector3 toCenter = shape.boundCenter - p_origin;
+				float along = Vector3.Dot(toCenter, dir);
+				if ((toCenter - dir * along).magnitude > shape.boundRadius || along < -shape.boundRadius || along > best + shape.boundRadius)
+					continue;
 				Vector3 n;
-				float t = Enter(c.shape, p_origin, dir, out n);
+				float t = Enter(shape, p_origin, dir, out n);
 				if (t >= 0f && t <= best)
 				{
 					best = t;

@@ -17,7 +17,10 @@ namespace UnityEngine
 		/// Scaled by timeScale; inside FixedUpdate it is the fixed step.
 		/// </summary>
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : _deltaTime; } }
-		public static float fixedDeltaTime { get { return 0.02f; } }
+		/// <summary>
+		/// The fixed step, a project setting (0.02 unless set).
+		/// </summary>
+		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get { return _timeScale; } set { _timeScale = value; } }
 		/// <summary>
 		/// Scaled seconds since the start.

@@ -66,13 +66,20 @@ public class ArenaTests
 	[Fact]
 	public void SpaceWithAFullBarRunsTheSpecial()
 	{
-		Play play = Play.Run(Script(Play.Menu()).Concat(Play.Repeat(240, "tap attack_1", "wait 0.45"))
-			.Concat(new[] { "state", "tap Space", "state", "wait 0.5", "state" }));
-		List<List<string>> states = play.States();
-		Assert.Equal(1f, Play.Value(Play.Line(states[0], "hero "), "special"));
-		Assert.Contains("action SPECIAL", Play.Line(states[1], "hero "));
-		Assert.Equal(0f, Play.Value(Play.Line(states[1], "hero "), "special"));
-		Assert.True(Play.Value(states[2][0], "timeScale") < 1f);
+		Play play = new Play().Do(Play.Menu());
+		List<string> full = play.Fight(300, s => Play.Value(Play.Line(s, "hero "), "special") >= 0.99f);
+		// The special starts from standing or running, so the last attack is let finish first.
+		for (int i = 0; i < 20 && !Play.Line(play.State(), "hero ").Contains("action IDLE"); i++)
+			play.Do("wait 0.1");
+		play.Do("tap Space");
+		List<string> special = play.State();
+		play.Do("wait 0.5");
+		List<string> slow = play.State();
+		play.Quit();
+		Assert.Equal(1f, Play.Value(Play.Line(full, "hero "), "special"));
+		Assert.Contains("action SPECIAL", Play.Line(special, "hero "));
+		Assert.Equal(0f, Play.Value(Play.Line(special, "hero "), "special"));
+		Assert.True(Play.Value(slow[0], "timeScale") < 1f);
 	}
 
 	[Fact]
@@ -116,14 +123,25 @@ public class ArenaTests
 	[Fact]
 	public void DeathEndsTheGameAndPlayAgainRestartsWithTheSameHero()
 	{
-		Play play = Play.Run(Script(Play.Menu(), "wait 40", "state", "wait 3", "screen", "click 798 597", "wait 1", "state"));
-		List<List<string>> states = play.States();
-		Assert.StartsWith("state END", states[0][0]);
-		Assert.Contains("action DEAD", Play.Line(states[0], "hero "));
-		Assert.Contains("Achievement stat " + con.aquiris.achievement.ArenaChampion + " = 0", play.lines);
-		Assert.NotNull(Play.Line(play.Screens().Last(), "label \"SCORE     000000\""));
-		Assert.StartsWith("state IN_GAME", states[1][0]);
-		Assert.StartsWith("hero HeroSuperBoy ", Play.Line(states[1], "hero "));
-		Assert.Equal(1f, Play.Value(Play.Line(states[1], "hero "), "energy"));
+		Play play = new Play().Do(Play.Menu());
+		List<string> dead = play.State();
+		for (int i = 0; i < 60 && !dead[0].StartsWith("state END"); i++)
+		{
+			play.Do("wait 2");
+			dead = play.State();
+		}
+		play.Do("wait 3");
+		List<string> screen = play.Screen();
+		play.Do("click 798 597", "wait 1");
+		List<string> again = play.State();
+		play.Quit();
+		Assert.StartsWith("state END", dead[0]);
+		Assert.Contains("action DEAD", Play.Line(dead, "hero "));
+		int score = (int)Play.Value(Play.Line(dead, "score "), "score");
+		Assert.Contains("Achievement stat " + con.aquiris.achievement.ArenaChampion + " = " + score, play.lines);
+		Assert.NotNull(Play.Line(screen, "label \"SCORE     " + score.ToString("000000") + "\""));
+		Assert.StartsWith("state IN_GAME", again[0]);
+		Assert.StartsWith("hero HeroSuperBoy ", Play.Line(again, "hero "));
+		Assert.Equal(1f, Play.Value(Play.Line(again, "hero "), "energy"));
 	}
 }

@@ -42,7 +42,12 @@ class Play
 
 	public readonly List<string> lines = new List<string>();
 
-	public static Play Run(IEnumerable<string> p_commands, params string[] p_arguments)
+	Process _process;
+
+	/// <summary>
+	/// Starts the host; commands are then sent one by one with Do, State and Screen.
+	/// </summary>
+	public Play(params string[] p_arguments)
 	{
 		ProcessStartInfo start = new ProcessStartInfo(System.Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet");
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "host.dll"));
@@ -51,18 +56,110 @@ class Play
 		start.RedirectStandardInput = true;
 		start.RedirectStandardOutput = true;
 		start.UseShellExecute = false;
-		Play play = new Play();
-		using (Process process = Process.Start(start))
+		_process = Process.Start(start);
+	}
+
+	public Play Do(IEnumerable<string> p_commands)
+	{
+		foreach (string command in p_commands)
+			_process.StandardInput.WriteLine(command);
+		return this;
+	}
+
+	public Play Do(params string[] p_commands) { return Do((IEnumerable<string>)p_commands); }
+
+	/// <summary>
+	/// Sends the command and reads what it prints up to the line that ends it, keeping every line.
+	/// </summary>
+	List<string> Read(string p_command, string p_end)
+	{
+		_process.StandardInput.WriteLine(p_command);
+		_process.StandardInput.Flush();
+		List<string> block = new List<string>();
+		string line;
+		while ((line = _process.StandardOutput.ReadLine()) != null && line != p_end)
 		{
-			process.OutputDataReceived += (sender, e) => { if (e.Data != null) lock (play.lines) play.lines.Add(e.Data); };
-			process.BeginOutputReadLine();
-			foreach (string command in p_commands)
-				process.StandardInput.WriteLine(command);
-			process.StandardInput.WriteLine("quit");
-			process.StandardInput.Close();
-			process.WaitForExit();
+			lines.Add(line);
+			block.Add(line);
 		}
-		return play;
+		lines.Add(p_end);
+		return block;
+	}
+
+	/// <summary>
+	/// The state now, from its "state" line on.
+	/// </summary>
+	public List<string> State()
+	{
+		List<string> block = Read("state", "end state");
+		return block.Skip(block.FindIndex(l => l.StartsWith("state "))).ToList();
+	}
+
+	public List<string> Screen()
+	{
+		return Read("screen", "end screen").Where(l => l.StartsWith("texture ") || l.StartsWith("label ")).ToList();
+	}
+
+	/// <summary>
+	/// Fights as a player would: each step runs toward the nearest enemy (of the type, if given)
+	/// and attacks, until the state satisfies p_done or p_seconds of play have passed. The last
+	/// state is returned; p_each sees every state on the way.
+	/// </summary>
+	public List<string> Fight(float p_seconds, Func<List<string>, bool> p_done, string p_type = null, Action<List<string>> p_each = null)
+	{
+		List<string> state = State();
+		for (float t = 0f; t < p_seconds && !p_done(state); t += 0.3f)
+		{
+			float[] hero = Position(Line(state, "hero "));
+			// Enemies outside the arena's walls (behind the boss's door) are left alone.
+			string target = state.Where(l => l.StartsWith("enemy " + (p_type ?? "")) && Math.Abs(Position(l)[0]) < 14.5f && Math.Abs(Position(l)[2]) < 14.5f)
+				.OrderBy(l => Distance(Position(l), hero)).FirstOrDefault();
+			if (target != null)
+			{
+				float[] enemy = Position(target);
+				float dx = enemy[0] - hero[0], dz = enemy[2] - hero[2], d = Math.Max(0.01f, (float)Math.Sqrt(dx * dx + dz * dz));
+				Do(Axes(dx / d, dz / d));
+			}
+			Do("tap attack_1", "wait 0.28");
+			state = State();
+			if (p_each != null)
+				p_each(state);
+		}
+		Do(Axes(0f, 0f));
+		return state;
+	}
+
+	public static string[] Axes(float p_x, float p_z)
+	{
+		return new[] { "down Horizontal " + p_x.ToString("F2", CultureInfo.InvariantCulture), "down Vertical " + p_z.ToString("F2", CultureInfo.InvariantCulture) };
+	}
+
+	public static float Distance(float[] p_a, float[] p_b)
+	{
+		float dx = p_a[0] - p_b[0], dz = p_a[2] - p_b[2];
+		return (float)Math.Sqrt(dx * dx + dz * dz);
+	}
+
+	/// <summary>
+	/// Quits and keeps the rest of what was printed.
+	/// </summary>
+	public Play Quit()
+	{
+		_process.StandardInput.WriteLine("quit");
+		_process.StandardInput.Close();
+		string line;
+		while ((line = _process.StandardOutput.ReadLine()) != null)
+			lines.Add(line);
+		_process.WaitForExit();
+		return this;
+	}
+
+	/// <summary>
+	/// Runs a whole script and quits.
+	/// </summary>
+	public static Play Run(IEnumerable<string> p_commands, params string[] p_arguments)
+	{
+		return new Play(p_arguments).Do(p_commands).Quit();
 	}
 
 	/// <summary>
@@ -117,11 +214,11 @@ class Play
 	}
 
 	/// <summary>
-	/// The position printed on a line, as in "position (1.0, 0.0, -5.0)".
+	/// The position printed on a line, as in "position (1.0, 0.0, -5.0)" or "shadow (1.0, 0.1, 2.0)".
 	/// </summary>
 	public static float[] Position(string p_line)
 	{
-		Match m = Regex.Match(p_line, @"position \((-?[0-9.]+), (-?[0-9.]+), (-?[0-9.]+)\)");
+		Match m = Regex.Match(p_line, @"\((-?[0-9.]+), (-?[0-9.]+), (-?[0-9.]+)\)");
 		return new[] { 1, 2, 3 }.Select(i => float.Parse(m.Groups[i].Value, CultureInfo.InvariantCulture)).ToArray();
 	}
 
