@@ -431,12 +431,47 @@ static partial class Arena
 		return Prefab(ball);
 	}
 
+	/// <summary>
+	/// An enemy on a rigid body, tagged Enemy, with its capsule, its sound and its model.
+	/// </summary>
+	static T Enemy<T>(string p_name, EnemyType p_type, float p_radius, float p_height, float p_energy, float p_keep) where T : BasicEnemy
+	{
+		GameObject enemyObject = Obj(p_name);
+		enemyObject.tag = "Enemy";
+		enemyObject.Add<Rigidbody>().freezeRotation = true;
+		enemyObject.Capsule(p_radius, p_height);
+		enemyObject.Audio(p_name.ToLower());
+		T enemy = enemyObject.Add<T>();
+		enemy.type = p_type;
+		enemy.energy = p_energy;
+		enemy.distanceToKeep = p_keep;
+		GameObject model = Obj("Model", enemyObject);
+		model.Add<Animation>();
+		model.Add<Renderer>();
+		enemy.model = model;
+		return enemy;
+	}
+
 	static T EnemyBehavior<T>(BasicEnemy p_enemy, GameObject p_parent, string p_name, string p_clip, EnemyActions p_action) where T : EnemyBehavior
 	{
 		T behavior = Behavior<T>(p_parent, p_name, p_clip);
 		behavior.action = p_action;
 		behavior.entity = p_enemy;
 		return behavior;
+	}
+
+	/// <summary>
+	/// An attack whose hit box is live from frame 10 to 35 of its clip and that hands back at 0.9.
+	/// </summary>
+	static T Blow<T>(BasicEnemy p_enemy, GameObject p_parent, string p_name, EnemyActions p_action, EnemyHitBox p_box, float p_power) where T : EnemyAttack
+	{
+		T attack = EnemyBehavior<T>(p_enemy, p_parent, p_name, p_name.ToLower(), p_action);
+		attack.normalizedEndTime = 0.9f;
+		attack.startHitFrame = 10;
+		attack.endHitFrame = 35;
+		attack.power = p_power;
+		attack.hitBoxes = new[] { p_box };
+		return attack;
 	}
 
 	static PathSolver Solver()
@@ -455,20 +490,11 @@ static partial class Arena
 	/// </summary>
 	static GameObject Robot(GameObject p_effect)
 	{
-		GameObject robotObject = Obj("Robot1");
-		robotObject.tag = "Enemy";
-		robotObject.Add<Rigidbody>().freezeRotation = true;
-		robotObject.Capsule(0.4f, 2f);
-		robotObject.Audio("robot");
-		Robot1 robot = robotObject.Add<Robot1>();
-		robot.type = EnemyType.ROBOT1;
-		robot.energy = 1f;
-		robot.distanceToKeep = 1.6f;
+		Robot1 robot = Enemy<Robot1>("Robot1", EnemyType.ROBOT1, 0.4f, 2f, 1f, 1.6f);
+		GameObject robotObject = ((Component)robot).gameObject;
 		robot.powerUpChance = 0.5f;
-		GameObject model = Obj("Model", robotObject);
-		model.Add<Animation>();
-		robot.meshRenderer = model.Add<Renderer>();
-		robot.model = model;
+		GameObject model = robot.model;
+		robot.meshRenderer = model.GetComponent<Renderer>();
 
 		GameObject arm = Obj("Arm", robotObject, 0.6f, 1.2f, 0f);
 		arm.tag = "Enemy";
@@ -503,18 +529,10 @@ static partial class Arena
 		die.ragdoll = Prefab(ragdoll);
 		robot.behaviors = new EnemyBehavior[] { chase, surround, hit, die };
 
-		EnemyAttack slash = EnemyBehavior<EnemyAttack>(robot, behaviors, "Slash", "attack", EnemyActions.ATTACK);
-		slash.startHitFrame = 20;
-		slash.endHitFrame = 40;
-		slash.power = 0.1f;
+		EnemyAttack slash = Blow<EnemyAttack>(robot, behaviors, "Slash", EnemyActions.ATTACK, claw, 0.1f);
 		slash.attackDelay = 2.5f;
-		slash.hitBoxes = new[] { claw };
-		EnemyMovingAttack lunge = EnemyBehavior<EnemyMovingAttack>(robot, behaviors, "Lunge", "lunge", EnemyActions.ATTACK);
-		lunge.startHitFrame = 20;
-		lunge.endHitFrame = 40;
-		lunge.power = 0.1f;
+		EnemyMovingAttack lunge = Blow<EnemyMovingAttack>(robot, behaviors, "Lunge", EnemyActions.ATTACK, claw, 0.1f);
 		lunge.attackDelay = 2.5f;
-		lunge.hitBoxes = new[] { claw };
 		lunge.fwdSpeed = 2f;
 		lunge.frameStart = 5;
 		lunge.frameChange = 20;

@@ -14,20 +14,9 @@ static partial class Arena
 	/// </summary>
 	static GameObject Troll()
 	{
-		GameObject trollObject = Obj("Troll");
-		trollObject.tag = "Enemy";
-		trollObject.Add<Rigidbody>().freezeRotation = true;
-		trollObject.Capsule(0.7f, 3f);
-		trollObject.Audio("troll");
-		Troll troll = trollObject.Add<Troll>();
-		troll.type = EnemyType.TROLL;
-		troll.energy = 1.5f;
-		troll.distanceToKeep = 3f;
+		Troll troll = Enemy<Troll>("Troll", EnemyType.TROLL, 0.7f, 3f, 1.5f, 3f);
+		GameObject trollObject = ((Component)troll).gameObject;
 		troll.hitTroll = new[] { Sound("troll_hit") };
-		GameObject model = Obj("Model", trollObject);
-		model.Add<Animation>();
-		model.Add<Renderer>();
-		troll.model = model;
 		GameObject fistsObject = Obj("Fists", trollObject, 0f, 1.5f, 2f);
 		fistsObject.Sphere(1.2f, true);
 		EnemyHitBox fists = fistsObject.Add<EnemyHitBox>();
@@ -45,17 +34,8 @@ static partial class Arena
 		chase.pathSolver = Solver();
 		chase.gameObject.Audio("troll_steps");
 		all.Add(chase);
-		EnemyActions[] blows = { EnemyActions.PUNCH_A, EnemyActions.PUNCH_C, EnemyActions.SMASH_A, EnemyActions.SMASH_B };
-		foreach (EnemyActions blow in blows)
-		{
-			TrollPunch punch = EnemyBehavior<TrollPunch>(troll, behaviors, blow.ToString(), blow.ToString().ToLower(), blow);
-			punch.normalizedEndTime = 0.9f;
-			punch.startHitFrame = 20;
-			punch.endHitFrame = 40;
-			punch.power = 0.1f;
-			punch.hitBoxes = new[] { fists };
-			all.Add(punch);
-		}
+		foreach (EnemyActions blow in new[] { EnemyActions.PUNCH_A, EnemyActions.PUNCH_C, EnemyActions.SMASH_A, EnemyActions.SMASH_B })
+			all.Add(Blow<TrollPunch>(troll, behaviors, blow.ToString(), blow, fists, 0.1f));
 		TrollHit hit = EnemyBehavior<TrollHit>(troll, behaviors, "Hit", "hit0", EnemyActions.HIT);
 		hit.hit0 = hit.animationClip;
 		hit.hit1 = Clip("hit1");
@@ -88,39 +68,18 @@ static partial class Arena
 		return door;
 	}
 
-	static T Blow<T>(Agregor p_boss, GameObject p_parent, string p_name, EnemyActions p_action, EnemyHitBox p_box, float p_power) where T : EnemyAttack
-	{
-		T attack = EnemyBehavior<T>(p_boss, p_parent, p_name, p_name.ToLower(), p_action);
-		attack.normalizedEndTime = 0.9f;
-		attack.startHitFrame = 10;
-		attack.endHitFrame = 35;
-		attack.power = p_power;
-		attack.hitBoxes = new[] { p_box };
-		return attack;
-	}
-
 	/// <summary>
 	/// The boss, waiting behind its door in the corridor until its cut-scene: Agregor (disabled),
 	/// its life bar, arms, fists, the trigger that opens the door on its way out, and its behaviours.
 	/// </summary>
 	static Agregor Boss(Camera p_camera, Doors p_door, NavGraph p_graph)
 	{
-		GameObject bossObject = Obj("Agregor", null, 0f, 0f, 23f);
-		bossObject.tag = "Enemy";
-		Rigidbody body = bossObject.Add<Rigidbody>();
-		body.isKinematic = true;
-		body.freezeRotation = true;
-		bossObject.Capsule(0.8f, 3f);
-		bossObject.Audio("boss");
-		Agregor boss = bossObject.AddOff<Agregor>();
-		boss.type = EnemyType.AGREGOR;
-		boss.energy = 10f;
-		boss.distanceToKeep = 2f;
+		Agregor boss = Enemy<Agregor>("Agregor", EnemyType.AGREGOR, 0.8f, 3f, 10f, 2f);
+		GameObject bossObject = ((Component)boss).gameObject;
+		bossObject.transform.position = new Vector3(0f, 0f, 23f);
+		bossObject.GetComponent<Rigidbody>().isKinematic = true;
+		((Behaviour)boss).enabled = false;
 		boss.risadas = new[] { Sound("laugh") };
-		GameObject model = Obj("Model", bossObject);
-		model.Add<Animation>();
-		model.Add<Renderer>();
-		boss.model = model;
 		GameObject bar = Obj("LifeBar", bossObject, 0f, 4f, 0f);
 		AgreggorLife life = bar.Add<AgreggorLife>();
 		life.lifeTextureTransform = Obj("Fill", bar).transform;
