@@ -84,7 +84,7 @@ namespace UnityEngine
 
 		public static float Distance(Vector3 p_a, Vector3 p_b) { return (p_a - p_b).magnitude; }
 		public static float Dot(Vector3 p_a, Vector3 p_b) { return p_a.x * p_b.x + p_a.y * p_b.y + p_a.z * p_b.z; }
-		public static Vector3 Cross(Vector3 p_a, Vector3 p_b) { return new Vector3(p_a.y * p_b.z - p_a.z * p_b.y, p_a.z * p_b.x - p_a.x * p_b.z, p_a.x * p_b.y - p_a.y * p_b.x); }
+		internal static Vector3 Cross(Vector3 p_a, Vector3 p_b) { return new Vector3(p_a.y * p_b.z - p_a.z * p_b.y, p_a.z * p_b.x - p_a.x * p_b.z, p_a.x * p_b.y - p_a.y * p_b.x); }
 		public static Vector3 Scale(Vector3 p_a, Vector3 p_b) { return new Vector3(p_a.x * p_b.x, p_a.y * p_b.y, p_a.z * p_b.z); }
 		public static Vector3 Reflect(Vector3 p_direction, Vector3 p_normal) { return p_direction - 2f * Dot(p_normal, p_direction) * p_normal; }
 		/// <summary>
@@ -254,7 +254,7 @@ namespace UnityEngine
 			return AngleAxis(Vector3.Angle(a, b), Vector3.Cross(a, b));
 		}
 
-		public static Quaternion Inverse(Quaternion p_q) { return new Quaternion(-p_q.x, -p_q.y, -p_q.z, p_q.w); }
+		internal static Quaternion Inverse(Quaternion p_q) { return new Quaternion(-p_q.x, -p_q.y, -p_q.z, p_q.w); }
 
 		static float Dot(Quaternion p_a, Quaternion p_b) { return p_a.x * p_b.x + p_a.y * p_b.y + p_a.z * p_b.z + p_a.w * p_b.w; }
 
@@ -397,14 +397,6 @@ namespace UnityEngine
 				m20 * p_point.x + m21 * p_point.y + m22 * p_point.z + m23);
 		}
 
-		public Vector3 MultiplyVector(Vector3 p_vector)
-		{
-			return new Vector3(
-				m00 * p_vector.x + m01 * p_vector.y + m02 * p_vector.z,
-				m10 * p_vector.x + m11 * p_vector.y + m12 * p_vector.z,
-				m20 * p_vector.x + m21 * p_vector.y + m22 * p_vector.z);
-		}
-
 		/// <summary>
 		/// General inverse by cofactors; a singular matrix (a zero scale) gives all NaN.
 		/// </summary>
@@ -479,10 +471,8 @@ namespace UnityEngine
 
 		public Rect(float p_x, float p_y, float p_width, float p_height) { x = p_x; y = p_y; width = p_width; height = p_height; }
 
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-
-		public bool Contains(Vector2 p_point) { return p_point.x >= x && p_point.x <= xMax && p_point.y >= y && p_point.y <= yMax; }
+		internal float xMax { get { return x + width; } }
+		internal float yMax { get { return y + height; } }
 
 		public override string ToString() { return string.Format("(x:{0:F0}, y:{1:F0}, width:{2:F0}, height:{3:F0})", x, y, width, height); }
 	}

@@ -245,7 +245,7 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public bool isKinematic { get; set; }
 		public bool useGravity = true;
-		public float mass = 1f;
+		internal float mass = 1f;
 		public bool freezeRotation { get; set; }
 		public bool detectCollisions { get; set; } = true;
 
@@ -282,7 +282,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		const float Skin = 0.02f;
-		public const int DefaultRaycastLayers = ~(1 << 2);
+		const int DefaultRaycastLayers = ~(1 << 2);
 
 		static HashSet<(Collider, Collider)> _triggerPairs = new HashSet<(Collider, Collider)>();
 		static HashSet<(Collider, Collider)> _contactPairs = new HashSet<(Collider, Collider)>();
