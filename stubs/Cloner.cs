@@ -25,9 +25,10 @@ namespace UnityEngine
 					continue;
 				Component to = (Component)pair.Value;
 				from.CopyTo(to, remap);
+				if (from is Behaviour)
+					((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
 				if (from is MonoBehaviour)
 				{
-					((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
 					CopyFields(from, to, remap);
 					Deserialize(to);
 				}
@@ -62,19 +63,27 @@ namespace UnityEngine
 							value = Array.CreateInstance(type.GetElementType(), 0);
 						else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 							value = Activator.CreateInstance(type);
-						else if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+						else if (Serializable(type) && type.GetConstructor(Type.EmptyTypes) != null)
 							value = Activator.CreateInstance(type);
 						else
 							continue;
 						field.SetValue(p_target, value);
 					}
-					if (type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type))
+					if (Serializable(type))
 						Deserialize(value, p_depth + 1);
-					else if (type.IsArray && type.GetElementType().IsClass && type.GetElementType().IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type.GetElementType()))
+					else if (type.IsArray && Serializable(type.GetElementType()))
 						foreach (object item in (Array)value)
 							if (item != null)
 								Deserialize(item, p_depth + 1);
 				}
+		}
+
+		/// <summary>
+		/// A plain class that Unity serializes by value: [Serializable] and not a UnityEngine.Object.
+		/// </summary>
+		static bool Serializable(Type p_type)
+		{
+			return p_type.IsClass && p_type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(p_type);
 		}
 
 		static GameObject CloneTree(GameObject p_source, Transform p_parent, Dictionary<object, object> p_map)
@@ -157,7 +166,7 @@ namespace UnityEngine
 				p_copy = copy;
 				return true;
 			}
-			if (p_type.IsDefined(typeof(SerializableAttribute), false) && p_type.IsClass)
+			if (Serializable(p_type))
 			{
 				object copy = p_type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
 					? Activator.CreateInstance(p_type, true)

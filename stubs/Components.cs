@@ -106,11 +106,6 @@ namespace UnityEngine
 				if (s.playing)
 					s.time += p_deltaTime * s.speed;
 		}
-
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
-		{
-			((Animation)p_clone).isEnabled = isEnabled;
-		}
 	}
 
 	/// <summary>
@@ -283,11 +278,7 @@ namespace UnityEngine
 	{
 		public float intensity { get; set; } = 1f;
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
-		{
-			((Light)p_clone).intensity = intensity;
-			((Light)p_clone).isEnabled = isEnabled;
-		}
+		internal override void CopyTo(Component p_clone, Func<object, object> p_remap) { ((Light)p_clone).intensity = intensity; }
 	}
 
 	public class Projector : Behaviour
@@ -356,7 +347,6 @@ namespace UnityEngine
 			c.depth = depth;
 			c.orthographicSize = orthographicSize;
 			c.farClipPlane = farClipPlane;
-			c.isEnabled = isEnabled;
 		}
 	}
 }

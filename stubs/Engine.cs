@@ -207,8 +207,6 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in LiveScripts())
 			{
-				if (!Live(mb))
-					continue;
 				EnsureStarted(mb);
 				if (Live(mb))
 					Send(mb, p_message);
@@ -445,21 +443,14 @@ namespace UnityEngine
 		/// </summary>
 		static void MouseMessages()
 		{
-			List<Camera> cameras = new List<Camera>();
-			foreach (GameObject go in objects)
-				foreach (Component c in go.components)
-				{
-					Camera cam = c as Camera;
-					if (cam != null && cam.isEnabled && go.activeSelf && !cam.destroyed)
-						cameras.Add(cam);
-				}
+			List<Camera> cameras = FindAll<Camera>().FindAll(cam => cam.isEnabled && cam.go.activeSelf);
 			cameras.Sort((a, b) => b.depth.CompareTo(a.depth));
 			GameObject over = null;
 			foreach (Camera cam in cameras)
 			{
 				Vector3 mouse = Input.mousePosition;
 				RaycastHit hit;
-				if (Physics.Cast(cam.ScreenToWorldPoint(new Vector3(mouse.x, mouse.y, 0f)), cam.transform.forward, out hit, cam.farClipPlane, ~0, true))
+				if (Physics.Raycast(cam.ScreenToWorldPoint(new Vector3(mouse.x, mouse.y, 0f)), cam.transform.forward, out hit, cam.farClipPlane, ~0))
 				{
 					over = hit.collider.gameObject;
 					break;

@@ -55,6 +55,8 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 ax, ay, az;
 		public Vector3 half;
+		public Vector3[] axes { get { return new[] { ax, ay, az }; } }
+		public float[] halves { get { return new[] { half.x, half.y, half.z }; } }
 
 		/// <summary>
 		/// A sphere around the shape, for a quick test before the exact one.
@@ -301,13 +303,7 @@ namespace UnityEngine
 		/// </summary>
 		static List<Collider> Colliders()
 		{
-			List<Collider> list = new List<Collider>();
-			foreach (GameObject go in Engine.objects)
-				if (go.activeSelf && !go.destroyed)
-					foreach (Component c in go.components)
-						if (c is Collider && !c.destroyed)
-							list.Add((Collider)c);
-			return list;
+			return Engine.FindAll<Collider>().FindAll(c => c.go.activeSelf);
 		}
 
 		internal static Vector3 ClosestOnSegment(Vector3 p_a, Vector3 p_b, Vector3 p_point)
@@ -395,8 +391,8 @@ namespace UnityEngine
 				Vector3 o = s - box.center;
 				float best = float.MaxValue;
 				n = Vector3.up;
-				Vector3[] axes = { box.ax, box.ay, box.az };
-				float[] halves = { box.half.x, box.half.y, box.half.z };
+				Vector3[] axes = box.axes;
+				float[] halves = box.halves;
 				for (int i = 0; i < 3; i++)
 				{
 					float along = Vector3.Dot(o, axes[i]);
@@ -561,8 +557,8 @@ namespace UnityEngine
 			p_normal = Vector3.up;
 			if (p_shape.box)
 			{
-				Vector3[] axes = { p_shape.ax, p_shape.ay, p_shape.az };
-				float[] halves = { p_shape.half.x, p_shape.half.y, p_shape.half.z };
+				Vector3[] axes = p_shape.axes;
+				float[] halves = p_shape.halves;
 				Vector3 o = p_origin - p_shape.center;
 				float near = float.MinValue, far = float.MaxValue;
 				for (int i = 0; i < 3; i++)
@@ -633,7 +629,7 @@ namespace UnityEngine
 			return t;
 		}
 
-		internal static bool Cast(Vector3 p_origin, Vector3 p_direction, out RaycastHit p_hit, float p_distance, int p_layerMask, bool p_mouse)
+		public static bool Raycast(Vector3 p_origin, Vector3 p_direction, out RaycastHit p_hit, float p_distance, int p_layerMask)
 		{
 			p_hit = new RaycastHit();
 			Vector3 dir = p_direction.normalized;
@@ -662,30 +658,25 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static bool Raycast(Vector3 p_origin, Vector3 p_direction, out RaycastHit p_hit, float p_distance, int p_layerMask)
-		{
-			return Cast(p_origin, p_direction, out p_hit, p_distance, p_layerMask, false);
-		}
-
 		public static bool Raycast(Vector3 p_origin, Vector3 p_direction, out RaycastHit p_hit, float p_distance)
 		{
-			return Cast(p_origin, p_direction, out p_hit, p_distance, DefaultRaycastLayers, false);
+			return Raycast(p_origin, p_direction, out p_hit, p_distance, DefaultRaycastLayers);
 		}
 
 		public static bool Raycast(Vector3 p_origin, Vector3 p_direction, float p_distance, int p_layerMask)
 		{
 			RaycastHit hit;
-			return Cast(p_origin, p_direction, out hit, p_distance, p_layerMask, false);
+			return Raycast(p_origin, p_direction, out hit, p_distance, p_layerMask);
 		}
 
 		public static bool Raycast(Ray p_ray, out RaycastHit p_hit, float p_distance)
 		{
-			return Cast(p_ray.origin, p_ray.direction, out p_hit, p_distance, DefaultRaycastLayers, false);
+			return Raycast(p_ray.origin, p_ray.direction, out p_hit, p_distance, DefaultRaycastLayers);
 		}
 
 		public static bool Raycast(Ray p_ray, out RaycastHit p_hit, float p_distance, int p_layerMask)
 		{
-			return Cast(p_ray.origin, p_ray.direction, out p_hit, p_distance, p_layerMask, false);
+			return Raycast(p_ray.origin, p_ray.direction, out p_hit, p_distance, p_layerMask);
 		}
 
 		/// <summary>
