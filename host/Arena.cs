@@ -118,7 +118,9 @@ static partial class Arena
 		glow.enabled = false;
 
 		GameObject track = Obj("gamePlayTrack");
-		track.Audio("music_gameplay").loop = true;
+		AudioSource music = track.Audio("music_gameplay");
+		music.loop = true;
+		music.volume = 0f;
 		track.Add<SoundNode>();
 
 		GameObject engineObject = Obj("ActionEngine");
@@ -196,15 +198,16 @@ static partial class Arena
 				if (j < 2) connections.Add(areas[i, j + 1]);
 				areas[i, j].connections = connections;
 			}
-		GameObject corridor = Obj("Corridor", graphObject, 0f, 0f, 20.5f);
+		GameObject corridor = Obj("Corridor", graphObject, 8f, 0f, -20.5f);
 		corridor.layer = NavLayer;
 		corridor.Box(6f, 1f, 11f).center = new Vector3(0f, -0.5f, 0f);
 		NavArea corridorArea = corridor.Add<NavArea>();
-		corridorArea.connections = new List<NavArea> { areas[1, 2] };
-		areas[1, 2].connections.Add(corridorArea);
-		// The north wall leaves a gap for the boss's door, into a walled corridor.
-		float[,] walls = { { -15.5f, 0f, 1f, 32f }, { 15.5f, 0f, 1f, 32f }, { 0f, -15.5f, 32f, 1f }, { -9f, 15.5f, 14f, 1f }, { 9f, 15.5f, 14f, 1f },
-			{ -3.5f, 21f, 1f, 10f }, { 3.5f, 21f, 1f, 10f }, { 0f, 26.5f, 8f, 1f } };
+		corridorArea.connections = new List<NavArea> { areas[2, 0] };
+		areas[2, 0].connections.Add(corridorArea);
+		// The south wall leaves a gap for the boss's door, into a walled corridor that the boss's
+		// cut-scene walks it out of along +z.
+		float[,] walls = { { -15.5f, 0f, 1f, 32f }, { 15.5f, 0f, 1f, 32f }, { 0f, 15.5f, 32f, 1f }, { -5f, -15.5f, 22f, 1f }, { 13f, -15.5f, 6f, 1f },
+			{ 4.5f, -21f, 1f, 10f }, { 11.5f, -21f, 1f, 10f }, { 8f, -26.5f, 8f, 1f } };
 		for (int i = 0; i < walls.GetLength(0); i++)
 		{
 			GameObject wall = Obj("Wall" + i, null, walls[i, 0], 2f, walls[i, 1]);
@@ -309,7 +312,8 @@ static partial class Arena
 		hero.accelerationReferences = Obj("AccelerationReferences", heroObject);
 		Obj("Hero", heroObject).Sphere(0.5f, true, 1f);
 		Obj("Shadow", heroObject).Add<BlobShadow>().layer = 1 << NavLayer;
-		GameObject hand = Obj("Hand", heroObject, 0.4f, 1.2f, 0.6f);
+		// Aqualad's fireball flies from the hand, so it is held clear of his own colliders.
+		GameObject hand = Obj("Hand", heroObject, 0.4f, 1.2f, p_aqualad ? 1.2f : 0.6f);
 
 		GameObject behaviors = Obj("Behaviors", heroObject);
 		Behavior<HeroIdle>(behaviors, "Idle", "idle").action = HeroAction.IDLE;
@@ -370,11 +374,20 @@ static partial class Arena
 			superboyFire.autoAimRange = 10f;
 			superboyFire.maxAngle = 90f;
 			superboyFire.gameObject.Audio("fire");
+			// The clip runs at its own pace, like the thrower's, and lasts past frame 78, where the
+			// fireball ends; it is thrown once its 0.3 s grace is over.
+			superboyFire.animationSpeed = 1f;
+			superboyFire.animationClip.length = 1.5f;
+			animation.AddClip(superboyFire.animationClip, "fire");
 			GameObject thrower = Obj("ThrowAnimation", heroObject);
 			thrower.Add<Animation>();
 			superboyFire.throwAnimationObject = thrower.transform;
-			superboyFire.throwDummyObject = Obj("Dummy", thrower, 0f, 1f, 2f).transform;
-			superboyFire.fireAttacks = new[] { new FireAttack { projectile = FireBall<FireBall>(p_effect), showFrame = 10, throwFrame = 20, startPoint = hand.transform } };
+			ThrowClip dummy = Obj("Dummy", thrower).Add<ThrowClip>();
+			dummy.thrower = thrower.animation;
+			dummy.hand = hand.transform.localPosition;
+			dummy.throwTime = 0.5f;
+			superboyFire.throwDummyObject = dummy.transform;
+			superboyFire.fireAttacks = new[] { new FireAttack { projectile = FireBall<FireBall>(p_effect), showFrame = 10, throwFrame = 30, startPoint = hand.transform } };
 			fire = superboyFire;
 		}
 
@@ -622,5 +635,21 @@ static partial class Arena
 		script.alignVertical = GUI3DAlignmentVertical.TOP;
 		script.initialPixelInset = new Vector3(p_x, 30f, 0f);
 		return script;
+	}
+}
+
+/// <summary>
+/// The thrower's fire clip, which the placeholder clip can't play: the dummy rests at the hand and,
+/// from the throw on, flies out along the thrower's forward at the fireball's 15 units a second.
+/// </summary>
+public class ThrowClip : MonoBehaviour
+{
+	public Animation thrower;
+	public Vector3 hand;
+	public float throwTime;
+
+	void LateUpdate()
+	{
+		transform.localPosition = hand + Vector3.forward * 15f * Mathf.Max(thrower["fire"].time - throwTime, 0f);
 	}
 }

@@ -20,6 +20,10 @@ static partial class Arena
 		GameObject fistsObject = Obj("Fists", trollObject, 0f, 1.5f, 2f);
 		fistsObject.Sphere(1.2f, true);
 		EnemyHitBox fists = fistsObject.Add<EnemyHitBox>();
+		// The smashes are chosen 3.5 to 7 units from the hero, and reach that far.
+		GameObject smashObject = Obj("Smash", trollObject, 0f, 1f, 5.25f);
+		smashObject.Sphere(2.25f, true);
+		EnemyHitBox smash = smashObject.Add<EnemyHitBox>();
 
 		GameObject behaviors = Obj("Behaviors", trollObject);
 		List<EnemyBehavior> all = new List<EnemyBehavior>();
@@ -35,7 +39,7 @@ static partial class Arena
 		chase.gameObject.Audio("troll_steps");
 		all.Add(chase);
 		foreach (EnemyActions blow in new[] { EnemyActions.PUNCH_A, EnemyActions.PUNCH_C, EnemyActions.SMASH_A, EnemyActions.SMASH_B })
-			all.Add(Blow<TrollPunch>(troll, behaviors, blow.ToString(), blow, fists, 0.1f));
+			all.Add(Blow<TrollPunch>(troll, behaviors, blow.ToString(), blow, blow == EnemyActions.SMASH_A || blow == EnemyActions.SMASH_B ? smash : fists, 0.1f));
 		TrollHit hit = EnemyBehavior<TrollHit>(troll, behaviors, "Hit", "hit0", EnemyActions.HIT);
 		hit.hit0 = hit.animationClip;
 		hit.hit1 = Clip("hit1");
@@ -50,12 +54,12 @@ static partial class Arena
 	}
 
 	/// <summary>
-	/// The boss's door in the gap of the north wall, its leaves solid, with the sensor (tagged
+	/// The boss's door in the gap of the south wall, its leaves solid, with the sensor (tagged
 	/// porta_chefao) that the leaving boss's trigger opens it by.
 	/// </summary>
 	static Doors BossDoor()
 	{
-		GameObject doorObject = Obj("BossDoor", null, 0f, 0f, 15.5f);
+		GameObject doorObject = Obj("BossDoor", null, 8f, 0f, -15.5f);
 		Doors door = Door<Doors>(doorObject, 1f, 2f, 1.5f);
 		foreach (DoorData leaf in new[] { door.doorA, door.doorB })
 		{
@@ -76,7 +80,7 @@ static partial class Arena
 	{
 		Agregor boss = Enemy<Agregor>("Agregor", EnemyType.AGREGOR, 0.8f, 3f, 10f, 2f);
 		GameObject bossObject = ((Component)boss).gameObject;
-		bossObject.transform.position = new Vector3(0f, 0f, 23f);
+		bossObject.transform.position = new Vector3(8f, 0f, -23f);
 		bossObject.GetComponent<Rigidbody>().isKinematic = true;
 		((Behaviour)boss).enabled = false;
 		boss.risadas = new[] { Sound("laugh") };
@@ -105,7 +109,7 @@ static partial class Arena
 		portaTrigger.Sphere(2.5f, true);
 		portaTrigger.Add<GoOutPortaTrigger>();
 		portaTrigger.active = false;
-		GameObject closeTrigger = Obj("PortaCloseTrigger", null, 0f, 1f, 21f);
+		GameObject closeTrigger = Obj("PortaCloseTrigger", null, 8f, 1f, -21f);
 		closeTrigger.Box(6f, 4f, 2f, true);
 		closeTrigger.Add<GoOutPortaCloseTrigger>().doors = p_door;
 		closeTrigger.active = false;
@@ -173,22 +177,22 @@ static partial class Arena
 		sceneObject.Audio("boss_intro");
 		CutSceneChefao cut = sceneObject.AddOff<CutSceneChefao>();
 		// The cut-scene wakes its children when it starts, door camera and boss stand-in included.
-		cut.cameraPorta = CutSceneCamera("BossDoorCamera", sceneObject, 0f, 3f, 6f, new Vector3(0f, 2f, 15.5f));
+		cut.cameraPorta = CutSceneCamera("BossDoorCamera", sceneObject, 8f, 3f, -6f, new Vector3(8f, 2f, -15.5f));
 		cut.cameraPorta.enabled = true;
 		cut.cameraPorta.gameObject.active = false;
 		cut.cameraHero = p_camera;
 		cut.doors = p_door;
-		GameObject smoke = Obj("Smoke", sceneObject, 0f, 0f, 15f);
+		GameObject smoke = Obj("Smoke", sceneObject, 8f, 0f, -15f);
 		smoke.Add<ParticleEmitter>();
 		smoke.active = false;
 		cut.fumaca = smoke;
-		GameObject walker = Obj("BossWalker", sceneObject, 0f, 0f, 20f);
+		GameObject walker = Obj("BossWalker", sceneObject, 8f, 0f, -20f);
 		cut.blockbusterAnimation = walker.Add<Animation>();
 		cut.blockbusterRenderer = walker.Add<Renderer>();
 		walker.active = false;
 		cut.blockbusterParent = ((Component)p_boss).gameObject;
-		cut.placePosition = Obj("BossPlace", null, 0f, 0f, 12f).transform;
-		cut.secondRespawnPosition = Obj("BossRespawn", null, 0f, 0f, 19f).transform;
+		cut.placePosition = Obj("BossPlace", null, 8f, 0f, -12f).transform;
+		cut.secondRespawnPosition = Obj("BossRespawn", null, 8f, 0f, -19f).transform;
 		return cut;
 	}
 
@@ -200,8 +204,11 @@ static partial class Arena
 		capsule.capsuleTransform = Obj("Body", capsuleObject).transform;
 		capsule.leftDoorTransform = Obj("LeftDoor", capsuleObject).transform;
 		capsule.rightDoorTransform = Obj("RightDoor", capsuleObject).transform;
-		capsule.tampaA = Obj("LidA", capsuleObject, 0f, 3f, 0f).transform;
-		capsule.tampaB = Obj("LidB", capsuleObject, 0f, 3f, 0f).transform;
+		// Show slides the lids to z values of the model's own space, where both rest closed at their
+		// middle; the model's root takes them back to the capsule.
+		GameObject model = Obj("Model", capsuleObject, 0f, 0f, 23.73313f);
+		capsule.tampaA = Obj("LidA", model, 0f, 3f, -23.73313f).transform;
+		capsule.tampaB = Obj("LidB", model, 0f, 3f, -23.73313f).transform;
 		capsule.water = Obj("Water", capsuleObject).transform;
 		capsule.particle = Obj("Bubbles", capsuleObject).Add<ParticleEmitter>();
 		return capsule;

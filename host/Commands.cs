@@ -5,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The typed commands: wait SECONDS, down NAME [VALUE], up NAME, tap NAME, mouse X Y, click X Y,
-/// state, screen and quit. A NAME is a key (a KeyCode such as Space or LeftArrow), an axis
-/// (Horizontal, Vertical) or else a button (attack_1).
+/// state, screen and quit. A NAME is a mouse button (Mouse0 to Mouse2), a key (a KeyCode such as
+/// Space or LeftArrow), an axis (Horizontal, Vertical) or else a button (attack_1).
 /// </summary>
 static class Commands
 {
@@ -35,6 +35,7 @@ static class Commands
 				Set(words[1], true, 1f);
 				Engine.Step();
 				Set(words[1], false, 0f);
+				Engine.Step();
 				break;
 			case "mouse":
 				Engine.SetMousePosition(Number(words[1]), Number(words[2]));
@@ -81,7 +82,12 @@ static class Commands
 	{
 		KeyCode key;
 		if (Enum.TryParse(p_name, false, out key) && !int.TryParse(p_name, out _))
-			Engine.SetKey(key, p_down);
+		{
+			if (key >= KeyCode.Mouse0)
+				Engine.SetMouseButton(key - KeyCode.Mouse0, p_down);
+			else
+				Engine.SetKey(key, p_down);
+		}
 		else if (Axes.Contains(p_name))
 			Engine.SetAxis(p_name, p_down ? p_value : 0f);
 		else

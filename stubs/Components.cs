@@ -9,9 +9,12 @@ namespace UnityEngine
 	/// <summary>
 	/// A placeholder clip: every clip is one second long.
 	/// </summary>
+	/// <summary>
+	/// One second long unless the scene gives it another length.
+	/// </summary>
 	public class AnimationClip : Object
 	{
-		public float length { get { return 1f; } }
+		public float length = 1f;
 	}
 
 	public class AnimationState
@@ -69,6 +72,14 @@ namespace UnityEngine
 					Stop(s);
 			state.playing = true;
 			return true;
+		}
+
+		/// <summary>
+		/// The named state takes the clip's length, as for the clips listed in the inspector.
+		/// </summary>
+		public void AddClip(AnimationClip p_clip, string p_newName)
+		{
+			this[p_newName].length = p_clip.length;
 		}
 
 		/// <summary>

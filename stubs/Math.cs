@@ -19,6 +19,7 @@ namespace UnityEngine
 		public static float Sqrt(float p_value) { return (float)Math.Sqrt(p_value); }
 		public static int Min(int p_a, int p_b) { return p_a < p_b ? p_a : p_b; }
 		public static int Max(int p_a, int p_b) { return p_a > p_b ? p_a : p_b; }
+		public static float Max(float p_a, float p_b) { return p_a > p_b ? p_a : p_b; }
 		public static float Tan(float p_value) { return (float)Math.Tan(p_value); }
 		public static float Acos(float p_value) { return (float)Math.Acos(p_value); }
 		/// <summary>

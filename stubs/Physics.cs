@@ -499,12 +499,17 @@ namespace UnityEngine
 			{
 				Collider c = world.colliders[i];
 				Rigidbody rb = world.bodies[i] as Rigidbody;
-				if (rb == null || rb.isKinematic || c.isTrigger || rb.go != c.go)
+				if (rb == null || rb.isKinematic || rb.go != c.go)
 					continue;
-				if (rb.useGravity)
-					rb.velocity += gravity * p_deltaTime;
-				rb.transform.position += rb.velocity * p_deltaTime;
-				Resolve(c, 0.5f, world);
+				// A body moves once, by its first collider, and only solid ones are pushed out.
+				if (c == rb.GetComponent<Collider>())
+				{
+					if (rb.useGravity)
+						rb.velocity += gravity * p_deltaTime;
+					rb.transform.position += rb.velocity * p_deltaTime;
+				}
+				if (!c.isTrigger)
+					Resolve(c, 0.5f, world);
 			}
 
 			HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();

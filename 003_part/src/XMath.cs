@@ -34,7 +34,7 @@ public class XMath
 		float dotProduct = Vector3.Dot(distanceVector, lineDirection.normalized);
 		
 		// Pythagoras: for point (3,4,0), origin zero and direction x, this is sqrt(25-9) = 4.
-		return Mathf.Sqrt(squaredDistance * squaredDistance - dotProduct * dotProduct);
+		return Mathf.Sqrt(Mathf.Max(squaredDistance * squaredDistance - dotProduct * dotProduct, 0f));
 	}
 	
 	public static float PointSegmentDistance(Vector3 point, Vector3 start, Vector3 end)
@@ -50,7 +50,7 @@ public class XMath
 		if (dotDistance <= 0) return distanceVector.magnitude;
 		if (dotDistance >= segmentLenth) return (point - end).magnitude;
 		
-		return Mathf.Sqrt(distanceVector.magnitude * distanceVector.magnitude - dotDistance * dotDistance);
+		return Mathf.Sqrt(Mathf.Max(distanceVector.magnitude * distanceVector.magnitude - dotDistance * dotDistance, 0f));
 	}
 	
 	public static Vector2 Lerp(Vector2 v0, Vector2 v1, float r)

@@ -43,15 +43,20 @@ public class ArenaTests
 		Assert.True(Play.Position(after)[0] > Play.Position(evade)[0] + 2f);
 	}
 
-	[Fact]
-	public void AttacksHitRobotsAndKillsScore()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AttacksHitRobotsAndKillsScore(bool p_superboy)
 	{
-		Play play = Play.Run(Script(Play.Menu(), "wait 3",
-			"tap attack_2", "state", "wait 0.6", "tap fire_attack", "state", "wait 0.6")
+		Play play = Play.Run(Script(Play.Menu(p_superboy), "wait 3",
+			"tap attack_2", "state", "wait 0.6", "tap fire_attack", "state", "wait 1", "state")
 			.Concat(Play.Repeat(12, "tap attack_1", "wait 0.45", "state")).Concat(new[] { "screen" }));
 		List<List<string>> states = play.States();
 		Assert.Contains("action ATTACK", Play.Line(states[0], "hero "));
 		Assert.Contains("action ATTACK", Play.Line(states[1], "hero "));
+		// The fireball reaches a robot that nothing else has touched.
+		Assert.All(states[1].Where(l => l.StartsWith("enemy ")), l => Assert.Equal(1f, Play.Value(l, "energy")));
+		Assert.Contains(states[2], l => l.StartsWith("enemy ") && Play.Value(l, "energy") < 1f);
 		Assert.Contains(states, s => s.Any(l => l.StartsWith("enemy ") && Play.Value(l, "energy") < 1f && Play.Value(l, "energy") > 0f));
 		List<string> last = states.Last();
 		int score = (int)Play.Value(Play.Line(last, "score "), "score");

@@ -49,20 +49,24 @@ public class StoryTests
 		Assert.Equal("FALL_A", Intention(troll));
 		Assert.True(Play.Distance(Play.Position(troll), new[] { -10f, 0f, -10f }) < 1.5f);
 		HashSet<string> seen = new HashSet<string>();
+		float energy = Energy(state);
+		bool smashing = false, smashed = false;
 		Action<List<string>> note = s =>
 		{
 			foreach (string l in s.Where(l => l.StartsWith("enemy TROLL ")))
 				seen.Add(Intention(l));
+			// A smash lands when the hero loses energy while the troll is smashing, or just was.
+			bool now = (Play.Line(s, "enemy TROLL ") ?? "").Contains(" SMASH_");
+			smashed |= Energy(s) < energy && (now || smashing);
+			smashing = now;
+			energy = Energy(s);
 		};
-		// The hero waits for the troll, which falls in, comes and strikes.
-		float before = Energy(state);
-		Func<string, bool> blow = i => i == "PUNCH_A" || i == "PUNCH_C" || i == "SMASH_A" || i == "SMASH_B";
-		state = Until(play, 30, s => seen.Any(blow) && Energy(s) < before, note, 0.1f);
-		Assert.True(Energy(state) < before);
+		// The hero waits for the troll, which falls in, comes and strikes, from afar with a smash.
+		state = Until(play, 30, s => smashed, note, 0.1f);
+		Assert.True(smashed);
 		state = play.Fight(120, s => seen.Contains("DEAD") && Play.Line(s, "enemy TROLL ") == null, "TROLL", note);
 		play.Quit();
 		Assert.Subset(seen, new HashSet<string> { "FALL_B", "CHASE", "HIT", "DEAD" });
-		Assert.Contains(seen, i => blow(i));
 		Assert.Null(Play.Line(state, "enemy TROLL "));
 	}
 
@@ -80,77 +84,39 @@ public class StoryTests
 		Assert.Contains("door BossDoor open", scene);
 
 		HashSet<string> seen = new HashSet<string>(), heroSeen = new HashSet<string>();
-		string[] wanted = { "CHASE", "CHARGER", "STUN", "CHARGER_HIT", "TAUNT", "FOOT_STOMP", "SLAP" };
-		int score = 0, outScore = -1, jump = 0, returnScore = -1;
+		int score = 0, outScore = -1, jump = 0;
 		float outBar = 0f;
 		bool doorOpened = false, gone = false;
-		for (int i = 0; i < 3000 && !(returnScore >= 0 && wanted.All(seen.Contains)); i++)
+		Action<List<string>> note = s =>
 		{
-			string boss = Play.Line(state, "enemy AGREGOR ");
-			float[] hero = Play.Position(Play.Line(state, "hero "));
-			string potion = state.Where(l => l.StartsWith("pickup ")).OrderBy(l => Play.Distance(Play.Position(l), hero)).FirstOrDefault();
-			bool curious = !wanted.All(seen.Contains);
-			// A low hero goes for a potion and lets out its special when it can; while some of the
-			// boss's moves are still unseen, the hero fights the robots, and once the boss has stomped
-			// and slapped it keeps away from the boss so that it charges; then it fights the boss.
-			if (Play.Value(Play.Line(state, "hero "), "special") >= 0.99f && Energy(state) < 0.6f)
-			{
-				play.Do("tap Space", "wait 0.3");
-				state = play.State();
-			}
-			else if (potion != null && Energy(state) < 0.5f)
-			{
-				float[] p = Play.Position(potion);
-				float dx = p[0] - hero[0], dz = p[2] - hero[2], d = Math.Max(0.01f, Play.Distance(hero, p));
-				play.Do(Play.Axes(dx / d, dz / d)).Do("wait 0.3");
-				state = play.State();
-			}
-			else if (curious && boss != null && seen.Contains("FOOT_STOMP") && seen.Contains("SLAP") && Play.Distance(Play.Position(boss), hero) < 5f)
-			{
-				float[] b = Play.Position(boss);
-				float d = Math.Max(0.01f, Play.Distance(hero, b));
-				// Away from the boss, and back toward the middle near the walls.
-				float vx = (hero[0] - b[0]) / d - (Math.Abs(hero[0]) > 9f ? hero[0] / 9f : 0f);
-				float vz = (hero[2] - b[2]) / d - (Math.Abs(hero[2]) > 9f ? hero[2] / 9f : 0f);
-				float v = Math.Max(0.01f, (float)Math.Sqrt(vx * vx + vz * vz));
-				play.Do(Play.Axes(vx / v, vz / v)).Do("wait 0.3");
-				state = play.State();
-			}
-			else
-				state = play.Fight(0.3f, s => false, curious || gone ? "ROBOT1" : null);
-			Assert.DoesNotContain("END", state[0]);
-			int now = (int)Play.Value(Play.Line(state, "score "), "score");
-			boss = Play.Line(state, "enemy AGREGOR ");
-			heroSeen.Add(Play.Line(state, "hero ").Split(' ')[3]);
+			string boss = Play.Line(s, "enemy AGREGOR ");
+			int now = (int)Play.Value(Play.Line(s, "score "), "score");
+			heroSeen.Add(Play.Line(s, "hero ").Split(' ')[3]);
 			if (boss != null)
-			{
 				seen.Add(Intention(boss));
-				if (Intention(boss) == "GO_OUT" && outScore < 0)
-				{
-					outScore = now;
-					jump = now - score;
-				}
-				if (Intention(boss) == "GO_OUT")
-					outBar = Math.Max(outBar, Play.Value(boss, "lifebar"));
-				if (gone && returnScore < 0)
-				{
-					returnScore = now;
-					Assert.Equal(10f, Play.Value(boss, "energy"));
-				}
+			if (boss != null && Intention(boss) == "GO_OUT" && outScore < 0)
+			{
+				outScore = now;
+				jump = now - score;
+				outBar = Play.Value(boss, "lifebar");
 			}
-			else if (outScore >= 0)
-				gone = true;
-			if (outScore >= 0 && state.Contains("door BossDoor open"))
-				doorOpened = true;
+			doorOpened |= outScore >= 0 && s.Contains("door BossDoor open");
+			gone |= outScore >= 0 && boss == null;
 			score = now;
-		}
+		};
+		// The hero fights the robots while the boss charges, into the hero or a wall, and taunts;
+		// then the boss until it leaves; then the robots until the score brings it back.
+		state = play.Fight(300, s => seen.Contains("TAUNT") && seen.Contains("STUN"), "ROBOT1", note);
+		state = play.Fight(300, s => outScore >= 0, "AGREGOR", note);
+		state = play.Fight(600, s => gone && Play.Line(s, "enemy AGREGOR ") != null, "ROBOT1", note);
 		play.Quit();
-		Assert.Subset(seen, new HashSet<string>(wanted));
+		Assert.Subset(seen, new HashSet<string> { "CHASE", "CHARGER", "STUN", "CHARGER_HIT", "TAUNT", "FOOT_STOMP", "SLAP" });
 		Assert.Contains("HIT_CHARGER", heroSeen);
 		Assert.True(outBar > 0.15f);
 		Assert.True(jump >= 300);
 		Assert.True(doorOpened && gone);
-		Assert.True(returnScore > outScore + 1700);
+		Assert.Equal(10f, Play.Value(Play.Line(state, "enemy AGREGOR "), "energy"));
+		Assert.True(score > outScore + 1700);
 	}
 
 	[Fact]
@@ -286,7 +252,11 @@ public class StoryTests
 			"down Space", "wait 0.1", "up Space", "wait 0.05");
 		List<string> state = play.State();
 		List<string> screen = play.Screen();
+		// On past the second node and back to the first.
+		play.Do("down Horizontal 1", "wait 6", "down Horizontal -1", "wait 8", "up Horizontal");
+		List<string> back = play.State();
 		play.Quit();
+		Assert.True(Play.Position(Play.Line(back, "path LINEAR "))[2] < 1f);
 		Assert.Equal(10f, Play.Position(Play.Line(state, "dolly "))[2] - Play.Position(Play.Line(start, "dolly "))[2], 1);
 		Assert.NotEqual(Play.Line(start, "cube "), Play.Line(state, "cube "));
 		Assert.True(Play.Distance(Play.Position(Play.Line(state, "path CATMULL_ROM ")), Play.Position(Play.Line(start, "path CATMULL_ROM "))) > 1f);
