@@ -307,12 +307,5 @@ static partial class Arena
 		holeLight.objectLight.enabled = false;
 		holeLight.clipDesintegration = Sound("desintegration");
 		holeLight.clipDeath = new[] { Sound("death") };
-
-		GameObject probe = Obj("AnimationProbe");
-		probe.Add<Animation>();
-		probe.AddOff<TestNormalizedTime>();
-		GameObject cubemapCamera = Obj("CubemapCamera");
-		cubemapCamera.Add<Camera>().enabled = false;
-		cubemapCamera.Add<GenerateCubeMap>().cubemap = new Cubemap();
 	}
 }

@@ -51,19 +51,19 @@ static class State
 	/// How far the billboard turns from the camera (degrees), where each blob shadow lies, the
 	/// flare's and the hole light's fade, and how many self-destroying effects are alive.
 	/// </summary>
-	static void Effects(StringBuilder s, Transform p_camera)
+	static void Effects(StringBuilder p_text, Transform p_camera)
 	{
 		foreach (Billboard board in Engine.FindAll<Billboard>())
-			s.Append("billboard off camera " + Vector3.Angle(board.transform.forward, p_camera.position - board.transform.position).ToString("F1") + "\n");
+			p_text.Append("billboard off camera " + Vector3.Angle(board.transform.forward, p_camera.position - board.transform.position).ToString("F1") + "\n");
 		foreach (BlobShadow shadow in Engine.FindAll<BlobShadow>())
 			if (shadow.gameObject.active && shadow.transform.root.gameObject.active)
-				s.Append("shadow " + Position(shadow) + "\n");
+				p_text.Append("shadow " + Position(shadow) + "\n");
 		foreach (Flare3D flare in Engine.FindAll<Flare3D>())
-			s.Append("flare alpha " + flare.GetComponent<Renderer>().material.GetColor("_MainColor").a.ToString("F2") + "\n");
+			p_text.Append("flare alpha " + flare.GetComponent<Renderer>().material.GetColor("_MainColor").a.ToString("F2") + "\n");
 		foreach (HoleLight hole in Engine.FindAll<HoleLight>())
-			s.Append("hole light " + (hole.objectLight.enabled ? "on" : "off") + " intensity " + hole.objectLight.intensity.ToString("F2") + "\n");
-		s.Append("effects " + Engine.FindAll<AutoDestroy>().Count + "\n");
+			p_text.Append("hole light " + (hole.objectLight.enabled ? "on" : "off") + " intensity " + hole.objectLight.intensity.ToString("F2") + "\n");
+		p_text.Append("effects " + Engine.FindAll<AutoDestroy>().Count + "\n");
 		foreach (Capsule capsule in Engine.FindAll<Capsule>())
-			s.Append("capsule " + Position(capsule.capsuleTransform) + "\n");
+			p_text.Append("capsule " + Position(capsule.capsuleTransform) + "\n");
 	}
 }

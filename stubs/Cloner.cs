@@ -24,7 +24,7 @@ namespace UnityEngine
 				if (from == null)
 					continue;
 				Component to = (Component)pair.Value;
-				from.CopyTo(to, remap);
+				from.CopyTo(to);
 				if (from is Behaviour)
 					((Behaviour)to).isEnabled = ((Behaviour)from).isEnabled;
 				if (from is MonoBehaviour)

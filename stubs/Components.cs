@@ -166,7 +166,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
 			AudioSource s = (AudioSource)p_clone;
 			s.clip = clip;
@@ -221,7 +221,7 @@ namespace UnityEngine
 		public Material material { get { return _materials[0]; } set { _materials[0] = value; } }
 		public Material[] materials { get { return _materials; } set { _materials = value; } }
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
 			Renderer r = (Renderer)p_clone;
 			r.enabled = enabled;
@@ -253,8 +253,7 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		RGB24 = 3,
-		ARGB32 = 5
+		RGB24 = 3
 	}
 
 	public class Cubemap : Texture { }
@@ -282,28 +281,28 @@ namespace UnityEngine
 	{
 		public string text { get; set; }
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap) { ((TextMesh)p_clone).text = text; }
+		internal override void CopyTo(Component p_clone) { ((TextMesh)p_clone).text = text; }
 	}
 
 	public class Light : Behaviour
 	{
 		public float intensity { get; set; } = 1f;
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap) { ((Light)p_clone).intensity = intensity; }
+		internal override void CopyTo(Component p_clone) { ((Light)p_clone).intensity = intensity; }
 	}
 
 	public class Projector : Behaviour
 	{
 		public Material material { get; set; } = new Material();
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap) { ((Projector)p_clone).material = new Material(material); }
+		internal override void CopyTo(Component p_clone) { ((Projector)p_clone).material = new Material(material); }
 	}
 
 	public class ParticleEmitter : Component
 	{
 		public bool emit { get; set; } = true;
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap) { ((ParticleEmitter)p_clone).emit = emit; }
+		internal override void CopyTo(Component p_clone) { ((ParticleEmitter)p_clone).emit = emit; }
 	}
 
 	/// <summary>
@@ -352,7 +351,7 @@ namespace UnityEngine
 
 		public bool RenderToCubemap(Cubemap p_cubemap) { return true; }
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
 			Camera c = (Camera)p_clone;
 			c.depth = depth;

@@ -40,20 +40,17 @@ namespace UnityEngine
 		/// </summary>
 		public static Action<string> log = Console.WriteLine;
 
-		/// <summary>
-		/// Exceptions thrown by scripts; Unity logs them and goes on, and so does the loop.
-		/// </summary>
-		public static readonly List<Exception> exceptions = new List<Exception>();
-
 		public static int loadedLevel { get; private set; }
 
 		public static void RegisterScene(int p_index, Action p_builder) { _scenes[p_index] = p_builder; }
 
 		internal static void Log(string p_line) { log(p_line); }
 
+		/// <summary>
+		/// Unity logs a script's exception and goes on, and so does the loop.
+		/// </summary>
 		internal static void LogException(Exception p_exception)
 		{
-			exceptions.Add(p_exception);
 			Log("Exception: " + p_exception);
 		}
 

@@ -42,7 +42,6 @@ namespace UnityEngine
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public Vector2 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
 
 		public static float Distance(Vector2 p_a, Vector2 p_b) { return (p_a - p_b).magnitude; }
 

@@ -187,7 +187,7 @@ namespace UnityEngine
 		/// <summary>
 		/// Copies this component's engine state into a clone made by Instantiate.
 		/// </summary>
-		internal virtual void CopyTo(Component p_clone, Func<object, object> p_remap) { }
+		internal virtual void CopyTo(Component p_clone) { }
 	}
 
 	public class Behaviour : Component
@@ -348,7 +348,7 @@ namespace UnityEngine
 			rotation = Quaternion.LookRotation(p_worldPosition - position);
 		}
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
 			Transform t = (Transform)p_clone;
 			t.localPos = localPos;

@@ -1,7 +1,6 @@
 // Stand-ins for outside code the scripts name, not UnityEngine: the camera's glow image effect
 // (GlowEffect), the weapon trail (Trail), and the web portal's achievement service
 // (AchievementManager and the ids in con.aquiris.achievement).
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -23,16 +22,12 @@ public class Trail : MonoBehaviour
 }
 
 /// <summary>
-/// Stand-in for the web portal's achievement service: it prints each stat it is sent and keeps them
-/// for the host to show.
+/// Stand-in for the web portal's achievement service: it prints each stat it is sent.
 /// </summary>
 public class AchievementManager : MonoBehaviour
 {
-	public static readonly List<KeyValuePair<int, int>> sent = new List<KeyValuePair<int, int>>();
-
 	public static void SendStat(int p_id, int p_value)
 	{
-		sent.Add(new KeyValuePair<int, int>(p_id, p_value));
 		Engine.log("Achievement stat " + p_id + " = " + p_value);
 	}
 }

@@ -9,8 +9,6 @@ namespace UnityEngine
 {
 	public enum ForceMode
 	{
-		Force,
-		Acceleration,
 		Impulse,
 		VelocityChange
 	}
@@ -117,7 +115,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap) { ((Collider)p_clone).isTrigger = isTrigger; }
+		internal override void CopyTo(Component p_clone) { ((Collider)p_clone).isTrigger = isTrigger; }
 	}
 
 	public class BoxCollider : Collider
@@ -142,9 +140,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
-			base.CopyTo(p_clone, p_remap);
+			base.CopyTo(p_clone);
 			((BoxCollider)p_clone).center = center;
 			((BoxCollider)p_clone).size = size;
 		}
@@ -167,9 +165,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
-			base.CopyTo(p_clone, p_remap);
+			base.CopyTo(p_clone);
 			((SphereCollider)p_clone).center = center;
 			((SphereCollider)p_clone).radius = radius;
 		}
@@ -198,9 +196,9 @@ namespace UnityEngine
 
 		internal override Shape shape { get { return Capsule(transform, center, radius, height); } }
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
-			base.CopyTo(p_clone, p_remap);
+			base.CopyTo(p_clone);
 			CapsuleCollider c = (CapsuleCollider)p_clone;
 			c.center = center;
 			c.radius = radius;
@@ -229,9 +227,9 @@ namespace UnityEngine
 			return collisionFlags;
 		}
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
-			base.CopyTo(p_clone, p_remap);
+			base.CopyTo(p_clone);
 			CharacterController c = (CharacterController)p_clone;
 			c.center = center;
 			c.radius = radius;
@@ -247,19 +245,16 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public bool isKinematic { get; set; }
 		public bool useGravity = true;
-		internal float mass = 1f;
 		public bool freezeRotation { get; set; }
 		public bool detectCollisions { get; set; } = true;
 
+		/// <summary>
+		/// Every body weighs 1, so an impulse changes the velocity by the push, as a velocity change
+		/// does.
+		/// </summary>
 		public void AddForce(Vector3 p_force, ForceMode p_mode)
 		{
-			switch (p_mode)
-			{
-				case ForceMode.Force: velocity += p_force / mass * Time.fixedDeltaTime; break;
-				case ForceMode.Acceleration: velocity += p_force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += p_force / mass; break;
-				default: velocity += p_force; break;
-			}
+			velocity += p_force;
 		}
 
 		/// <summary>
@@ -269,13 +264,12 @@ namespace UnityEngine
 
 		public void AddTorque(Vector3 p_torque) { }
 
-		internal override void CopyTo(Component p_clone, Func<object, object> p_remap)
+		internal override void CopyTo(Component p_clone)
 		{
 			Rigidbody r = (Rigidbody)p_clone;
 			r.velocity = velocity;
 			r.isKinematic = isKinematic;
 			r.useGravity = useGravity;
-			r.mass = mass;
 			r.freezeRotation = freezeRotation;
 			r.detectCollisions = detectCollisions;
 		}
@@ -318,9 +312,9 @@ namespace UnityEngine
 		/// <summary>
 		/// Closest points of two segments.
 		/// </summary>
-		static void ClosestSegments(Vector3 p1, Vector3 q1, Vector3 p2, Vector3 q2, out Vector3 c1, out Vector3 c2)
+		static void ClosestSegments(Vector3 p_start1, Vector3 p_end1, Vector3 p_start2, Vector3 p_end2, out Vector3 p_closest1, out Vector3 p_closest2)
 		{
-			Vector3 d1 = q1 - p1, d2 = q2 - p2, r = p1 - p2;
+			Vector3 d1 = p_end1 - p_start1, d2 = p_end2 - p_start2, r = p_start1 - p_start2;
 			float a = Vector3.Dot(d1, d1), e = Vector3.Dot(d2, d2), f = Vector3.Dot(d2, r);
 			float s, t;
 			if (a < 1E-12f && e < 1E-12f) { s = t = 0f; }
@@ -338,8 +332,8 @@ namespace UnityEngine
 					else if (t > 1f) { t = 1f; s = Mathf.Clamp01((b - c) / a); }
 				}
 			}
-			c1 = p1 + d1 * s;
-			c2 = p2 + d2 * t;
+			p_closest1 = p_start1 + d1 * s;
+			p_closest2 = p_start2 + d2 * t;
 		}
 
 		/// <summary>

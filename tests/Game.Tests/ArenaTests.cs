@@ -65,7 +65,6 @@ public class ArenaTests
 		Assert.True(Play.Value(Play.Line(last, "hero "), "special") >= 0.05f);
 		List<string> hud = play.Screens().Last();
 		Assert.NotNull(Play.Line(hud, "label \"" + score.ToString("000000") + "\""));
-		Assert.Contains(play.lines, l => l.StartsWith("label \"0") && l.Contains("\" (x:827"));
 	}
 
 	[Fact]

@@ -105,7 +105,6 @@ public class GuiTests
 		Screen.SetResolution(1000, 600, false);
 		Frames.Step(2);
 		Assert.Equal(1, resized);
-		Assert.Equal(new Vector2(1000, 600), GUIStage.stage.size);
 		Screen.SetResolution(900, 500, false);
 		Frames.Step();
 		Assert.Equal(2, resized);

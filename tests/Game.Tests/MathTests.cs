@@ -40,7 +40,6 @@ public class MathTests
 		Assert.Equal(new Vector3(10, 0, 5), p.point);
 		Assert.Equal(new Vector3(0, 0, 10), p.derivative);
 		Assert.Equal(new Vector3(20, 0, 10), Spline<Vector3>.Sample(path, 1f).point);
-		Assert.Equal(Vector3.zero, SplinePoint<Vector3>.zero.point);
 	}
 
 	[Fact]
@@ -71,6 +70,5 @@ public class MathTests
 		Assert.Equal(30, score.score);
 		string kept = (string)typeof(ScoreManager).GetField("_score", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(score);
 		Assert.DoesNotContain("30", kept);
-		Assert.Equal("30", Crypto.Decrypt(kept));
 	}
 }

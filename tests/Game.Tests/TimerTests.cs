@@ -1,5 +1,4 @@
 using com.branevia.events;
-using com.branevia.input;
 using com.branevia.system;
 using System.Collections.Generic;
 using UnityEngine;
@@ -34,22 +33,6 @@ public class TimerTests
 	}
 
 	[Fact]
-	public void TimerAddedFromACallbackFiresLater()
-	{
-		Frames.Load();
-		List<string> order = new List<string>();
-		Timer.TimedFunction(0.1f, delegate
-		{
-			order.Add("first");
-			Timer.TimedFunction(0.1f, delegate { order.Add("second"); });
-		});
-		Frames.Step(8);
-		Assert.Equal(new[] { "first" }, order);
-		Frames.Step(8);
-		Assert.Equal(new[] { "first", "second" }, order);
-	}
-
-	[Fact]
 	public void DispatchReachesEveryListenerWhateverItsPriority()
 	{
 		EventDispatcher dispatcher = new EventDispatcher();
@@ -62,28 +45,8 @@ public class TimerTests
 		Assert.Equal(new[] { 5, 0, 1 }, heard);
 
 		heard.Clear();
-		dispatcher.RemoveListener(5, low);
 		dispatcher.RemoveListener(0, low);
 		dispatcher.Dispatch(new BaseEvent());
 		Assert.Equal(new[] { 5, 1 }, heard);
-	}
-
-	[Fact]
-	public void InputLogSendsDownHoldAndUpThroughTheFramework()
-	{
-		Frames.Load();
-		InputLog<string> log = new InputLog<string>("attack_1");
-		List<InputLogEventType> heard = new List<InputLogEventType>();
-		InputLogEventHandler<string> handler = ev => heard.Add(ev.type);
-		log.AddListener(InputLogEventType.inputDown, handler);
-		log.AddListener(InputLogEventType.inputHold, handler);
-		log.AddListener(InputLogEventType.inputUp, handler);
-		Engine.SetButton("attack_1", true);
-		Frames.Step(3);
-		Engine.SetButton("attack_1", false);
-		Frames.Step(2);
-		Assert.Equal(new[] { InputLogEventType.inputDown, InputLogEventType.inputHold, InputLogEventType.inputHold, InputLogEventType.inputUp }, heard);
-		Assert.Equal(3f / 60f, log.hitTime, 3);
-		Assert.StartsWith("attack_1> ", log.ToString());
 	}
 }

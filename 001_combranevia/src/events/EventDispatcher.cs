@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace com.branevia.events
 {
@@ -44,7 +43,7 @@ namespace com.branevia.events
 	/// Dispatcher of events named by TType, each heard by the handlers added for its name, in the
 	/// order they were added.
 	/// </summary>
-	public class EventDispatcher<TType, THandler> where THandler : Delegate
+	public class EventDispatcher<TType, THandler>
 	{
 		private Dictionary<TType, List<THandler>> _listeners = new Dictionary<TType, List<THandler>>();
 
@@ -79,11 +78,12 @@ namespace com.branevia.events
 			{
 				try
 				{
-					handler.DynamicInvoke(p_event);
+					((Delegate)(object)handler).DynamicInvoke(p_event);
 				}
 				catch (TargetInvocationException e)
 				{
-					ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+					// The handler's own exception goes on, not the reflection wrapper.
+					throw e.InnerException;
 				}
 			}
 		}

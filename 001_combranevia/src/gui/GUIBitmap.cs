@@ -16,8 +16,9 @@ namespace com.branevia.gui
 	public class GUIBitmap : GUISprite
 	{
 		private float _v;
+		private BitmapScaleMode _scaleMode;
 
-		public BitmapScaleMode scaleMode { get; set; }
+		public BitmapScaleMode scaleMode { get { return _scaleMode; } set { _scaleMode = value; } }
 		public float v { set { _v = value; } }
 
 		public GUIBitmap(Texture2D p_texture) : base(p_texture)
@@ -28,7 +29,7 @@ namespace com.branevia.gui
 		{
 		}
 
-		internal override Rect texCoords
+		public override Rect texCoords
 		{
 			get
 			{

@@ -11,9 +11,11 @@ namespace com.branevia.gui
 	public class GUIContainer : GUIInteractiveObject
 	{
 		private List<GUIInteractiveObject> _children = new List<GUIInteractiveObject>();
+		private bool _hasMask;
+		private Vector2 _maskSize;
 
-		public bool hasMask { get; set; }
-		public Vector2 maskSize { get; set; }
+		public bool hasMask { get { return _hasMask; } set { _hasMask = value; } }
+		public Vector2 maskSize { get { return _maskSize; } set { _maskSize = value; } }
 
 		public GUIContainer()
 		{
@@ -39,7 +41,7 @@ namespace com.branevia.gui
 				p_child.parent = null;
 		}
 
-		internal override Vector2 contentSize
+		public override Vector2 contentSize
 		{
 			get
 			{
@@ -80,7 +82,7 @@ namespace com.branevia.gui
 		/// Children first, topmost first; a container without a mouse-enabled flag hides its whole
 		/// subtree from the mouse.
 		/// </summary>
-		internal override GUIInteractiveObject HitTest(Vector2 p_point, Matrix4x4 p_parentMatrix)
+		public override GUIInteractiveObject HitTest(Vector2 p_point, Matrix4x4 p_parentMatrix)
 		{
 			if (!shown || !mouseEnabled)
 				return null;
@@ -104,6 +106,6 @@ namespace com.branevia.gui
 		/// Whether the container's own rectangle takes the mouse; a plain container has no area of its
 		/// own.
 		/// </summary>
-		internal virtual bool hitsSelf { get { return false; } }
+		public virtual bool hitsSelf { get { return false; } }
 	}
 }

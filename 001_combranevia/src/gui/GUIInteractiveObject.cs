@@ -10,7 +10,7 @@ namespace com.branevia.gui
 	/// </summary>
 	public abstract class GUIInteractiveObject : EventDispatcher<int, GUIEventHandler>
 	{
-		internal GUIContainer parent;
+		public GUIContainer parent;
 		private Vector2 _position;
 		private Vector2 _scale = Vector2.one;
 		private Vector2 _relativePivot;
@@ -21,9 +21,11 @@ namespace com.branevia.gui
 		/// </summary>
 		private float _width = -1f;
 		private float _height = -1f;
+		private bool _visible = true;
+		private bool _mouseEnabled = true;
 
-		public bool visible { get; set; } = true;
-		public bool mouseEnabled { get; set; } = true;
+		public bool visible { get { return _visible; } set { _visible = value; } }
+		public bool mouseEnabled { get { return _mouseEnabled; } set { _mouseEnabled = value; } }
 
 		/// <summary>
 		/// The one stage, wherever the object is.
@@ -44,12 +46,12 @@ namespace com.branevia.gui
 		public virtual float height { get { return _height >= 0f ? _height : contentSize.y; } set { _height = value; } }
 		public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
 
-		internal bool widthSet { get { return _width >= 0f; } }
+		public bool widthSet { get { return _width >= 0f; } }
 
 		/// <summary>
 		/// The size the content gives when none is set.
 		/// </summary>
-		internal virtual Vector2 contentSize { get { return Vector2.zero; } }
+		public virtual Vector2 contentSize { get { return Vector2.zero; } }
 
 		/// <summary>
 		/// A nine-slice guide; plain objects have nothing to slice.
@@ -78,7 +80,7 @@ namespace com.branevia.gui
 		/// <summary>
 		/// Dispatches on this object, then on each parent up to the stage.
 		/// </summary>
-		internal void Bubble(GUIMouseEventType p_type)
+		public void Bubble(GUIMouseEventType p_type)
 		{
 			for (GUIInteractiveObject o = this; o != null; o = o.parent)
 				o.Dispatch((int)p_type);
@@ -87,7 +89,7 @@ namespace com.branevia.gui
 		/// <summary>
 		/// Position, then rotation and scale about the pivot.
 		/// </summary>
-		internal Matrix4x4 localMatrix
+		public Matrix4x4 localMatrix
 		{
 			get
 			{
@@ -98,17 +100,17 @@ namespace com.branevia.gui
 			}
 		}
 
-		internal Matrix4x4 worldMatrix { get { return parent == null ? localMatrix : parent.worldMatrix * localMatrix; } }
+		public Matrix4x4 worldMatrix { get { return parent == null ? localMatrix : parent.worldMatrix * localMatrix; } }
 
 		/// <summary>
 		/// The transform and alpha of the pass being drawn, each multiplied down from the stage.
 		/// </summary>
-		internal Matrix4x4 drawMatrix;
-		internal float drawAlpha;
+		public Matrix4x4 drawMatrix;
+		public float drawAlpha;
 
-		internal bool shown { get { return visible && _alpha >= 0f; } }
+		public bool shown { get { return visible && _alpha >= 0f; } }
 
-		internal void Render(Matrix4x4 p_parentMatrix, float p_parentAlpha)
+		public void Render(Matrix4x4 p_parentMatrix, float p_parentAlpha)
 		{
 			if (!shown)
 				return;
@@ -124,7 +126,7 @@ namespace com.branevia.gui
 		/// <summary>
 		/// Draws a texture over this object's own rectangle with its transform, tint and alpha.
 		/// </summary>
-		internal void DrawImage(Texture2D p_texture, Color p_tint, Rect p_texCoords)
+		public void DrawImage(Texture2D p_texture, Color p_tint, Rect p_texCoords)
 		{
 			GUI.matrix = drawMatrix;
 			GUI.color = new Color(p_tint.r, p_tint.g, p_tint.b, p_tint.a * drawAlpha);
@@ -134,12 +136,12 @@ namespace com.branevia.gui
 		/// <summary>
 		/// A stage point in this object's own coordinates.
 		/// </summary>
-		internal Vector3 ToLocal(Vector2 p_point)
+		public Vector3 ToLocal(Vector2 p_point)
 		{
 			return ToLocal(p_point, worldMatrix);
 		}
 
-		internal static Vector3 ToLocal(Vector2 p_point, Matrix4x4 p_world)
+		public static Vector3 ToLocal(Vector2 p_point, Matrix4x4 p_world)
 		{
 			return p_world.inverse.MultiplyPoint3x4(new Vector3(p_point.x, p_point.y, 0f));
 		}
@@ -147,7 +149,7 @@ namespace com.branevia.gui
 		/// <summary>
 		/// Whether a stage point falls in this object's own rectangle.
 		/// </summary>
-		internal bool Contains(Vector2 p_point, Matrix4x4 p_world)
+		public bool Contains(Vector2 p_point, Matrix4x4 p_world)
 		{
 			Vector3 local = ToLocal(p_point, p_world);
 			return local.x >= 0f && local.y >= 0f && local.x <= width && local.y <= height;
@@ -156,7 +158,7 @@ namespace com.branevia.gui
 		/// <summary>
 		/// The topmost mouse-enabled object at the point, within this one.
 		/// </summary>
-		internal virtual GUIInteractiveObject HitTest(Vector2 p_point, Matrix4x4 p_parentMatrix)
+		public virtual GUIInteractiveObject HitTest(Vector2 p_point, Matrix4x4 p_parentMatrix)
 		{
 			return shown && mouseEnabled && Contains(p_point, p_parentMatrix * localMatrix) ? this : null;
 		}

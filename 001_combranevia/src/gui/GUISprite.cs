@@ -28,12 +28,12 @@ namespace com.branevia.gui
 
 		public XColor color { set { _color = value; } }
 
-		internal override Vector2 contentSize
+		public override Vector2 contentSize
 		{
 			get { return _texture == null ? Vector2.zero : new Vector2(_texture.width, _texture.height); }
 		}
 
-		internal override bool hitsSelf { get { return true; } }
+		public override bool hitsSelf { get { return true; } }
 
 		protected override void Draw()
 		{
@@ -44,6 +44,6 @@ namespace com.branevia.gui
 		/// <summary>
 		/// The part of the texture drawn: all of it.
 		/// </summary>
-		internal virtual Rect texCoords { get { return new Rect(0f, 0f, 1f, 1f); } }
+		public virtual Rect texCoords { get { return new Rect(0f, 0f, 1f, 1f); } }
 	}
 }

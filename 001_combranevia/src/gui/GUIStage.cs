@@ -33,7 +33,7 @@ namespace com.branevia.gui
 		/// <summary>
 		/// The mouse in GUI coordinates, y down from the top of the screen.
 		/// </summary>
-		internal static Vector2 mouse { get { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); } }
+		public static Vector2 mouse { get { return new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y); } }
 
 		public override float width { get { return Screen.width; } set { } }
 		public override float height { get { return Screen.height; } set { } }

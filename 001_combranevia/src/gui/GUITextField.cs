@@ -38,8 +38,9 @@ namespace com.branevia.gui
 		private string _text;
 		private XColor _color = XColor.white;
 		private TextFieldAligment _aligment;
+		private TextFieldAutoSize _autoSize;
 
-		public TextFieldAutoSize autoSize { get; set; }
+		public TextFieldAutoSize autoSize { get { return _autoSize; } set { _autoSize = value; } }
 
 		/// <summary>
 		/// The name is not kept.
@@ -83,7 +84,7 @@ namespace com.branevia.gui
 			set { base.height = value; }
 		}
 
-		internal override Vector2 contentSize
+		public override Vector2 contentSize
 		{
 			get
 			{

@@ -12,8 +12,9 @@ namespace com.branevia.gui
 	{
 		private GUISprite _normal;
 		private GUISprite _over;
+		private float _transitionTime;
 
-		public float transitionTime { get; set; }
+		public float transitionTime { get { return _transitionTime; } set { _transitionTime = value; } }
 
 		public RolloverButton(Texture2D p_normal, Texture2D p_over)
 		{
@@ -30,7 +31,7 @@ namespace com.branevia.gui
 
 		public Texture2D normalTexture { set { _normal.texture = value; } }
 
-		internal override bool hitsSelf { get { return true; } }
+		public override bool hitsSelf { get { return true; } }
 
 		private void Fade(float p_alpha)
 		{

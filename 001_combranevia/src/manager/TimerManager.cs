@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 namespace com.branevia.manager
@@ -19,14 +18,13 @@ namespace com.branevia.manager
 
 		private static List<Entry> _timers = new List<Entry>();
 
-		internal static void Add(float p_delay, Action p_callback)
+		public static void Add(float p_delay, Action p_callback)
 		{
 			_timers.Add(new Entry { remaining = p_delay, callback = p_callback });
 		}
 
 		/// <summary>
-		/// Timers added by a callback wait at least until the next Update. Every due callback runs even
-		/// when an earlier one throws; the first exception is thrown again at the end.
+		/// Timers added by a callback wait at least until the next Update.
 		/// </summary>
 		public static void Update()
 		{
@@ -39,21 +37,8 @@ namespace com.branevia.manager
 					due.Add(entry);
 			}
 			_timers.RemoveAll(due.Contains);
-			ExceptionDispatchInfo first = null;
 			foreach (Entry entry in due)
-			{
-				try
-				{
-					entry.callback();
-				}
-				catch (Exception e)
-				{
-					if (first == null)
-						first = ExceptionDispatchInfo.Capture(e);
-				}
-			}
-			if (first != null)
-				first.Throw();
+				entry.callback();
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace com.branevia.system
 	/// A field or property found by name on an object, at any access level and on any base class, so
 	/// that tweens and timers can drive private wrappers by name.
 	/// </summary>
-	internal class Member
+	public class Member
 	{
 		private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
@@ -18,7 +18,7 @@ namespace com.branevia.system
 		public Type type { get { return _field != null ? _field.FieldType : _property.PropertyType; } }
 
 		/// <summary>
-		/// The most derived declaration wins; a missing member throws.
+		/// The most derived declaration wins; a missing member gives null.
 		/// </summary>
 		public static Member Find(object p_target, string p_name)
 		{
@@ -31,7 +31,7 @@ namespace com.branevia.system
 				if (member._field != null || member._property != null)
 					return member;
 			}
-			throw new ArgumentException("No member " + p_name + " on " + p_target.GetType().Name);
+			return null;
 		}
 
 		public object Get()

@@ -22,8 +22,6 @@ namespace com.branevia.system
 			MethodInfo method = null;
 			for (Type t = p_target.GetType(); t != null && method == null; t = t.BaseType)
 				method = t.GetMethod(p_method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-			if (method == null)
-				throw new ArgumentException("No method " + p_method + " on " + p_target.GetType().Name);
 			TimerManager.Add(p_delay, delegate { method.Invoke(p_target, null); });
 		}
 

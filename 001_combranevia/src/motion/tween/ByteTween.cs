@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 using com.branevia.motion.tween.transition;
 
@@ -27,8 +26,7 @@ namespace com.branevia.motion.tween
 
 		/// <summary>
 		/// Advances every tween once a frame, however many callers there are. Tweens added on the way
-		/// start on the next frame. A tween whose member throws is dropped, and the first exception is
-		/// thrown again once the others have moved.
+		/// start on the next frame.
 		/// </summary>
 		public static void Update()
 		{
@@ -36,28 +34,16 @@ namespace com.branevia.motion.tween
 				return;
 			_lastFrame = Time.frameCount;
 			float dt = Time.deltaTime;
-			ExceptionDispatchInfo first = null;
 			foreach (Tween tween in _tweens.ToArray())
 			{
 				if (!_tweens.Contains(tween))
 					continue;
-				try
-				{
-					if (tween.Advance(dt))
-					{
-						_tweens.Remove(tween);
-						tween.End();
-					}
-				}
-				catch (Exception e)
+				if (tween.Advance(dt))
 				{
 					_tweens.Remove(tween);
-					if (first == null)
-						first = ExceptionDispatchInfo.Capture(e);
+					tween.End();
 				}
 			}
-			if (first != null)
-				first.Throw();
 		}
 
 		/// <summary>

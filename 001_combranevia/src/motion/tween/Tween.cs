@@ -12,8 +12,8 @@ namespace com.branevia.motion.tween
 	/// </summary>
 	public class Tween : EventDispatcher<TweenEventType, TweenEventHandler>
 	{
-		internal object target;
-		internal string memberName;
+		public object target;
+		public string memberName;
 		private Member _member;
 		private object _from;
 		private object _to;
@@ -23,7 +23,7 @@ namespace com.branevia.motion.tween
 		private bool _started;
 		private TransitionHandler _ease;
 
-		internal Tween(object p_target, string p_member, object p_value, float p_duration, float p_delay, TransitionHandler p_ease)
+		public Tween(object p_target, string p_member, object p_value, float p_duration, float p_delay, TransitionHandler p_ease)
 		{
 			target = p_target;
 			memberName = p_member;
@@ -38,7 +38,7 @@ namespace com.branevia.motion.tween
 		/// The start value is read when the delay is over, so tweens queued one after another on the
 		/// same member each start where the one before ended. True once the end is reached.
 		/// </summary>
-		internal bool Advance(float p_deltaTime)
+		public bool Advance(float p_deltaTime)
 		{
 			if (!_started)
 			{
@@ -56,13 +56,13 @@ namespace com.branevia.motion.tween
 			return ratio >= 1f;
 		}
 
-		internal void Finish()
+		public void Finish()
 		{
 			_member.Set(_to);
 			End();
 		}
 
-		internal void End()
+		public void End()
 		{
 			Dispatch(new TweenEvent(TweenEventType.COMPLETE));
 			Dispatch(new TweenEvent(TweenEventType.UPDATE_END));
