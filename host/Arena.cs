@@ -335,13 +335,9 @@ static partial class Arena
 			smoke.Add<ParticleEmitter>().emit = false;
 		Behavior<HeroDead>(behaviors, "Dead", "dead").action = HeroAction.DEAD;
 
-		GameObject fistObject = Obj("Fist", heroObject, 0f, 1f, 0.9f);
-		fistObject.Sphere(0.9f, true);
-		HeroHitBox fist = fistObject.Add<HeroHitBox>();
-		fist.trail = fistObject.Add<Trail>();
-		GameObject blastObject = Obj("SpecialBlast", heroObject, 0f, 1f, 0f);
-		blastObject.Sphere(4f, true);
-		HeroHitBox blast = blastObject.Add<HeroHitBox>();
+		HeroHitBox fist = HitBox<HeroHitBox>("Fist", heroObject, 1f, 0.9f, 0.9f);
+		fist.trail = fist.gameObject.Add<Trail>();
+		HeroHitBox blast = HitBox<HeroHitBox>("SpecialBlast", heroObject, 1f, 0f, 4f);
 
 		GameObject attacks = Obj("Attacks", heroObject);
 		HeroAttack punch = Attack<HeroAttack>(attacks, "punch", animation, fist, p_effect);
@@ -383,7 +379,6 @@ static partial class Arena
 			thrower.Add<Animation>();
 			superboyFire.throwAnimationObject = thrower.transform;
 			ThrowClip dummy = Obj("Dummy", thrower).Add<ThrowClip>();
-			dummy.thrower = thrower.animation;
 			dummy.hand = hand.transform.localPosition;
 			dummy.throwTime = 0.5f;
 			superboyFire.throwDummyObject = dummy.transform;
@@ -487,6 +482,16 @@ static partial class Arena
 		return attack;
 	}
 
+	/// <summary>
+	/// A hit box on a trigger sphere of p_radius, at height p_y and p_z ahead of its parent.
+	/// </summary>
+	static T HitBox<T>(string p_name, GameObject p_parent, float p_y, float p_z, float p_radius) where T : Component
+	{
+		GameObject box = Obj(p_name, p_parent, 0f, p_y, p_z);
+		box.Sphere(p_radius, true);
+		return box.Add<T>();
+	}
+
 	static PathSolver Solver()
 	{
 		return new PathSolver
@@ -516,9 +521,7 @@ static partial class Arena
 		fake.basicEnemy = robot;
 		fake.bodyPart = BodyPart.BRACO_ESQ;
 
-		GameObject clawObject = Obj("Claw", robotObject, 0f, 1f, 1f);
-		clawObject.Sphere(0.6f, true);
-		EnemyHitBox claw = clawObject.Add<EnemyHitBox>();
+		EnemyHitBox claw = HitBox<EnemyHitBox>("Claw", robotObject, 1f, 1f, 0.6f);
 
 		GameObject behaviors = Obj("Behaviors", robotObject);
 		Chase chase = EnemyBehavior<Chase>(robot, behaviors, "Chase", "run", EnemyActions.CHASE);
@@ -568,9 +571,7 @@ static partial class Arena
 		grenade.travelTime = 1.2f;
 		grenade.particleExplosion = Effect("Explosion");
 		grenade.transfBlobShadow = Obj("BlobShadow", grenadeObject).transform;
-		GameObject blast = Obj("Blast", grenadeObject);
-		blast.Sphere(1.5f, true);
-		grenade.hitBox = blast.Add<EnemyHitBox>();
+		grenade.hitBox = HitBox<EnemyHitBox>("Blast", grenadeObject, 0f, 0f, 1.5f);
 		return Prefab(grenadeObject);
 	}
 
@@ -639,17 +640,17 @@ static partial class Arena
 }
 
 /// <summary>
-/// The thrower's fire clip, which the placeholder clip can't play: the dummy rests at the hand and,
-/// from the throw on, flies out along the thrower's forward at the fireball's 15 units a second.
+/// The thrower's fire clip, which the placeholder clip can't play: the dummy, a child of the thrower,
+/// rests at the hand and, from the throw on, flies out along the thrower's forward at the fireball's
+/// 15 units a second.
 /// </summary>
 public class ThrowClip : MonoBehaviour
 {
-	public Animation thrower;
 	public Vector3 hand;
 	public float throwTime;
 
 	void LateUpdate()
 	{
-		transform.localPosition = hand + Vector3.forward * 15f * Mathf.Max(thrower["fire"].time - throwTime, 0f);
+		transform.localPosition = hand + Vector3.forward * 15f * Mathf.Max(transform.parent.animation["fire"].time - throwTime, 0f);
 	}
 }

@@ -17,13 +17,9 @@ static partial class Arena
 		Troll troll = Enemy<Troll>("Troll", EnemyType.TROLL, 0.7f, 3f, 1.5f, 3f);
 		GameObject trollObject = ((Component)troll).gameObject;
 		troll.hitTroll = new[] { Sound("troll_hit") };
-		GameObject fistsObject = Obj("Fists", trollObject, 0f, 1.5f, 2f);
-		fistsObject.Sphere(1.2f, true);
-		EnemyHitBox fists = fistsObject.Add<EnemyHitBox>();
+		EnemyHitBox fists = HitBox<EnemyHitBox>("Fists", trollObject, 1.5f, 2f, 1.2f);
 		// The smashes are chosen 3.5 to 7 units from the hero, and reach that far.
-		GameObject smashObject = Obj("Smash", trollObject, 0f, 1f, 5.25f);
-		smashObject.Sphere(2.25f, true);
-		EnemyHitBox smash = smashObject.Add<EnemyHitBox>();
+		EnemyHitBox smash = HitBox<EnemyHitBox>("Smash", trollObject, 1f, 5.25f, 2.25f);
 
 		GameObject behaviors = Obj("Behaviors", trollObject);
 		List<EnemyBehavior> all = new List<EnemyBehavior>();
@@ -99,12 +95,8 @@ static partial class Arena
 			fake.basicEnemy = boss;
 			fake.bodyPart = part;
 		}
-		GameObject fistsObject = Obj("Fists", bossObject, 0f, 1.5f, 1.4f);
-		fistsObject.Sphere(1.1f, true);
-		EnemyHitBox fists = fistsObject.Add<EnemyHitBox>();
-		GameObject chargeObject = Obj("ChargeBox", bossObject, 0f, 1.5f, 1.2f);
-		chargeObject.Sphere(1.3f, true);
-		EnemyHitBox chargeBox = chargeObject.Add<EnemyHitBox>();
+		EnemyHitBox fists = HitBox<EnemyHitBox>("Fists", bossObject, 1.5f, 1.4f, 1.1f);
+		EnemyHitBox chargeBox = HitBox<EnemyHitBox>("ChargeBox", bossObject, 1.5f, 1.2f, 1.3f);
 		GameObject portaTrigger = Obj("PortaTrigger", bossObject, 0f, 1f, 0f);
 		portaTrigger.Sphere(2.5f, true);
 		portaTrigger.Add<GoOutPortaTrigger>();

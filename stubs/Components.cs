@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's presentation components and assets: the animation clock (real, since
 // every behaviour leaves its state on normalizedTime), audio, renderers and materials (values kept
 // by property name), textures, fonts, text meshes, lights, projectors, particles and cameras.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
