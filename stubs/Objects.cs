@@ -56,7 +56,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class GameObject : Object
+	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelf = true;

@@ -59,6 +59,12 @@ public class MathTests
 		Assert.Equal(new Vector3(10, 0, 10), segment.start);
 		Assert.Equal(new Vector3(20, 0, 10), segment.end);
 		Assert.Equal(default(SplineSegment<Vector2>), new CatmullRom<Vector2>(1).NearestSegment(Vector2.one));
+
+		CatmullRom<Color> colors = new CatmullRom<Color>(3);
+		colors.Add(Color.black);
+		colors.Add(Color.white);
+		colors.Add(Color.black);
+		Assert.Equal(1f, colors.Sample(0.5f).point.g, 4);
 	}
 
 	[Fact]

@@ -5,7 +5,7 @@ namespace com.branevia.display
 	/// <summary>
 	/// Declares no members beyond an empty constructor.
 	/// </summary>
-	public class MonoObject : GameObject
+	public class MonoObject : Object
 	{
 		public MonoObject()
 		{

@@ -50,5 +50,6 @@ namespace com.branevia.math
 		public static XColor operator *(XColor p_a, float p_d) { return p_d * p_a; }
 
 		public static implicit operator Color(XColor p_color) { return new Color(p_color.r, p_color.g, p_color.b, p_color.a); }
+		public static implicit operator XColor(Color p_color) { return new XColor(p_color.r, p_color.g, p_color.b, p_color.a); }
 	}
 }

@@ -169,7 +169,15 @@ namespace com.branevia.math.spline
                 case "Vector2": return (SplinePoint<T>)(object)CatmullRom<Vector2>.Sample((Spline<Vector2>)(object)this, p_ratio);
 				case "Vector3": return (SplinePoint<T>)(object)CatmullRom<Vector3>.Sample((Spline<Vector3>)(object)this, p_ratio);
 				case "Vector4": return (SplinePoint<T>)(object)CatmullRom<Vector4>.Sample((Spline<Vector4>)(object)this, p_ratio);
-                case "Color": return (SplinePoint<T>)(object)Spline<Color>.Sample((Spline<Color>)(object)this, p_ratio);
+                case "Color":
+                {
+                    // The colours are sampled as XColor, which has the arithmetic the curve needs.
+                    Spline<XColor> colors = new Spline<XColor>(Count);
+                    foreach (Color color in (Spline<Color>)(object)this)
+                        colors.Add(color);
+                    SplinePoint<XColor> sample = CatmullRom<XColor>.Sample(colors, p_ratio);
+                    return (SplinePoint<T>)(object)new SplinePoint<Color> { point = sample.point, derivative = sample.derivative };
+                }
 				case "Quaternion": return (SplinePoint<T>)(object)Spline<Quaternion>.Sample((Spline<Quaternion>)(object)this, p_ratio);
                 case "Transform": return (SplinePoint<T>)(object)CatmullRom<Transform>.Sample((Spline<Transform>)(object)this, p_ratio);
 				default: return SplinePoint<T>.zero;
