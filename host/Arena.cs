@@ -271,6 +271,7 @@ static partial class Arena
 		attack.power = 0.35f;
 		attack.hitBoxes = new[] { p_box };
 		attack.hitEffect = p_effect;
+		attack.shakeCamera = true;
 		attack.shakeAmount = 0.3f;
 		attack.shakeTimes = 4;
 		attack.positionShake = 0.05f;

@@ -140,8 +140,13 @@ namespace UnityEngine
 		public float time { get; set; }
 		public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
 
+		/// <summary>
+		/// A source that is already playing starts its clip again.
+		/// </summary>
 		public void Play()
 		{
+			if (isPlaying)
+				time = 0f;
 			isPlaying = clip != null;
 		}
 

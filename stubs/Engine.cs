@@ -127,6 +127,7 @@ namespace UnityEngine
 			{
 				_fixedAccumulator -= Time.fixedDeltaTime;
 				Time.inFixedStep = true;
+				Time.fixedTime += Time.fixedDeltaTime;
 				Broadcast("FixedUpdate");
 				Physics.Simulate(Time.fixedDeltaTime);
 				Time.inFixedStep = false;

@@ -294,7 +294,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal Vector3 lossyScale
+		public Vector3 lossyScale
 		{
 			get
 			{

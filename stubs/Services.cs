@@ -21,6 +21,10 @@ namespace UnityEngine
 		/// The fixed step, a project setting (0.02 unless set).
 		/// </summary>
 		public static float fixedDeltaTime { get; set; } = 0.02f;
+		/// <summary>
+		/// Scaled time at which the latest fixed step began.
+		/// </summary>
+		public static float fixedTime { get; internal set; }
 		public static float timeScale { get { return _timeScale; } set { _timeScale = value; } }
 		/// <summary>
 		/// Scaled seconds since the start.

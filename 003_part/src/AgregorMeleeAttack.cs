@@ -38,15 +38,15 @@ public class AgregorMeleeAttack : EnemyAttack
         }
         else
         {
-            // Outside the band it turns smoothly toward the hero on the ground plane and keeps
-            // stepping forward.
+            // Outside the band it turns smoothly toward the hero on the ground plane and steps
+            // forward, or back when the hero is nearer than the band.
             entity.animation.CrossFade(approachAnimation.name);
 
             Vector3 dir = ActionEngine.instance.environment.heroPosition - entity.transform.position;
             dir.y = 0;
 
             entity.transform.rotation = Quaternion.Lerp(entity.transform.rotation, Quaternion.LookRotation(dir), 8 * Time.deltaTime);
-            entity.Move(entity.transform.forward);
+            entity.Move(entity.distanceToTarget < attackDistance * 0.9f ? -entity.transform.forward : entity.transform.forward);
         }
 
     }

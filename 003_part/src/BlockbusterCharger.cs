@@ -7,6 +7,7 @@ public class BlockbusterCharger : EnemyAttack
 
     private Vector3 _oldPosition;
     private Vector3 _entityForward;
+    private float _oldFixedTime;
 
     public float speed;
 
@@ -28,7 +29,13 @@ public class BlockbusterCharger : EnemyAttack
     {
         base.Update();
 
-        // Moving less than 0.04 units in a frame counts as blocked, and the boss becomes stunned.
+        // The body moves only in physics steps, so only a frame that had one is measured.
+        if (Time.fixedTime == _oldFixedTime)
+            return;
+        _oldFixedTime = Time.fixedTime;
+
+        // Moving less than 0.04 units in a physics step counts as blocked, and the boss becomes
+        // stunned.
         if (Vector3.Distance(entity.transform.position, _oldPosition) < 0.04f)
         {
             entity.ChangeIntention(EnemyActions.STUN);

@@ -78,8 +78,8 @@ public class CharacterBehavior : MonoBehaviour
 				accAcumulated += animationAcc;
 				
 				if (ccBasePlayer != null) {
-					// The summed delta is divided by deltaTime to give a velocity for Move.
-					ccBasePlayer.Move(ccBasePlayer.transform.TransformDirection(accAcumulated) / Time.deltaTime);
+					// This frame's delta is divided by deltaTime to give a velocity for Move.
+					ccBasePlayer.Move(ccBasePlayer.transform.TransformDirection(animationAcc) / Time.deltaTime);
 				}
 			} else {
 				firstAnimationFrame = true;

@@ -48,8 +48,8 @@ public class CubeField : ForceField
 				// Flattening to the field's height keeps vertical offset out of the falloff.
 				p_position.y = this.position.y;
 				// Influence is 1 on the line through the centre along local right and falls to 0
-				// at half the depth. For example, with depth 4, a point 1 unit off gives 0.5.
-				influence = 1f - XMath.PointLineDistance(p_position, this.position, this.transform.right) / (this.dimensions.z * 0.5f);
+				// at half the scaled depth. For example, with depth 4, a point 1 unit off gives 0.5.
+				influence = 1f - XMath.PointLineDistance(p_position, this.position, this.transform.right) / (this.dimensions.z * this.transform.lossyScale.z * 0.5f);
 				return influence;
 			}
 			else

@@ -71,6 +71,7 @@ public class CutSceneChefao : MonoBehaviour
         // The timeline adds up: fade 0.7 s, doors at 5.2 s, walk at 6.6 s + doors.duration, end at
         // 9.6 s + doors.duration.
         float delay = 0;
+        nextPointsToRespawn = 100000;
         ActionEngine.instance.FadeIn(0.7f);
         audio.Play();
         delay += 0.7f;

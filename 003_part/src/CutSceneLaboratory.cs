@@ -62,6 +62,7 @@ public class CutSceneLaboratory : MonoBehaviour {
             Timer.TimedFunction(delay, delegate
             {
                 ActionEngine.instance.hero.ChangeAction(HeroAction.IDLE);
+                cameraFechadura.enabled = false;
                 cameraPorta.enabled = true;
                 ByteTween.Add(cameraPorta.transform, "localPosition", cameraPorta.transform.localPosition + new Vector3(0, 1.7f, 0), 6, 0, CubicEase.Out);
 

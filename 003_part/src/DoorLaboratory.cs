@@ -13,6 +13,7 @@ public class DoorLaboratory : Doors
     public Transform centerBars;
 
     private Vector3 initialPositionGlow;
+    private bool opening;
 
     /// <summary>
     /// Reads and writes material slot 2 of the top strip renderer, so the tweener can animate it as
@@ -73,6 +74,9 @@ public class DoorLaboratory : Doors
     /// </summary>
     public override void Open()
     {
+		if (opening)
+			return;
+		opening = true;
 		float accumDelay = 0.0f;
 		
 		/* ABRIR */
@@ -98,8 +102,8 @@ public class DoorLaboratory : Doors
 		// begins.
 		accumDelay += 2.0f;
 		
-		// The call is deferred, so isOpened stays false for these 2 s and a second Open in that
-		// window schedules the sequence again.
-		Timer.TimedFunction(accumDelay, delegate { base.Open(); });
+		// The call is deferred, so isOpened stays false for these 2 s; opening keeps a second Open
+		// in that window from scheduling the sequence again.
+		Timer.TimedFunction(accumDelay, delegate { opening = false; base.Open(); });
     }
 }

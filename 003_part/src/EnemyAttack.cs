@@ -115,12 +115,8 @@ public class EnemyAttack : EnemyBehavior {
         // Damage happens on every contact call, with no guard against the same box hitting twice.
         p_hero.Damage(power, EnemyHitType.NORMAL);
 		
-		// One hit effect is spawned per particle entry, so with no particles there is no hit
-		// effect.
-		for(int i = 0; i < particles.Length; i++) {
-			if (hitEffect != null) {
-				Instantiate(hitEffect, p_hero.transform.position + Vector3.up, Quaternion.identity);
-			}
+		if (hitEffect != null) {
+			Instantiate(hitEffect, p_hero.transform.position + Vector3.up, Quaternion.identity);
 		}
 	}
 }

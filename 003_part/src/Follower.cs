@@ -30,7 +30,7 @@ public class Follower : MonoBehaviour
 	private void LateUpdate ()
 	{
 		
-		target = ActionEngine.instance.hero.transform;	
+		target = ActionEngine.instance.hero != null ? ActionEngine.instance.hero.transform : null;
 		if (target != null) {
 			Vector3 newPosition = transform.position;
 			if (followX) {

@@ -115,6 +115,7 @@ public abstract class ForceField : MonoBehaviour
 					{
 						this.otherForceField[j].inside.Add(p_structure);
 						this.otherForceField[j].Entered(p_structure);
+						break;
 					}
 				}
 				j++;

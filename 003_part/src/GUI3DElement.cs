@@ -22,10 +22,10 @@ public abstract class GUI3DElement : MonoBehaviour
 			// to keep draw order.
 			float initialZ = thisTransform.position.z;
 			float newX = (alignHorizontal == GUI3DAlignmentHorizontal.RIGHT ? Screen.width : alignHorizontal == GUI3DAlignmentHorizontal.MIDDLE ? Screen.width / 2 : 0) + value.x;
-			// BOTTOM adds the full screen height even though Unity screen y grows upward, so
-			// BOTTOM and TOP behave the reverse of their names.
+			// newY counts down from the top, as the inset does; Unity screen y grows upward, so it
+			// is turned over for ScreenToWorldPoint.
 			float newY = (alignVertical == GUI3DAlignmentVertical.BOTTOM ? Screen.height : alignVertical == GUI3DAlignmentVertical.MIDDLE ? Screen.height / 2 : 0) + value.y;
-			thisTransform.position = cameraGUI.ScreenToWorldPoint(new Vector3(newX, newY, 0));
+			thisTransform.position = cameraGUI.ScreenToWorldPoint(new Vector3(newX, Screen.height - newY, 0));
 			thisTransform.position = new Vector3(thisTransform.position.x, thisTransform.position.y, initialZ);
 		}
 	}

@@ -232,6 +232,7 @@ public class HUDGUI : GUIContainer
 		
 		_spLevelUpArrow = new GUISprite(string.Empty, GUIManager.GetTexture("levelup_seta"));
 		_spLevelUpArrow.visible = false;
+		AddChild(_spLevelUpArrow);
 		
 		_spBackHits = new GUISprite(string.Empty, GUIManager.GetTexture("fundo_hits"));
 		_spBackHits.visible = false;
@@ -400,8 +401,7 @@ public class HUDGUI : GUIContainer
 		_tfieldPoints.x = 18 + stage.width * 0.5f;
 		
 		_spLevelUpText.position = new Vector2(stage.width * 0.5f, stage.height * 0.5f - 70);
-		// The arrow's base position is cached so SetLevel can animate from it. The arrow is never
-		// added as a child, so it is not drawn.
+		// The arrow's base position is cached so SetLevel can animate from it.
 		_spLevelUpArrow.position = _spLevelUpText.position + new Vector2(61, -55) - _spLevelUpText.size * 0.5f;
 		_posLevelUpArrow = _spLevelUpArrow.position;
 		
@@ -475,7 +475,8 @@ public class HUDGUI : GUIContainer
 			_spBallonSpecialReady.visible = false;
 		}
 		_special = Mathf.Clamp(p_value, 0, 1);
-		if(_special == 1)
+		// A balloon already shown is already looping.
+		if(_special == 1 && !_spBallonSpecialReady.visible)
 		{
 			SpecialFull();
 		}

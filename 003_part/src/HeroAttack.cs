@@ -14,7 +14,7 @@ public class AudioAttack {
 			_audioSource = value;
 			// Setting the source also picks a random clip from the array when one is given.
 			_audioSource.playOnAwake = false;
-			if(clip != null) {
+			if(clip != null && clip.Length > 0) {
 				_audioSource.clip = clip[Random.Range(0, clip.Length)];
 			}
 		}
@@ -238,6 +238,7 @@ public class HeroAttack : HeroBehavior {
 			if(currentFrame > audios[i].frameTime 
 				&& !audios[i].played 
 				&& !audios[i].audioSource.isPlaying
+				&& audios[i].clip.Length > 0
 				) {
 				audios[i].played = true;
 				audios[i].audioSource.clip = audios[i].clip[Random.Range(0, audios[i].clip.Length)];
@@ -260,7 +261,8 @@ public class HeroAttack : HeroBehavior {
 			return;
 		p_enemy.Damage(power);
 		ActionEngine.instance.comboManager.Hit();
-		ActionEngine.instance.gamePlayCamera.Shake(shakeAmount, shakeTimes, positionShake);
+		if(shakeCamera)
+			ActionEngine.instance.gamePlayCamera.Shake(shakeAmount, shakeTimes, positionShake);
 		if(!hitOnGround){
 			if(hitEffect != null){
 				GameObject effect = Instantiate(hitEffect, p_hitPosition, Quaternion.identity) as GameObject;

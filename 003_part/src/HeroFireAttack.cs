@@ -100,6 +100,7 @@ public class HeroFireAttack : HeroAttack {
 				Instantiate(hitEffect, fireBall.transform.position, Quaternion.identity);
 				audio.Play();
 				Destroy(fireBall.gameObject);
+				fireBall = null;
 			}
 			
 		}

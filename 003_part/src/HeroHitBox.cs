@@ -76,12 +76,6 @@ public class HeroHitBox : MonoBehaviour {
                 Destroy(gameObject);
             }
         }
-        if (destructable) {
-            if (destructionEffect != null) {
-                Instantiate(destructionEffect, transform.position, Quaternion.identity);
-            }
-            Destroy(gameObject);
-        }
     }
     
     /// <summary>
@@ -117,12 +111,6 @@ public class HeroHitBox : MonoBehaviour {
                 }
                 Destroy(gameObject);
             }
-        }
-        if (destructable) {
-            if (destructionEffect != null) {
-                Instantiate(destructionEffect, transform.position, Quaternion.identity);
-            }
-            Destroy(gameObject);
         }
     }
 }

@@ -418,11 +418,12 @@ public class PainelCentral : GUIContainer
 
 	public void Show()
 	{		
-		alpha = 1f;
+		alpha = 0f;
 		// The list opens scrolled to the player's current level. _level indexes
 		// painelLevelsPosition, so it must be between 0 and 13.
 		_currentShowingLevel = _level;
 		_childMaskContainer.y = painelLevelsPosition[_currentShowingLevel];
+		_circleSlider.y = (_buttonArrowUp.y + 40) - ((painelLevelsPosition[_currentShowingLevel]) / 1180f * 160f);
 		// Play is frozen by setting Time.timeScale near zero instead of to zero. The tween
 		// durations below are multiplied by the same scale, so they still play out over roughly
 		// their nominal real time while the game stands still.

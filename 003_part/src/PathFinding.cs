@@ -54,8 +54,7 @@ public class PathFinding {
 					continue;
 				}
 
-				// This cost uses the neighbour's distance to the goal, not the length of the edge.
-				float tentativeGscore = gScore[bestArea] + XMath.XZDistance(currentNeightbourd.center.position, p_end.center.position);
+				float tentativeGscore = gScore[bestArea] + XMath.XZDistance(bestArea.center.position, currentNeightbourd.center.position);
 				
 				bool isBetter = false;
 				

@@ -52,11 +52,11 @@ public class PathSolver
 				pathInfo.obstacles[i] = hit.transform;
 				
 				if (Vector3.Dot(entityForward, normal) < 0) {
-					// The deflection is weighted by the tangent of an angle that Angle returns in
+					// The deflection is weighted by the tangent of the angle, which Angle returns in
 					// degrees.
-					direction += Vector3.Reflect(v, normal) * Mathf.Abs(Mathf.Tan(Vector3.Angle(entityForward, Vector3.Reflect(v, normal))));
+					direction += Vector3.Reflect(v, normal) * Mathf.Abs(Mathf.Tan(Vector3.Angle(entityForward, Vector3.Reflect(v, normal)) * Mathf.Deg2Rad));
 					
-					Debug.DrawRay(hit.point, Vector3.Reflect(v, normal) * Mathf.Abs(Mathf.Tan(Vector3.Angle(entityForward, Vector3.Reflect(v, normal)))), Color.red);
+					Debug.DrawRay(hit.point, Vector3.Reflect(v, normal) * Mathf.Abs(Mathf.Tan(Vector3.Angle(entityForward, Vector3.Reflect(v, normal)) * Mathf.Deg2Rad)), Color.red);
 				} else {
 					direction = entityForward;
 				}

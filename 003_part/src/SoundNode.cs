@@ -13,7 +13,8 @@ public class SoundNode : MonoBehaviour
 	private IEnumerator DoFade (float p_volume, float p_time)
 	{
 		if (audio != null) {
-			audio.Play();
+			if (!audio.isPlaying)
+				audio.Play();
 			//if p_time is 0 then the audio changes its volume with no transition
 			if (p_time <= 0) {
 				audio.volume = p_volume;

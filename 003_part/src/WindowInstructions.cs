@@ -223,8 +223,13 @@ public class WindowInstructions : GUIContainer
 		// _ctnrItens exists only for a combos window; a controls window has nothing to fill.
 		if(_ctnrItens != null)
 		{
-			// Each Show adds six new items to _ctnrItens without removing the earlier ones, and a
-			// hero other than the two listed leaves _itens unset.
+			// Each Show replaces the items of the previous one. A hero other than the two listed
+			// leaves _itens unset.
+			for(int i = 0; i < _itens.Length; ++i)
+			{
+				if(_itens[i] != null)
+					_ctnrItens.RemoveChild(_itens[i]);
+			}
 			switch(ActionEngine.instance.heroChoosed)
 			{
 				case HeroChoosed.SUPERBOY:

@@ -49,14 +49,17 @@ public class ArenaTests
 	public void AttacksHitRobotsAndKillsScore(bool p_superboy)
 	{
 		Play play = Play.Run(Script(Play.Menu(p_superboy), "wait 3",
-			"tap attack_2", "state", "wait 0.6", "tap fire_attack", "state", "wait 1", "state")
-			.Concat(Play.Repeat(12, "tap attack_1", "wait 0.45", "state")).Concat(new[] { "screen" }));
+			"tap attack_2", "state", "wait 0.6", "tap fire_attack", "state")
+			.Concat(Play.Repeat(20, "wait 0.05", "state")).Concat(Play.Repeat(12, "tap attack_1", "wait 0.45", "state")).Concat(new[] { "screen" }));
 		List<List<string>> states = play.States();
 		Assert.Contains("action ATTACK", Play.Line(states[0], "hero "));
 		Assert.Contains("action ATTACK", Play.Line(states[1], "hero "));
-		// The fireball reaches a robot that nothing else has touched.
+		// The fireball reaches a robot that nothing else has touched, and leaves one hit effect and
+		// one effect of its own destruction.
 		Assert.All(states[1].Where(l => l.StartsWith("enemy ")), l => Assert.Equal(1f, Play.Value(l, "energy")));
-		Assert.Contains(states[2], l => l.StartsWith("enemy ") && Play.Value(l, "energy") < 1f);
+		List<string> hit = states.Skip(2).Take(20).FirstOrDefault(s => s.Any(l => l.StartsWith("enemy ") && Play.Value(l, "energy") < 1f));
+		Assert.NotNull(hit);
+		Assert.Equal(2f, Play.Value(Play.Line(hit, "effects "), "effects"));
 		Assert.Contains(states, s => s.Any(l => l.StartsWith("enemy ") && Play.Value(l, "energy") < 1f && Play.Value(l, "energy") > 0f));
 		List<string> last = states.Last();
 		int score = (int)Play.Value(Play.Line(last, "score "), "score");
@@ -113,8 +116,8 @@ public class ArenaTests
 	[Fact]
 	public void QuestionButtonOpensAndClosesThePanelAndSoundButtonMutes()
 	{
-		Play play = Play.Run(Script(Play.Menu(), "click 30 470", "wait 1", "state", "screen",
-			"click 30 470", "wait 2", "state", "screen", "click 75 470", "state", "click 75 470", "state"));
+		Play play = Play.Run(Script(Play.Menu(), "click 30 30", "wait 1", "state", "screen",
+			"click 30 30", "wait 2", "state", "screen", "click 75 30", "state", "click 75 30", "state"));
 		List<List<string>> states = play.States();
 		Assert.Contains("timeScale 0.0001", states[0][0]);
 		Assert.NotNull(Play.Line(play.Screens()[0], "texture janela_dinamica_background "));
