@@ -25,8 +25,8 @@ public class Agregor : BasicEnemy
         this.ChangeIntention(EnemyActions.CHASE);
         this.laughDelay = 6f;
         // Pause listeners disable the current behaviour instead of the whole object.
-        ActionEngine.instance.OnPauseGame.AddListener(0, handlerPause);
-        ActionEngine.instance.OnUnpauseGame.AddListener(0, handlerUnpause);
+        ActionEngine.instance.OnPauseGame.AddListener((int)AutoGameTypes.PAUSE, handlerPause);
+        ActionEngine.instance.OnUnpauseGame.AddListener((int)AutoGameTypes.PAUSE, handlerUnpause);
     }
 
     private void handlerPause(BaseEvent ev)

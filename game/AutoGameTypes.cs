@@ -1,5 +1,5 @@
 /// <summary>
-/// PAUSE is 0, the type the pause dispatchers are also given as a bare 0.
+/// The type that the pause and unpause dispatchers' listeners and events are given.
 /// </summary>
 public enum AutoGameTypes
 {

@@ -102,7 +102,7 @@ public class CutSceneLaboratory : MonoBehaviour {
                 Destroy(genomorphAnimation.gameObject);
                 genomorphInstTransform.gameObject.active = true;
                 genomorphInstTransform.position = posInstance.position;
-                ActionEngine.instance.OnUnpauseGame.Dispatch(new BaseEvent(0));
+                ActionEngine.instance.OnUnpauseGame.Dispatch(new BaseEvent((int)AutoGameTypes.PAUSE));
             });
 
 

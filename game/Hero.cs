@@ -119,10 +119,10 @@ public class Hero : CCBasePlayer {
 			this._specialAttacks.Add(specialAttacks[i].button, specialAttacks[i]);
 		}
 		
-		ActionEngine.instance.OnPauseGame.AddListener(0, delegate(com.branevia.events.BaseEvent ev){
+		ActionEngine.instance.OnPauseGame.AddListener((int)AutoGameTypes.PAUSE, delegate(com.branevia.events.BaseEvent ev){
 			_canAttack = false;
 		});
-		ActionEngine.instance.OnUnpauseGame.AddListener(0, delegate(com.branevia.events.BaseEvent ev){
+		ActionEngine.instance.OnUnpauseGame.AddListener((int)AutoGameTypes.PAUSE, delegate(com.branevia.events.BaseEvent ev){
 			_canAttack = true;
 		});
 		

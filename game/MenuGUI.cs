@@ -354,7 +354,7 @@ public class MenuGUI : GUIContainer
 				case MenuScreens.INSTRUCTIONS_1:
 					_ctnrScreenInstructions1.visible = true;
 					// Hero index 0 shows one face; any other value shows the other.
-					_windowControls._spFaceHero.texture = (ActionEngine.instance.heroChoosed == 0? GUIManager.GetTexture("superboy_face_small") : GUIManager.GetTexture("aqualad_face_small"));
+					_windowControls._spFaceHero.texture = (ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY? GUIManager.GetTexture("superboy_face_small") : GUIManager.GetTexture("aqualad_face_small"));
 					break;
 			}
 		});

@@ -19,8 +19,8 @@ public class Robot1 : BasicEnemy
     {
         base.Start();
         this.ChangeIntention(EnemyActions.CHASE);
-        ActionEngine.instance.OnPauseGame.AddListener(0, handlerPause);
-        ActionEngine.instance.OnUnpauseGame.AddListener(0, handlerUnpause);
+        ActionEngine.instance.OnPauseGame.AddListener((int)AutoGameTypes.PAUSE, handlerPause);
+        ActionEngine.instance.OnUnpauseGame.AddListener((int)AutoGameTypes.PAUSE, handlerUnpause);
         if (this.meshRenderer != null)
         {
             Color color = this.meshRenderer.material.color;
@@ -49,8 +49,8 @@ public class Robot1 : BasicEnemy
     private void OnDisable()
     {
         // Removing listeners here stops pause events from reaching a disabled robot.
-        ActionEngine.instance.OnPauseGame.RemoveListener(0, handlerPause);
-        ActionEngine.instance.OnUnpauseGame.RemoveListener(0, handlerUnpause);
+        ActionEngine.instance.OnPauseGame.RemoveListener((int)AutoGameTypes.PAUSE, handlerPause);
+        ActionEngine.instance.OnUnpauseGame.RemoveListener((int)AutoGameTypes.PAUSE, handlerUnpause);
     }
 
     public void FixedUpdate()

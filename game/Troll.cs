@@ -19,8 +19,8 @@ public class Troll : BasicEnemy
         base.Start();
         // Starts in FALL_A, so _behaviors needs that entry.
         this.ChangeIntention(EnemyActions.FALL_A);
-        ActionEngine.instance.OnPauseGame.AddListener(0, handlerPause);
-        ActionEngine.instance.OnUnpauseGame.AddListener(0, handlerUnpause);
+        ActionEngine.instance.OnPauseGame.AddListener((int)AutoGameTypes.PAUSE, handlerPause);
+        ActionEngine.instance.OnUnpauseGame.AddListener((int)AutoGameTypes.PAUSE, handlerUnpause);
     }
 
     private void handlerPause(BaseEvent ev)

@@ -99,7 +99,7 @@ public class WindowInstructions : GUIContainer
 			_btExit.AddListener(GUIMouseEventType.PRESS, delegate(GUIBaseEvent ev){
 				// Unpauses the game before raising OnButtonExit, so listeners see the game already
 				// running.
-				ActionEngine.instance.OnUnpauseGame.Dispatch(new BaseEvent(0));
+				ActionEngine.instance.OnUnpauseGame.Dispatch(new BaseEvent((int)AutoGameTypes.PAUSE));
 				if(OnButtonExit != null)
 					OnButtonExit();
 				GUIUpdate.PlayAudio(MenuAudios.PAUSE_GAME);
