@@ -174,14 +174,14 @@ public class BasePlayer : MonoBehaviour
 		}
 		
 		//Adiciona ação nos eventos de pause e runda do jogo
-		ActionEngine.instance.OnPauseGame.AddListener(0,
+		ActionEngine.instance.OnPauseGame.AddListener((int)AutoGameTypes.PAUSE,
 			delegate(BaseEvent ev)
 			{
 				isKinematic = true;
 			}
 		);
 		
-		ActionEngine.instance.OnUnpauseGame.AddListener(0,
+		ActionEngine.instance.OnUnpauseGame.AddListener((int)AutoGameTypes.PAUSE,
 			delegate(BaseEvent ev)
 			{
 				isKinematic = false;
@@ -194,8 +194,7 @@ public class BasePlayer : MonoBehaviour
 	{
 		if (activeGround != null) 
 		{
-			Vector3 value = activeGround.TransformPoint(currentLocalPosition);
-			platformCompensation = value - currentGlobalPosition;
+			platformCompensation = activeGround.TransformPoint(currentLocalPosition) - currentGlobalPosition;
 		}
 		activeGround = null;
 	}

@@ -72,8 +72,8 @@ public class BasicEnemy : BasePlayer
 		
 		// These listeners are removed in OnDisable with the same priority and handler. Re-enabling
 		// does not add them again, because Start runs only once.
-		ActionEngine.instance.OnPauseGame.AddListener(0, HandlerPause);
-		ActionEngine.instance.OnUnpauseGame.AddListener(0, HandlerUnpause);
+		ActionEngine.instance.OnPauseGame.AddListener((int)AutoGameTypes.PAUSE, HandlerPause);
+		ActionEngine.instance.OnUnpauseGame.AddListener((int)AutoGameTypes.PAUSE, HandlerUnpause);
 	}
 	
 	private void HandlerPause(com.branevia.events.BaseEvent ev)
@@ -92,8 +92,8 @@ public class BasicEnemy : BasePlayer
 	
 	void OnDisable ()
 	{
-		ActionEngine.instance.OnPauseGame.RemoveListener(0, HandlerPause);
-		ActionEngine.instance.OnUnpauseGame.RemoveListener(0, HandlerUnpause);
+		ActionEngine.instance.OnPauseGame.RemoveListener((int)AutoGameTypes.PAUSE, HandlerPause);
+		ActionEngine.instance.OnUnpauseGame.RemoveListener((int)AutoGameTypes.PAUSE, HandlerUnpause);
 	}
 	
 	public virtual void Update ()
@@ -132,8 +132,7 @@ public class BasicEnemy : BasePlayer
 			// A life pickup can drop only while the hero's energy is below 0.4, and then with
 			// probability powerUpChance.
 			if (lifePowerUp != null && ActionEngine.instance.environment.hero.energy < .4f) {
-				float rand = Random.Range(0f, 1f);				
-				if (rand < powerUpChance) {
+				if (Random.Range(0f, 1f) < powerUpChance) {
 					Instantiate(lifePowerUp, transform.position + Vector3.up, Quaternion.identity);
 				}
 			}			

@@ -19,7 +19,7 @@ public class BlockbusterGoOut : GoTo
     private List<NavArea> path;
     private int currentPathGoal = 0;
 
-    private NavArea lastKnownPlayerArea = null;
+    private NavArea lastKnownEndArea = null;
 
     private NavArea nextArea;
 
@@ -32,7 +32,7 @@ public class BlockbusterGoOut : GoTo
 
         elapsedTime = 0;
         goal = TargetPrediction();
-        lastKnownPlayerArea = null;
+        lastKnownEndArea = null;
 
         entity.animation.CrossFade(animationClip.name);
 
@@ -52,9 +52,9 @@ public class BlockbusterGoOut : GoTo
 
     public override void Update()
     {
-        // lastKnownPlayerArea stores endArea here, so the path is found once; if endArea is null
+        // lastKnownEndArea stores endArea here, so the path is found once; if endArea is null
         // the path is never rebuilt.
-        if (endArea != lastKnownPlayerArea)
+        if (endArea != lastKnownEndArea)
         {
             path = entity.pathFinder.Find(entity.currentArea, endArea);
 
@@ -72,15 +72,15 @@ public class BlockbusterGoOut : GoTo
             goal = path[currentPathGoal].center.position;
             nextArea = path[currentPathGoal];
 
-            lastKnownPlayerArea = endArea;
+            lastKnownEndArea = endArea;
 
-            if (entity.currentArea == lastKnownPlayerArea)
+            if (entity.currentArea == lastKnownEndArea)
             {
                 goal = endArea.transform.position;
             }
 
         }
-        else if (entity.currentArea != lastKnownPlayerArea)
+        else if (entity.currentArea != lastKnownEndArea)
         {
             if (entity.currentArea == nextArea || XMath.XZDistance(entity.transform.position, goal) < 0.5f)
             {

@@ -54,7 +54,7 @@ public class CutSceneChefao : MonoBehaviour
     /// <summary>
     /// Roll of the door camera. DoShake writes it.
     /// </summary>
-    public float dolly
+    public float roll
     {
         get
         {
@@ -86,7 +86,7 @@ public class CutSceneChefao : MonoBehaviour
             // comes at the end of the scene.
             Timer.TimedFunction(0.1f, delegate
             {
-                ActionEngine.instance.OnPauseGame.Dispatch(new BaseEvent(0));
+                ActionEngine.instance.OnPauseGame.Dispatch(new BaseEvent((int)AutoGameTypes.PAUSE));
             });
         });
 
@@ -132,7 +132,7 @@ public class CutSceneChefao : MonoBehaviour
             blockbusterParent.rigidbody.isKinematic = false;
             doors.Close();
             ActionEngine.instance.hero.ChangeAction(HeroAction.IDLE);
-            ActionEngine.instance.OnUnpauseGame.Dispatch(new BaseEvent(0));
+            ActionEngine.instance.OnUnpauseGame.Dispatch(new BaseEvent((int)AutoGameTypes.PAUSE));
             // Deactivates children, then reactivates only this object so Update keeps running for
             // the respawn check.
             gameObject.SetActiveRecursively(false);
@@ -154,7 +154,7 @@ public class CutSceneChefao : MonoBehaviour
         int side = 1;
         while (p_times > 0)
         {
-            dolly = p_amount * side * Random.Range(0.3f, 1f);
+            roll = p_amount * side * Random.Range(0.3f, 1f);
             p_times--;
             side *= -1;
             transform.position += transform.up * Random.Range(-1f, 1f) * p_position;

@@ -38,7 +38,7 @@ public class FreeCamera : MonoBehaviour
 	/// <summary>
 	/// Roll around the view axis in degrees. The shake drives it.
 	/// </summary>
-	public float dolly
+	public float roll
 	{
 		get
 		{
@@ -139,7 +139,7 @@ public class FreeCamera : MonoBehaviour
 		while (p_times > 0)
 		{
 			// The roll flips side on each step, with a random 30–100% of p_amount.
-			this.dolly = p_amount * (float)side * UnityEngine.Random.Range(0.3f, 1f);
+			this.roll = p_amount * side * UnityEngine.Random.Range(0.3f, 1f);
 			p_times--;
 			side *= -1;
 			// The jitter adds to the position and is never subtracted, and the final roll stays

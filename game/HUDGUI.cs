@@ -49,7 +49,7 @@ public class HUDGUI : GUIContainer
 	private WindowInstructions _windowCombos;
 	private WindowGameOver _windowGameOver;
 	
-	private GUISprite _spMaskBlackDotHistory;
+	private GUISprite _spMaskBlackDotGameOver;
 	
 	private GUISprite _spTextComboUnlocked3;
 	private GUISprite _spTextComboUnlocked4;
@@ -99,7 +99,7 @@ public class HUDGUI : GUIContainer
 		
 		// A hero enum value of 0 shows the first face, and any other value shows the second. Show
 		// repeats this for when the hero changes later.
-		_spFaceHero = new GUISprite(string.Empty, GUIManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face"));
+		_spFaceHero = new GUISprite(string.Empty, GUIManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face" : "aqualad_face"));
 		_spFaceHero.position = new Vector2(32, 20);
 		AddChild(_spFaceHero);
 		
@@ -334,10 +334,10 @@ public class HUDGUI : GUIContainer
 			break;
 		}
 		
-		_spMaskBlackDotHistory = new GUISprite(string.Empty, GUIManager.GetTexture("blackdot"));
-		_spMaskBlackDotHistory.alpha = 0;
-		_spMaskBlackDotHistory.mouseEnabled = false;
-		AddChild(_spMaskBlackDotHistory);
+		_spMaskBlackDotGameOver = new GUISprite(string.Empty, GUIManager.GetTexture("blackdot"));
+		_spMaskBlackDotGameOver.alpha = 0;
+		_spMaskBlackDotGameOver.mouseEnabled = false;
+		AddChild(_spMaskBlackDotGameOver);
 		
 		_windowGameOver = new WindowGameOver();
 		_windowGameOver.alpha = 0;
@@ -421,7 +421,7 @@ public class HUDGUI : GUIContainer
 		_spTextComboUnlocked3.position = new Vector2(stage.width * 0.5f - _spTextComboUnlocked3.width * 0.5f, stage.height * 0.5f - _spTextComboUnlocked3.height * 0.5f + 160);
 		_spTextComboUnlocked4.position = new Vector2(stage.width * 0.5f - _spTextComboUnlocked4.width * 0.5f, stage.height * 0.5f - _spTextComboUnlocked4.height * 0.5f + 160);
 		
-		_spMaskBlackDotHistory.size = new Vector2(stage.width, stage.height);
+		_spMaskBlackDotGameOver.size = new Vector2(stage.width, stage.height);
 	}
 	
 	public void SetLife(float p_value)
@@ -505,7 +505,7 @@ public class HUDGUI : GUIContainer
 	{
 		// The score display has six digits, so values are capped at 999999 and negatives shown as
 		// 000000.
-		_points = (int)Mathf.Clamp(p_points, 0, 999999);
+		_points = Mathf.Clamp(p_points, 0, 999999);
 		_tfieldPoints.text = string.Format("{0:000000}", _points);
 	}
 	
@@ -513,7 +513,7 @@ public class HUDGUI : GUIContainer
 	{
 		// Hits are capped at 99 to fit the two-digit field. The counter pops in at exactly 3 hits,
 		// so a count that skips 3 updates the text while the field stays hidden at alpha 0.
-		p_numberOfHits = (int)Mathf.Clamp(p_numberOfHits, 0, 99);
+		p_numberOfHits = Mathf.Clamp(p_numberOfHits, 0, 99);
 		
 		if(p_numberOfHits == 0)
 		{
@@ -656,8 +656,8 @@ public class HUDGUI : GUIContainer
 	{
 		// Enabling mouse input on the full-screen mask stops clicks from reaching the HUD buttons
 		// underneath.
-		_spMaskBlackDotHistory.mouseEnabled = true;
-		ByteTween.Add(_spMaskBlackDotHistory, "alpha", 0.8f, 2, 0, CubicEase.Out);
+		_spMaskBlackDotGameOver.mouseEnabled = true;
+		ByteTween.Add(_spMaskBlackDotGameOver, "alpha", 0.8f, 2, 0, CubicEase.Out);
 		
 		// The dark mask starts fading at once and blocks clicks. The game-over window appears 0.8
 		// s later, over the mask.
@@ -681,8 +681,8 @@ public class HUDGUI : GUIContainer
 	
 	public void Show()
 	{
-		_spFaceHero.texture = GUIManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face");
-		_windowControls._spFaceHero.texture = GUIManager.GetTexture((int)ActionEngine.instance.heroChoosed == 0 ? "superboy_face" : "aqualad_face");
+		_spFaceHero.texture = GUIManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face" : "aqualad_face");
+		_windowControls._spFaceHero.texture = GUIManager.GetTexture(ActionEngine.instance.heroChoosed == HeroChoosed.SUPERBOY ? "superboy_face" : "aqualad_face");
 		_windowCombos.Show();
 		_windowControls.Show();
 		_windowGameOver.SetVariables();
