@@ -174,8 +174,7 @@ public class CCBasePlayer : MonoBehaviour
 		{
 			if (activeGround != null) 
 			{
-				Vector3 value = activeGround.TransformPoint(currentLocalPosition);
-				platformCompensation = value - currentGlobalPosition;
+				platformCompensation = activeGround.TransformPoint(currentLocalPosition) - currentGlobalPosition;
 			}
 			
 			activeGround = null;

@@ -22,32 +22,31 @@ public class Capsule : MonoBehaviour
     public void Show()
     {
         // Timeline: the lids move from 2.1 s to 3.1 s.
-        float p_delay = 2.1f;
-        ByteTween.Add<Vector3>(this.tampaA, "localPosition", new Vector3(this.tampaA.localPosition.x, this.tampaA.localPosition.y, -24.84918f), 1f, p_delay, com.branevia.motion.tween.transition.LinearEase.Ease);
-        ByteTween.Add<Vector3>(this.tampaB, "localPosition", new Vector3(this.tampaB.localPosition.x, this.tampaB.localPosition.y, -22.61708f), 1f, p_delay, com.branevia.motion.tween.transition.LinearEase.Ease);
-        p_delay += 1.2f;
+        float delay = 2.1f;
+        ByteTween.Add<Vector3>(this.tampaA, "localPosition", new Vector3(this.tampaA.localPosition.x, this.tampaA.localPosition.y, -24.84918f), 1f, delay, com.branevia.motion.tween.transition.LinearEase.Ease);
+        ByteTween.Add<Vector3>(this.tampaB, "localPosition", new Vector3(this.tampaB.localPosition.x, this.tampaB.localPosition.y, -22.61708f), 1f, delay, com.branevia.motion.tween.transition.LinearEase.Ease);
+        delay += 1.2f;
         // The water drains from 5.3 s for 3.8 s.
         if (this.esvaziaAgua)
         {
-            ByteTween.Add<Vector3>(this.water, "localScale", new Vector3(1f, 0f, 1f), 3.8f, p_delay + 2f, com.branevia.motion.tween.transition.LinearEase.Ease);
+            ByteTween.Add<Vector3>(this.water, "localScale", new Vector3(1f, 0f, 1f), 3.8f, delay + 2f, com.branevia.motion.tween.transition.LinearEase.Ease);
         }
         // The capsule rises from 3.3 s to 7.6 s, then eases up 0.4 more until 9.0 s.
-        ByteTween.Add<Vector3>(this.capsuleTransform, "localPosition", new Vector3(this.capsuleTransform.localPosition.x, 2.656019f, this.capsuleTransform.localPosition.z), 4.3f, p_delay, com.branevia.motion.tween.transition.LinearEase.Ease);
-        p_delay += 4.3f;
-        ByteTween.Add<Vector3>(this.capsuleTransform, "localPosition", new Vector3(this.capsuleTransform.localPosition.x, 3.056019f, this.capsuleTransform.localPosition.z), 1.4f, p_delay, com.branevia.motion.tween.transition.CubicEase.Out);
-        p_delay += 1.5f;
+        ByteTween.Add<Vector3>(this.capsuleTransform, "localPosition", new Vector3(this.capsuleTransform.localPosition.x, 2.656019f, this.capsuleTransform.localPosition.z), 4.3f, delay, com.branevia.motion.tween.transition.LinearEase.Ease);
+        delay += 4.3f;
+        ByteTween.Add<Vector3>(this.capsuleTransform, "localPosition", new Vector3(this.capsuleTransform.localPosition.x, 3.056019f, this.capsuleTransform.localPosition.z), 1.4f, delay, com.branevia.motion.tween.transition.CubicEase.Out);
+        delay += 1.5f;
         // The doors start at 9.1 s, only when water drains.
         if (this.esvaziaAgua)
         {
-            this.OpenDoors(p_delay);
+            this.OpenDoors(delay);
         }
     }
 
     public void OpenDoors(float p_delay)
     {
-        float p_delay2 = p_delay;
         // The doors swing in opposite directions by 75 degrees around local up.
-        ByteTween.Add<Quaternion>(this.rightDoorTransform, "localRotation", Quaternion.AngleAxis(-75f, Vector3.up), 3f, p_delay2, com.branevia.motion.tween.transition.CubicEase.Out);
-        ByteTween.Add<Quaternion>(this.leftDoorTransform, "localRotation", Quaternion.AngleAxis(75f, Vector3.up), 3f, p_delay2, com.branevia.motion.tween.transition.CubicEase.Out);
+        ByteTween.Add<Quaternion>(this.rightDoorTransform, "localRotation", Quaternion.AngleAxis(-75f, Vector3.up), 3f, p_delay, com.branevia.motion.tween.transition.CubicEase.Out);
+        ByteTween.Add<Quaternion>(this.leftDoorTransform, "localRotation", Quaternion.AngleAxis(75f, Vector3.up), 3f, p_delay, com.branevia.motion.tween.transition.CubicEase.Out);
     }
 }

@@ -41,13 +41,13 @@ public class Flare3D : MonoBehaviour
 			return;
 		}
 		
-		var v1 = cam.WorldToScreenPoint(_transform.position);
+		var point = cam.WorldToScreenPoint(_transform.position);
 
 		// Off-screen flares count as blocked and fade out.
-		if(v1.x > 0 && v1.x < Screen.width && v1.y > 0 && v1.y < Screen.height) {
-			v1 = cam.ScreenToWorldPoint(new Vector3(v1.x, v1.y, 0));
+		if(point.x > 0 && point.x < Screen.width && point.y > 0 && point.y < Screen.height) {
+			point = cam.ScreenToWorldPoint(new Vector3(point.x, point.y, 0));
 
-			_hitting = CastRaycast(v1);
+			_hitting = CastRaycast(point);
 		} else {
 			_hitting = true;
 		}

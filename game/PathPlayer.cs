@@ -33,20 +33,20 @@ public class PathPlayer : BasePlayer
 	//Fução de mover o personagem
 	public void Move(float p_side)
 	{
-		Vector3 o = Vector3.zero;
+		Vector3 direction = Vector3.zero;
 		
 		switch (pathType) 
 		{
 			case PathType.CATMULL_ROM:
-				o = CatmullMovement();
+				direction = CatmullMovement();
 				break;
 				
 			case PathType.LINEAR:
-				o = LinearMovement(p_side);
+				direction = LinearMovement(p_side);
 				break;
 		}
 		
-		base.Move(o * p_side);
+		base.Move(direction * p_side);
 	}
 	
 	//Movimentação catmull rom

@@ -11,9 +11,9 @@ public class XMath
 	/// </summary>
 	public static float XZDistance(Vector3 p1, Vector3 p2)
 	{
-		Vector3 aux = p2 - p1;
-		aux.y = 0;
-		return aux.magnitude;
+		Vector3 offset = p2 - p1;
+		offset.y = 0;
+		return offset.magnitude;
 	}
 	
 	public static Vector3 XZPosition(Vector3 p)
@@ -29,12 +29,11 @@ public class XMath
 	{
 		Vector3 distanceVector = point - lineOrigin;
 		
-		// Holds the plain length, which is squared in the return.
-		float squaredDistance = distanceVector.magnitude;
+		float distance = distanceVector.magnitude;
 		float dotProduct = Vector3.Dot(distanceVector, lineDirection.normalized);
 		
 		// Pythagoras: for point (3,4,0), origin zero and direction x, this is sqrt(25-9) = 4.
-		return Mathf.Sqrt(Mathf.Max(squaredDistance * squaredDistance - dotProduct * dotProduct, 0f));
+		return Mathf.Sqrt(Mathf.Max(distance * distance - dotProduct * dotProduct, 0f));
 	}
 	
 	public static float PointSegmentDistance(Vector3 point, Vector3 start, Vector3 end)

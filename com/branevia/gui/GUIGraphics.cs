@@ -44,12 +44,12 @@ namespace com.branevia.gui
 
             Matrix4x4 matrix;
             Vector3 guiMatrixV = GUI.matrix.GetRow(2);
-            Quaternion q1 = Quaternion.AngleAxis(angle,Vector3.back);
+            Quaternion rotation = Quaternion.AngleAxis(angle,Vector3.back);
             matrix = Matrix4x4.identity;
             // Read right to left: move p0 to the origin, centre the thickness on the line, rotate,
             // then move back. The order must stay as it is.
             matrix *= Matrix4x4.TRS(new Vector3(p_p0.x - guiMatrixV.x,p_p0.y- guiMatrixV.y),Quaternion.identity, Vector3.one);
-            matrix *= Matrix4x4.TRS(Vector3.zero, q1, Vector3.one);
+            matrix *= Matrix4x4.TRS(Vector3.zero, rotation, Vector3.one);
             matrix *= Matrix4x4.TRS(new Vector3(0f,-p_thickness * 0.5f), Quaternion.identity, Vector3.one);
             matrix *= Matrix4x4.TRS(new Vector3(-p_p0.x,-p_p0.y), Quaternion.identity, Vector3.one); 
 

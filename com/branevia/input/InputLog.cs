@@ -173,9 +173,9 @@ namespace com.branevia.input
         /// <summary>
         /// Wraps the event type and arguments in an InputLogEvent with this log as target.
         /// </summary>
-        public override void Dispatch(InputLogEventType p_event, params object[] p_args)
+        public override void Dispatch(InputLogEventType p_type, params object[] p_args)
         {
-            var _event = new InputLogEvent<T>(p_event,p_args);
+            var _event = new InputLogEvent<T>(p_type,p_args);
             _event.target = this;
             base.Dispatch(_event);
         }

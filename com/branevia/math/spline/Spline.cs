@@ -54,13 +54,13 @@ namespace com.branevia.math.spline
 		/// </summary>
 		public static SplinePoint<Vector3> Sample(Spline<Vector3> p_spline, float p_ratio)
 		{
-            int segments = p_spline.Count;
-			float realRatio = (segments - 1) * p_ratio;
+            int count = p_spline.Count;
+			float realRatio = (count - 1) * p_ratio;
             float localRatio = realRatio - (int)realRatio;
 			int prev = (int)realRatio;
 			// Clamped so that ratio 1 uses the last point for both ends. localRatio is then 0, so
 			// the result is exactly the last point.
-			int next = Mathf.Min((int)(realRatio + 1f), segments - 1);
+			int next = Mathf.Min((int)(realRatio + 1f), count - 1);
 
             // Point
 			Vector3 left = p_spline[prev];
@@ -99,8 +99,7 @@ namespace com.branevia.math.spline
 			}
 
 			Vector3 direction = (right - left);
-			Vector3 pointProjected = p_point - left;
-			float dot = Vector3.Dot(pointProjected, direction.normalized);
+			float dot = Vector3.Dot(p_point - left, direction.normalized);
 
 			// This is the fraction along the chosen segment. It falls below 0 or above 1 when the
 			// foot lies outside the segment, and the clamp below catches that only at the ends of
