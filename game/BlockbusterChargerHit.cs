@@ -31,7 +31,7 @@ public class BlockbusterChargerHit : EnemyBehavior
             // final loop value.
             int index = i;
             // Each delay is frameTime used directly as seconds; each clip array must be non-empty.
-            Timer.TimedFunction((float)(audios[index].frameTime), delegate
+            Timer.TimedFunction(audios[index].frameTime, delegate
             {
                 audios[index].audioSource.clip = audios[index].clip[Random.Range(0, audios[index].clip.Length)];
                 audios[index].audioSource.Play();

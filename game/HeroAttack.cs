@@ -167,7 +167,7 @@ public class HeroAttack : HeroBehavior {
 				if(!exitMoves[i].activated){
 					// An exit move unlocks one tier for every two hero levels. Once activated, it
 					// stays unlocked for the rest of the run.
-					if(((int)hero.level / 2) >= exitMoves[i].availableAtLevel){
+					if((hero.level / 2) >= exitMoves[i].availableAtLevel){
 						exitMoves[i].activated = true;
 					}
 					else{
@@ -228,7 +228,7 @@ public class HeroAttack : HeroBehavior {
 					if(hitEffect != null){
 						// When no ground point is set, the first hit box's position is used, so
 						// hitBoxes must not be empty.
-						GameObject effect = Instantiate(hitEffect, hitGroundOther == null ? hitBoxes[0].transform.position : hitGroundOther.position , Quaternion.identity) as GameObject;
+						Instantiate(hitEffect, hitGroundOther == null ? hitBoxes[0].transform.position : hitGroundOther.position , Quaternion.identity);
 						showParticles = true;
                     }
                 }
@@ -265,7 +265,7 @@ public class HeroAttack : HeroBehavior {
 			ActionEngine.instance.gamePlayCamera.Shake(shakeAmount, shakeTimes, positionShake);
 		if(!hitOnGround){
 			if(hitEffect != null){
-				GameObject effect = Instantiate(hitEffect, p_hitPosition, Quaternion.identity) as GameObject;
+				Instantiate(hitEffect, p_hitPosition, Quaternion.identity);
 			}
 		}
 		

@@ -31,7 +31,7 @@ public class HeroEvade : HeroBehavior {
 			// Each particle appears after its delay. The index is copied so every delayed call
 			// uses its own entry.
 			com.branevia.system.Timer.TimedFunction(particles[index].timeToShow, delegate() {
-				GameObject particleObject = Instantiate(particles[index].particle, particles[index].transfPosition.position, Quaternion.identity) as GameObject;
+				Instantiate(particles[index].particle, particles[index].transfPosition.position, Quaternion.identity);
 			});
 		}
 	}

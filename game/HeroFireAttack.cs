@@ -108,7 +108,7 @@ public class HeroFireAttack : HeroAttack {
 			// Each particle spawns once per activation after its frame.
 			if (currentFrame > particles[j].frame && !particles[j].particleShowed) {
 				particles[j].particleShowed = true;
-				GameObject particle = Instantiate(particles[j].particle, particles[j].transfPosition.position, Quaternion.identity) as GameObject;
+				Instantiate(particles[j].particle, particles[j].transfPosition.position, Quaternion.identity);
 			}
 		}
 	}

@@ -59,7 +59,6 @@ public class Level : MonoBehaviour
             {
                 if (enemiesToSpawn[i].type != EnemyType.TROLL)
                 {
-                	int spawns = LevelManager.instance.spawnPoints.Length;
                 	// Integer Random.Range excludes the max, so col is 0 or 1. Point 2 is used
                 	// only for trolls.
                 	int col  = Random.Range(0, 2);

@@ -75,8 +75,7 @@ static partial class Arena
 
 	public static void Load()
 	{
-		GameObject framework = Obj("FrameworkManager");
-		framework.Add<FrameworkManager>();
+		Obj("FrameworkManager").Add<FrameworkManager>();
 
 		DictionaryHelper dictionary = Obj("DictionaryHelper").Add<DictionaryHelper>();
 		dictionary.expressions = new DictionaryHelper.Expression[Expressions.GetLength(0)];
@@ -138,13 +137,13 @@ static partial class Arena
 		actionEngine.trilhaChefao = Sound("music_boss");
 		actionEngine.renderFaixaAqualad = Obj("FaixaAqualad").Add<Renderer>();
 
-		GameObject effects = Effect("HitEffect", 0.5f);
-		AutoDestroy flash = effects.GetComponent<AutoDestroy>();
-		flash.pointLight = effects.Add<Light>();
+		GameObject hitEffect = Effect("HitEffect", 0.5f);
+		AutoDestroy flash = hitEffect.GetComponent<AutoDestroy>();
+		flash.pointLight = hitEffect.Add<Light>();
 		flash.timeLight = 0.3f;
-		actionEngine.heroes = new[] { Hero("HeroSuperBoy", false, glow, effects), Hero("HeroAqualad", true, glow, effects) };
+		actionEngine.heroes = new[] { Hero("HeroSuperBoy", false, glow, hitEffect), Hero("HeroAqualad", true, glow, hitEffect) };
 
-		GameObject robot = Robot(effects);
+		GameObject robot = Robot(hitEffect);
 		GameObject[] prefabs = { robot, Troll(), null };
 		LevelManager levelManager = Obj("LevelManager").Add<LevelManager>();
 		levelManager.spawnPoints = new[] { SpawnPoint(-10f, 10f, prefabs), SpawnPoint(10f, 10f, prefabs), SpawnPoint(-10f, -10f, prefabs) };
@@ -167,7 +166,7 @@ static partial class Arena
 		PowerUp potion = new PowerUp { powerUpPrefab = robot.GetComponent<Robot1>().lifePowerUp.GetComponent<LifePowerUp>(), location = Obj("PotionPlace", null, -12f, 0f, -12f).transform, timeToCreate = 10f };
 		powerUps.powerUps = new[] { potion };
 
-		Effects(arenaCamera, effects);
+		Effects(arenaCamera, hitEffect);
 		Buttons3D();
 	}
 

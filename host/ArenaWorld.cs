@@ -78,7 +78,7 @@ static partial class Arena
 		GameObject bossObject = ((Component)boss).gameObject;
 		bossObject.transform.position = new Vector3(8f, 0f, -23f);
 		bossObject.GetComponent<Rigidbody>().isKinematic = true;
-		((Behaviour)boss).enabled = false;
+		boss.enabled = false;
 		boss.risadas = new[] { Sound("laugh") };
 		GameObject bar = Obj("LifeBar", bossObject, 0f, 4f, 0f);
 		AgreggorLife life = bar.Add<AgreggorLife>();

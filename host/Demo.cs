@@ -23,9 +23,9 @@ static class Demo
 
 		// PathPlayer is a BasePlayer, which listens to the arena's pause bus when it starts; the demo
 		// has no arena, so an ActionEngine that never wakes (its object is inactive) carries the bus.
-		GameObject arena = Obj("PauseBus");
-		arena.active = false;
-		ActionEngine bus = arena.Add<ActionEngine>();
+		GameObject busObject = Obj("PauseBus");
+		busObject.active = false;
+		ActionEngine bus = busObject.Add<ActionEngine>();
 		bus.OnPauseGame = new EventDispatcher();
 		bus.OnUnpauseGame = new EventDispatcher();
 		ActionEngine.instance = bus;

@@ -25,7 +25,7 @@ static class State
 		LevelManager levels = LevelManager.instance;
 		s.Append("level " + (levels.currentLevel + 1) + " kills left " + levels.levels[levels.currentLevel].enemiesToKill + "\n");
 		foreach (BasicEnemy enemy in Engine.FindAll<BasicEnemy>())
-			if (((Component)enemy).gameObject.active && ((Behaviour)enemy).enabled)
+			if (((Component)enemy).gameObject.active && enemy.enabled)
 				s.Append("enemy " + enemy.type + " " + enemy.intention + " energy " + enemy.energy.ToString("F2") + " position " + Position(enemy)
 					+ (enemy is Agregor ? " lifebar " + ((Agregor)enemy).lifeBar.lifeTextureTransform.localScale.x.ToString("F3") : "") + "\n");
 		Component gameCamera = engine.gamePlayCamera;
