@@ -6,9 +6,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	/// <summary>
-	/// A placeholder clip: every clip is one second long.
-	/// </summary>
-	/// <summary>
 	/// One second long unless the scene gives it another length.
 	/// </summary>
 	public class AnimationClip : Object

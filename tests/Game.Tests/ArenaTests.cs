@@ -3,7 +3,8 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The jobs of the arena, each played from the title screen through the host.
+/// The arena's play: the menu, the hero's moves, attacks and special, the robots' blows, the help
+/// and sound buttons, and death and playing again, each played from the title screen through the host.
 /// </summary>
 public class ArenaTests
 {

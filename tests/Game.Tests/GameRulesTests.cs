@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Rules of the game's own code that the jobs rest on: the evade's double tap, the enemies' path
+/// Rules of the game's own code that play rests on: the evade's double tap, the enemies' path
 /// finding, the force fields, the lab door, root motion, the music's fades, and what the text and
 /// asset lookups answer when a name is missing.
 /// </summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The jobs of the later levels, the cut-scenes, pick-ups, cameras and effects, and the demo scene,
+/// The later levels, the cut-scenes, pick-ups, cameras and effects, and the demo scene,
 /// each played through the host; the tests react to what the state shows, as a player would.
 /// </summary>
 public class StoryTests
